@@ -5,7 +5,6 @@ using System.Threading;
 using System.Windows.Forms;
 
 using Appccelerate.StateMachine;
-using Appccelerate.StateMachine.Infrastructure;
 
 using Common;
 
@@ -14,9 +13,7 @@ using DevExpress.Skins;
 using DevExpress.UserSkins;
 using DevExpress.XtraEditors.Repository;
 
-using GUI;
 
-using MikroCADTools;
 
 namespace MikroCAD
 {
