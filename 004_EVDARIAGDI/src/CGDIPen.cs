@@ -75,9 +75,7 @@ namespace EVDARIA.GDI
         {
             this.m_Style = Style;
             this.m_nWidth = nWidth;
-            // m_Color has no assignment before FromColor is called here. Whether that works
-            // depends on how CGDIColor is declared.
-            this.m_Color.FromColor(Color);
+            this.m_Color = new CGDIColor(Color);
             this.m_hObject = CGDIImport.CreatePen((int)this.m_Style, this.m_nWidth, (int)this.m_Color);
         }
 

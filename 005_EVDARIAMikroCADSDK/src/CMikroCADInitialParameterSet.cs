@@ -255,11 +255,10 @@ namespace EVDARIA.MikroCADSDK
                 // the later entries are never found.
                 foreach (CMikroCADInitialParameterItem Item in m_ParameterList)
                 {
-                    // A null entry ends the search with null, which also hides any entries that
-                    // follow it.
+                    // A null entry is skipped, and the search goes on with the entries after it.
                     if (Item == null || Item.m_Parameter == null)
                     {
-                        return null;
+                        continue;
                     }
                     if (Item.m_Parameter.m_ID == ID)
                     {

@@ -28,8 +28,8 @@ namespace EVDARIA.MikroCADSDK
         private SensorEventType[] m_EventTypeList;
 
         /// <summary>
-        /// Only DeleteEventFunc writes this field; it never becomes true, so each successful
-        /// AddEventFunc calls StartSensorEvent again.
+        /// Set by the first AddEventFunc that starts the events, cleared when DeleteEventFunc
+        /// stops them.
         /// </summary>
         private bool m_bStarted;
 
@@ -81,7 +81,10 @@ namespace EVDARIA.MikroCADSDK
 
             // start events if not already done
             if (!m_bStarted)
+            {
                 CMeasurementImport.StartSensorEvent(SensorEventImportFunc);
+                m_bStarted = true;
+            }
 
             return true;
         }

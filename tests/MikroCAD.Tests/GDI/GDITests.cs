@@ -1,0 +1,70 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using EVDARIA.GDI;
+using Xunit;
+
+namespace MikroCAD.Tests.GDI
+{
+    [Collection("win32 stand-in")]
+    public class GDITests
+    {
+        [Fact]
+        public void PenAndBrushAreSelectedAndResetRestoresTheFirstOnes()
+        {
+            CGDIDC DC = new CGDIDC(IntPtr.Zero);
+            StandInDump Dump = new StandInDump(() =>
+            {
+                DC.Pen = new CGDIPen(GDIPenStyle.Solid, 1, Color.Red);
+                DC.Brush = new CGDIBrush(GDIBrushStyle.Solid, Color.Lime);
+                DC.Pen = new CGDIPen(GDIPenStyle.Dash, 2, (byte)0, (byte)0, (byte)255);
+                DC.Rectangle(new Rectangle(1, 2, 10, 20));
+                DC.Reset();
+                DC.Ellipse(new Rectangle(1, 2, 10, 20));
+                DC.Brush = new CGDIBrush(GDIBrushStyle.Null, Color.Lime);
+                DC.Polygon(new[] { new Point(0, 0), new Point(4, 0), new Point(0, 4) });
+            });
+            Assert.Equal(new[] { "Rectangle 1 2 11 22 pen=#0000ff brush=#00ff00",
+                                 "Ellipse 1 2 11 22 pen=#000000 brush=#ffffff",
+                                 "Polygon 3 0 0 4 0 0 4 pen=#000000 brush=none" }, Dump.Calls);
+        }
+
+        [Fact]
+        public void FontHeightAndColourReachTheText()
+        {
+            CGDIDC DC = new CGDIDC(IntPtr.Zero);
+            CGDIFont Font = new CGDIFont();
+            Font.SetDeviceDependedHeight(10, DC.GetDeviceCaps(GDIDeviceCaps.LogPixelsY));
+            Font.FontColor = Color.Blue;
+            Font.Weight = GDIFontWeight.ExtraBold;
+            StandInDump Dump = new StandInDump(() =>
+            {
+                DC.Font = Font;
+                Assert.Equal(13, DC.GetTextHeight("Hi"));
+                Assert.Equal(2 * 7, DC.GetTextWidth("Hi"));
+                DC.TextOut("Hi", 3, 4);
+            });
+            Assert.Equal("TextOut 3 4 Hi color=#0000ff pen=#000000 brush=#ffffff", Dump.Calls.Single());
+        }
+
+        [Fact]
+        public void BitmapInfoHandsDataAndPaletteToTheDevice()
+        {
+            CGDIDC DC = new CGDIDC(IntPtr.Zero);
+            CGDIPalette Palette = new CGDIPaletteRainbow256();
+            byte[] byData = { 0, 60, 156, 255, 1, 2, 3, 4 };
+            StandInDump Dump = new StandInDump(() =>
+            {
+                Assert.True(DC.StretchDIBits(100, 50, byData, new CGDIBitmapInfo256(4, 2, Palette), GDIRop.SrcCopy));
+                Assert.True(DC.SetDIBitsToDevice(byData, new CGDIBitmapInfo256(4, 2, Palette)));
+            });
+            Assert.Equal(2, Dump.Bitmaps.Count);
+            foreach (StandInDump.Dib D in Dump.Bitmaps)
+            {
+                Assert.Equal(byData, D.Pixels);
+                Assert.Equal(Enumerable.Range(0, 256).Select(i => Palette[i].ToArgb() & 0xffffff), D.Palette);
+            }
+            Assert.Equal(0xff0000, Dump.Last.Palette[156]);
+        }
+    }
+}
