@@ -104,6 +104,17 @@ namespace EVDARIA.Printer
 		{
 			try
 			{
+				m_PageList = new List<CPrintPage>();
+
+				m_nCurrPageNo = 0;
+				// An index of -1 means no print run is active; PrintPage then draws nothing until
+				// Print resets the index to 0.
+				m_nPrintPageIndex = -1;
+
+				// A document always starts with one empty page, so CurrentPrintPage is not null
+				// right after construction.
+				AddPage();
+
 				m_PrDoc = new System.Drawing.Printing.PrintDocument();
 				if (m_PrDoc != null)
 				{
@@ -126,17 +137,6 @@ namespace EVDARIA.Printer
 					// reconfiguring any document overwrites the size seen by all pages.
 					CPrintPage.DrawingRect = new RectangleF(0, 0, fWidth, fHeight);
 				}
-
-				m_PageList = new List<CPrintPage>();
-
-				m_nCurrPageNo = 0;
-				// An index of -1 means no print run is active; PrintPage then draws nothing until
-				// Print resets the index to 0.
-				m_nPrintPageIndex = -1;
-
-				// A document always starts with one empty page, so CurrentPrintPage is not null
-				// right after construction.
-				AddPage();
 
 			}
 			catch

@@ -3,29 +3,6 @@ using System.Drawing;
 
 namespace EVDARIA.Printer
 {
-    #region enums
-    public enum PrinterGraphicElementID
-    {
-        None,
-        String,
-        Line,
-        Rectangle,
-        Ellipse,
-        Image,
-        Polygon,
-    	FillRectangle,
-	    FillEllipse,
-        FillPolygon,
-    }
-
-    public enum PrinterStringAlign
-    {
-        Left,
-        Right,
-        Center,
-    }
-    #endregion
-
     #region FillEllipse
     public class CPrinterGraphicElementFillEllipseParameter
     {
