@@ -7,5 +7,6 @@ if [ ! -f 001_MikroCAD/MikroCAD.csproj ] || ! grep -q MikroCAD.csproj MikroCAD.s
   exit 1
 fi
 ./build.sh
+stubs/Mountains/register.sh
 export MONO_IOMAP=all
 exec mono 001_MikroCAD/bin/Debug/net48/MikroCAD.exe "$@"

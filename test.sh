@@ -4,6 +4,7 @@ set -e
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 ./build.sh
+stubs/Mountains/register.sh
 RUNNER="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 RESULTS=build/test-results.xml
 set +e
