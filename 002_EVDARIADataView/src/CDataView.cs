@@ -497,12 +497,12 @@ namespace EVDARIA.DataView
             if (m_FontScale != null && m_DC != null)
             {
                 // The vertical pixels per inch turn the point size into a device height.
-                int nDevCaps = m_DC.GetDeviceCaps(GDIDeviceCaps.LOGPIXELSY);
+                int nDevCaps = m_DC.GetDeviceCaps(GDIDeviceCaps.LogPixelsY);
 
                 m_FontScale.SetDeviceDependedHeight(m_Parameter.m_Draw.m_ScaleText.m_nSize, nDevCaps);
                 m_FontScale.FontColor = m_Parameter.m_Draw.m_ScaleText.m_Color;
 
-                m_FontScale.Weight = (m_Parameter.m_Draw.m_ScaleText.m_bBold) ? GDIFontWeight.FW_EXTRABOLD : GDIFontWeight.FW_NORMAL;
+                m_FontScale.Weight = (m_Parameter.m_Draw.m_ScaleText.m_bBold) ? GDIFontWeight.ExtraBold : GDIFontWeight.Normal;
 
                 m_FontScale.stFontName = m_Parameter.m_Draw.m_ScaleText.m_stFontName;
             } // if
@@ -510,12 +510,12 @@ namespace EVDARIA.DataView
             if (m_FontScaleCaptX != null && m_DC != null)
             {
                 // scale x axis font
-                int nDevCaps = m_DC.GetDeviceCaps(GDIDeviceCaps.LOGPIXELSY);
+                int nDevCaps = m_DC.GetDeviceCaps(GDIDeviceCaps.LogPixelsY);
 
                 m_FontScaleCaptX.SetDeviceDependedHeight(m_Parameter.m_Draw.m_ScaleCapt.m_nSize, nDevCaps);
                 m_FontScaleCaptX.FontColor = m_Parameter.m_Draw.m_ScaleCapt.m_Color;
 
-                m_FontScaleCaptX.Weight = (m_Parameter.m_Draw.m_ScaleCapt.m_bBold) ? GDIFontWeight.FW_EXTRABOLD : GDIFontWeight.FW_NORMAL;
+                m_FontScaleCaptX.Weight = (m_Parameter.m_Draw.m_ScaleCapt.m_bBold) ? GDIFontWeight.ExtraBold : GDIFontWeight.Normal;
 
                 m_FontScaleCaptX.stFontName = m_Parameter.m_Draw.m_ScaleCapt.m_stFontName;
             } // if
@@ -523,12 +523,12 @@ namespace EVDARIA.DataView
             if (m_FontScaleCaptY != null && m_DC != null)
             {
                 // scale y axis font
-                int nDevCaps = m_DC.GetDeviceCaps(GDIDeviceCaps.LOGPIXELSY);
+                int nDevCaps = m_DC.GetDeviceCaps(GDIDeviceCaps.LogPixelsY);
 
                 m_FontScaleCaptY.SetDeviceDependedHeight(m_Parameter.m_Draw.m_ScaleCapt.m_nSize, nDevCaps);
                 m_FontScaleCaptY.FontColor = m_Parameter.m_Draw.m_ScaleCapt.m_Color;
 
-                m_FontScaleCaptY.Weight = (m_Parameter.m_Draw.m_ScaleCapt.m_bBold) ? GDIFontWeight.FW_EXTRABOLD : GDIFontWeight.FW_NORMAL;
+                m_FontScaleCaptY.Weight = (m_Parameter.m_Draw.m_ScaleCapt.m_bBold) ? GDIFontWeight.ExtraBold : GDIFontWeight.Normal;
 
                 m_FontScaleCaptY.stFontName = m_Parameter.m_Draw.m_ScaleCapt.m_stFontName;
 

@@ -170,7 +170,7 @@ namespace EVDARIA.DataView
             }
             //-------------
             // 비트맵 출력.
-            m_DC.StretchDIBits(nDstX, nDstY, nDstWidth, nDstHeight, byData, BmpInfo, GDIRop.SrcCopy);
+            m_DC.StretchDIBits(nDstX, nDstY, nDstWidth, nDstHeight, PadRows(byData, nSizeX, nSizeY), BmpInfo, GDIRop.SrcCopy);
         }
         /// <summary>
         /// 고도맵 또는 환도맵 그림 출력. 
@@ -281,7 +281,24 @@ namespace EVDARIA.DataView
             }
             //-------------
             // 비트맵 출력. 
-            m_DC.StretchDIBits(m_nBmpWidth, m_nBmpHeight, byData, BmpInfo, GDIRop.SrcCopy);
+            m_DC.StretchDIBits(m_nBmpWidth, m_nBmpHeight, PadRows(byData, nSizeX, nSizeY), BmpInfo, GDIRop.SrcCopy);
+        }
+        /// <summary>
+        /// DIB 행은 4 바이트 단위로 정렬되므로, 폭이 4 의 배수가 아니면 각 행을 채워서 복사. 
+        /// </summary>
+        private byte[] PadRows(byte[] byData, int nSizeX, int nSizeY)
+        {
+            int nStride = (nSizeX + 3) / 4 * 4;
+            if (nStride == nSizeX)
+            {
+                return byData;
+            }
+            byte[] byRows = new byte[nStride * nSizeY];
+            for (int y = 0; y < nSizeY; y++)
+            {
+                System.Array.Copy(byData, y * nSizeX, byRows, y * nStride, nSizeX);
+            }
+            return byRows;
         }
         /// <summary>
         /// 입력 데이터에 따른 비트맵 정보 구조체 계산. 

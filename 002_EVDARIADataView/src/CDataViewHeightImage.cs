@@ -447,8 +447,8 @@ public class CDataViewHeightImage : CDataView
     }
             
     /// <summary>
-    /// Only creates a region object to check whether the type is supported; the object is not added
-    /// to the ROI list.
+    /// Creates a region object of the given type, adds it to the ROI list and makes it the current
+    /// ROI; false if the type is not supported.
     /// </summary>
     public bool AddROI(ViewROIType Type)
     // pre-condition (Type != ViewROIType.None)
@@ -463,6 +463,8 @@ public class CDataViewHeightImage : CDataView
         }
         if (datViewROI == null)
             return false;
+        m_ROIList.Add(datViewROI);
+        m_nCurrROIIndex = m_ROIList.Count - 1;
         return true;
     }
 
@@ -647,6 +649,16 @@ public class CDataViewHeightImage : CDataView
         }
     }
     
+    public CDataViewROI CurrentROI
+    {
+        get
+        {
+            if (m_ROIList != null && m_nCurrROIIndex >= 0 && m_nCurrROIIndex < m_ROIList.Count)
+                return m_ROIList[m_nCurrROIIndex];
+            return null;
+        }
+    }
+    
     public CDataViewRanges Ranges
     {
         get
@@ -690,6 +702,15 @@ public class CDataViewHeightImage : CDataView
             case DataViewHeightImageDataFormat.Short : OnDrawShort();  break;
             case DataViewHeightImageDataFormat.RGB   : OnDrawRGB();    break;
             default : break;
+        }
+        if (m_bDrawROIs && m_DC != null && m_ROIList.Count > 0)
+        {
+            // ROIs are outlined with the frame pen on top of the image.
+            m_DC.Pen = m_PenFrame;
+            m_DC.Brush = new CGDIBrush(GDIBrushStyle.Null, m_Parameter.m_BackColor);
+            foreach (CDataViewROI ROI in m_ROIList)
+                ROI.Draw(m_FrameRect, m_dMinScaleXZ, m_dMaxScaleXZ, m_dMinScaleYZ, m_dMaxScaleYZ);
+            m_DC.Reset();
         }
     }
     
@@ -896,9 +917,10 @@ public class CDataViewHeightImage : CDataView
             int nNumBytes = nPtsX*nPtsY;
             if (nNumBytes < 2)
                 return;
-            // The bitmap header is rebuilt only when the zoom rectangle changes or no header
-            // exists yet, since its size depends on nPtsX and nPtsY.
-            if (m_ChartRectZoom != m_ZoomRectOld || m_BitmapInfo == null)
+            // The bitmap header is rebuilt when the zoom rectangle or the bitmap size changes or no
+            // header exists yet, since its size depends on nPtsX and nPtsY.
+            if (m_ChartRectZoom != m_ZoomRectOld || m_BitmapInfo == null ||
+                m_BitmapInfo.Header.m_nWidth != nPtsX || m_BitmapInfo.Header.m_nHeight != nPtsY)
             {
                 m_ZoomRectOld = m_ChartRectZoom;
                 m_BitmapInfo = new CGDIBitmapInfo256(nPtsX, nPtsY);
@@ -968,7 +990,7 @@ public class CDataViewHeightImage : CDataView
             // the integer reduction ratio, so it still shows after StretchDIBits shrinks the
             // image; e.g. 2000 columns on 500 pixels with m_nWidthOrg 1 gives a width of 1*4+1 =
             // 5.
-            if (nScreenWidth < nPtsX || nScreenWidth < nPtsY)
+            if (nScreenWidth < nPtsX || nScreenHeight < nPtsY)
             {
                 for (int j = 0;  j < m_LineList.Count;  j ++)
                 {
@@ -1028,7 +1050,8 @@ public class CDataViewHeightImage : CDataView
             int nNumBytes = nPtsX*nPtsY;
             if (nNumBytes < 2)
                 return;
-            if (m_ChartRectZoom != m_ZoomRectOld || m_BitmapInfo == null)
+            if (m_ChartRectZoom != m_ZoomRectOld || m_BitmapInfo == null ||
+                m_BitmapInfo.Header.m_nWidth != nPtsX || m_BitmapInfo.Header.m_nHeight != nPtsY)
             {
                 m_ZoomRectOld = m_ChartRectZoom;
                 m_BitmapInfo = new CGDIBitmapInfo256(nPtsX, nPtsY);
@@ -1157,7 +1180,7 @@ public class CDataViewHeightImage : CDataView
             }
             int nScreenWidth = m_FrameRect.Width - (int)m_Parameter.m_Draw.m_nFrameWidth;
             int nScreenHeight = m_FrameRect.Height - (int)m_Parameter.m_Draw.m_nFrameWidth;
-            if (nScreenWidth < nPtsX || nScreenWidth < nPtsY)
+            if (nScreenWidth < nPtsX || nScreenHeight < nPtsY)
             {
                 for (int j = 0;  j < m_LineList.Count;  j ++)
                 {
@@ -1218,7 +1241,8 @@ public class CDataViewHeightImage : CDataView
             // The 8-bit header is cleared so that the next byte or short draw creates its palette
             // bitmap again instead of reusing one sized for another format.
             m_BitmapInfo = null;
-            if (m_ChartRectZoom != m_ZoomRectOld || m_BitmapInfo24 == null)
+            if (m_ChartRectZoom != m_ZoomRectOld || m_BitmapInfo24 == null ||
+                m_BitmapInfo24.Header.m_nWidth != nPtsX || m_BitmapInfo24.Header.m_nHeight != nPtsY)
             {
                 m_ZoomRectOld = m_ChartRectZoom;
                 m_BitmapInfo24 = new CGDIBitmapInfo24Bit(nPtsX, nPtsY);

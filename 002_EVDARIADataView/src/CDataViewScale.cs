@@ -162,7 +162,7 @@ namespace EVDARIA.DataView
                            m_FrameRect.Y+(m_Parameter.m_Draw.m_nFrameWidth/2),
                            m_FrameRect.Width-m_Parameter.m_Draw.m_nFrameWidth,
                            m_FrameRect.Height-m_Parameter.m_Draw.m_nFrameWidth,
-                           m_byData,m_BitmapInfo,GDIRop.SRCCOPY);
+                           m_byData,m_BitmapInfo,GDIRop.SrcCopy);
       }
     }
   }

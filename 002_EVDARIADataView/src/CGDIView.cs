@@ -7,21 +7,6 @@ using EVDARIA.GDI;
 
 namespace EVDARIA.DataView
 {
-    // Mouse actions
-    public enum DataViewMouseAction
-    {
-        /// <summary>
-        /// NoAction is -1 so the tool values start at 0; GetPositionValues follows as 4.
-        /// </summary>
-        NoAction = -1,
-        Zoom = 0,
-        RangeRectangle = 1,
-        RangeEllipse = 2,
-        RangePolygon = 3,
-        GetPositionValues
-    }
-
-
     // Axis types
     public enum DataViewAxis
     {

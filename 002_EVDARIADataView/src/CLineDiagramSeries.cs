@@ -129,10 +129,8 @@ namespace EVDARIA.DataView
           Data.m_dXValue=dX;
           Data.m_dYValue=dY;
           
-          // The loop stops at Count-2, so the last entry is never checked for an equal X, and with
-          // 0 or 1 entries the new value is just appended. Example: list X 1,3 and new X 2 gives
-          // 1,2,3.
-          for(int i=0;i<m_DataList.Count-1;i++)
+          // Example: list X 1,3 and new X 2 gives 1,2,3.
+          for(int i=0;i<m_DataList.Count;i++)
           {
             // gleicher Wert
             if(Math.Abs(dX-m_DataList[i].m_dXValue)<1e-10)
@@ -150,7 +148,7 @@ namespace EVDARIA.DataView
               return;
             }
             // Nächster Wert ist größer
-            else if(dX<m_DataList[i+1].m_dXValue)
+            else if(i+1<m_DataList.Count && dX<m_DataList[i+1].m_dXValue)
             {
               m_DataList.Insert(i+1,Data);
               return;
@@ -442,14 +440,14 @@ namespace EVDARIA.DataView
       {
         Pen.Color=m_LineColor;
         Pen.nWidth=m_nLineWidth;
-        Pen.Style=GDIPenStyle.PS_SOLID;
+        Pen.Style=GDIPenStyle.Solid;
         switch(m_LineDashStyle) 
         {
-          case DashStyle.Solid:      Pen.Style=GDIPenStyle.PS_SOLID;     break;
-          case DashStyle.Dot:        Pen.Style=GDIPenStyle.PS_DOT;       break;
-          case DashStyle.Dash:       Pen.Style=GDIPenStyle.PS_DASH;      break;
-          case DashStyle.DashDot:    Pen.Style=GDIPenStyle.PS_DASHDOT;   break;
-          case DashStyle.DashDotDot: Pen.Style=GDIPenStyle.PS_DASHDOTDOT;break;
+          case DashStyle.Solid:      Pen.Style=GDIPenStyle.Solid;     break;
+          case DashStyle.Dot:        Pen.Style=GDIPenStyle.Dot;       break;
+          case DashStyle.Dash:       Pen.Style=GDIPenStyle.Dash;      break;
+          case DashStyle.DashDot:    Pen.Style=GDIPenStyle.DashDot;   break;
+          case DashStyle.DashDotDot: Pen.Style=GDIPenStyle.DashDotDot;break;
         }
         if(m_DC!=null) m_DC.Pen=Pen;
       }

@@ -152,9 +152,7 @@ namespace EVDARIA.DataView
                 Rectangle Rect = new Rectangle(nX - m_nSize / 2, nY - m_nSize / 2, m_nSize, m_nSize);
                 CGDIPen Pen = new CGDIPen(GDIPenStyle.Solid, 1, m_Color);
                 CGDIBrush Brush = new CGDIBrush(GDIBrushStyle.Solid, m_Color);
-                // Only the ellipse call is made; the pen and brush created above are not selected
-                // into the DC here.
-                if ( ( Pen != null ) && ( Brush != null ) ) { m_DC.Ellipse(Rect); }
+                if ( ( Pen != null ) && ( Brush != null ) ) { m_DC.Pen = Pen; m_DC.Brush = Brush; m_DC.Ellipse(Rect); }
                 m_DC.Reset();
             }
         }
@@ -190,7 +188,7 @@ namespace EVDARIA.DataView
                     Points[3] = new Point(nX, nY_Up + m_nSize);
                     CGDIPen Pen = new CGDIPen(GDIPenStyle.Solid, 1, m_Color);
                     CGDIBrush Brush = new CGDIBrush(GDIBrushStyle.Solid, m_Color);
-                    if ( ( Pen != null ) && ( Brush != null ) ) { m_DC.Polygon(Points); }
+                    if ( ( Pen != null ) && ( Brush != null ) ) { m_DC.Pen = Pen; m_DC.Brush = Brush; m_DC.Polygon(Points); }
                     m_DC.Reset();
                 }            
             }

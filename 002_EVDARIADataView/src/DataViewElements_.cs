@@ -118,13 +118,13 @@ namespace EVDARIA.DataView
       // Dash styles with no GDI counterpart, such as Custom, fall back to solid.
       switch(Style)
       {
-        case DashStyle.Solid:      return GDIPenStyle.PS_SOLID;
-        case DashStyle.Dot:        return GDIPenStyle.PS_DOT;
-        case DashStyle.Dash:       return GDIPenStyle.PS_DASH;
-        case DashStyle.DashDot:    return GDIPenStyle.PS_DASHDOT;
-        case DashStyle.DashDotDot: return GDIPenStyle.PS_DASHDOTDOT;
+        case DashStyle.Solid:      return GDIPenStyle.Solid;
+        case DashStyle.Dot:        return GDIPenStyle.Dot;
+        case DashStyle.Dash:       return GDIPenStyle.Dash;
+        case DashStyle.DashDot:    return GDIPenStyle.DashDot;
+        case DashStyle.DashDotDot: return GDIPenStyle.DashDotDot;
       }
-      return GDIPenStyle.PS_SOLID;
+      return GDIPenStyle.Solid;
     }
 
     /// <summary>
@@ -226,7 +226,7 @@ namespace EVDARIA.DataView
       m_LineStyle=DashStyle.Solid;
       m_bFill=false;
       m_BrushColor=Color.Black;
-      m_BrushStyle=GDIBrushStyle.BS_SOLID;
+      m_BrushStyle=GDIBrushStyle.Solid;
     }
 
 	/// <summary>
@@ -401,13 +401,13 @@ namespace EVDARIA.DataView
       {
         // The border is always drawn with a null pen unless m_bBorder is set; the brush is always
         // null unless m_bFill is set.
-        CGDIPen Pen=new CGDIPen(GDIPenStyle.PS_NULL,m_Parameter.m_nLineWidth,m_Parameter.m_LineColor);
+        CGDIPen Pen=new CGDIPen(GDIPenStyle.Null,m_Parameter.m_nLineWidth,m_Parameter.m_LineColor);
         if(m_Parameter.m_bBorder)
           Pen=new CGDIPen(ConvertPenStyle(m_Parameter.m_LineStyle),m_Parameter.m_nLineWidth,m_Parameter.m_LineColor);
         if(Pen!=null) 
           m_DC.Pen=Pen;
 
-        CGDIBrush Brush=new CGDIBrush(GDIBrushStyle.BS_NULL,m_Parameter.m_BrushColor);
+        CGDIBrush Brush=new CGDIBrush(GDIBrushStyle.Null,m_Parameter.m_BrushColor);
         if(m_Parameter.m_bFill) 
           Brush=new CGDIBrush(m_Parameter.m_BrushStyle,m_Parameter.m_BrushColor);
         if(Brush!=null) 

@@ -28,7 +28,7 @@ namespace EVDARIA.Common.DirectoryTools
                 m_TreeView.Leave += OnLeave;
             }
 
-            m_Error = (m_TreeView != null) ? DirectoryToolsError.OK : DirectoryToolsError.Pointer;
+            m_Error = (m_TreeView != null) ? DirectoryToolsError.None : DirectoryToolsError.Pointer;
             m_bShowHidden = false;
             m_SelNode = null;
         }
@@ -50,7 +50,7 @@ namespace EVDARIA.Common.DirectoryTools
                 }
             }
 
-            m_Error = (m_TreeView != null) ? DirectoryToolsError.OK : DirectoryToolsError.Pointer;
+            m_Error = (m_TreeView != null) ? DirectoryToolsError.None : DirectoryToolsError.Pointer;
             m_bShowHidden = bShowHidden;
             m_SelNode = null;
 

@@ -127,7 +127,7 @@ namespace EVDARIA.Common.Password
 
 			try
 			{
-				FileStream fs = new FileStream(m_stFileName, FileMode.OpenOrCreate, FileAccess.Write);
+				FileStream fs = new FileStream(m_stFileName, FileMode.Create, FileAccess.Write);
 
 				if (fs != null)
 				{
@@ -135,7 +135,7 @@ namespace EVDARIA.Common.Password
 					
 					if (w != null)
 					{
-						w.Write(m_PasswordList.Count);
+						w.Write(m_PasswordList.Count(Item => Item.m_Level != PasswordLevel.SuperUser));
 						
 						for (int i = 0; i < m_PasswordList.Count; i++)
 						{

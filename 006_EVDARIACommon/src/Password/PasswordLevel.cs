@@ -8,6 +8,7 @@ namespace EVDARIA.Common.Password
         User = 0,
         Adjust = 1,
         Admin = 10,
+        MT = 50,
         SuperUserCustom = 99,
         SuperUser = 100,
     }

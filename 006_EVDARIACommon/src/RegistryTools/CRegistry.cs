@@ -51,7 +51,7 @@ namespace EVDARIA.Common.RegistryTools
 
 				if (key == null) return (bDef);
 
-				bool bValue = (bool)key.GetValue(stKey, bDef);
+				bool bValue = Convert.ToBoolean(key.GetValue(stKey, bDef));
 
 				return bValue;
 			}
@@ -185,7 +185,13 @@ namespace EVDARIA.Common.RegistryTools
 			try
 			{
 				if (m_LocalBase == null) return null;
-				return m_LocalBase.GetSubKeyNames();
+				string[] stSections = m_LocalBase.GetSubKeyNames();
+				if (stItemList != null)
+				{
+					stItemList.Clear();
+					stItemList.AddRange(stSections);
+				}
+				return stSections;
 			}
 			catch
 			{
@@ -209,7 +215,7 @@ namespace EVDARIA.Common.RegistryTools
 				int i;
 				for (i = 0; i < stItems.Length; i++)
 				{
-					m_stValues[i] = stItems[i] + "=" + (string)key.GetValue(stItems[i], "");
+					m_stValues[i] = stItems[i] + "=" + Convert.ToString(key.GetValue(stItems[i], ""));
 				}
 				return m_stValues;
 			}
@@ -269,7 +275,7 @@ namespace EVDARIA.Common.RegistryTools
 			if (stSecs == null || stSecs.Length == 0) return null;
 			for (int i = 0; i < stSecs.Length; i++)
 			{
-				if (stSecs[i] == stSec)
+				if (string.Compare(stSecs[i], stSec, true) == 0)
 					return m_LocalBase.CreateSubKey(stSec);
 			}
 			return null;

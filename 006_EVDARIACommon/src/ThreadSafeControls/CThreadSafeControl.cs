@@ -624,13 +624,13 @@ namespace EVDARIA.Common.ThreadSafeControls
                     {
                         ListBox lBox = Ctrl as ListBox;
                         if (lBox != null)
-                            stCurrentValue = (string)lBox.SelectedValue;
+                            stCurrentValue = lBox.GetItemText(lBox.SelectedItem);
                     }
                     else if (Ctrl is ComboBox)
                     {
                         ComboBox cBox = Ctrl as ComboBox;
                         if (cBox != null)
-                            stCurrentValue = (string)cBox.SelectedText;
+                            stCurrentValue = cBox.GetItemText(cBox.SelectedItem);
                     }
                     break;
                 default:

@@ -1,0 +1,225 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using EVDARIA.DataView;
+using EVDARIA.GDI;
+using MikroCAD.Tests.GDI;
+using Xunit;
+
+namespace MikroCAD.Tests.DataView
+{
+    [Collection("win32 stand-in")]
+    public class DataViewTests
+    {
+        // A control that the test can hand mouse events, as the user would.
+        class TestPanel : Panel
+        {
+            public void Mouse(MouseButtons Button, params Point[] Points)
+            {
+                OnMouseDown(new MouseEventArgs(Button, 1, Points[0].X, Points[0].Y, 0));
+                foreach (Point P in Points) OnMouseMove(new MouseEventArgs(Button, 0, P.X, P.Y, 0));
+                OnMouseUp(new MouseEventArgs(Button, 1, Points[Points.Length - 1].X, Points[Points.Length - 1].Y, 0));
+            }
+        }
+
+        // 500 x 250 control without scales: frame (55, 30, 390, 190), axes 0..100.
+        static CDataViewHeightImage NewView(out TestPanel Panel, CGDIPalette Palette = null)
+        {
+            Panel = new TestPanel { Width = 500, Height = 250 };
+            IntPtr h = Panel.Handle;
+            CDataViewHeightImage View = new CDataViewHeightImage(Panel);
+            DataViewParameter P = View.Parameter;
+            P.m_bUseScaleX = P.m_bUseScaleY = false;
+            P.m_bRealAspectXY = false;
+            View.Parameter = P;
+            View.Palette = Palette ?? new CGDIPaletteGray256();
+            View.ResetZoom();
+            View.SetZScale(0, 255);
+            return View;
+        }
+
+        static Point Frame(double dX, double dY) { return new Point(55 + (int)(dX * 390), 30 + (int)(dY * 190)); }
+
+        // Row y (0 = bottom) of an 8-bit dump.
+        static byte[] Row(StandInDump.Dib D, int y) { return D.Pixels.Skip(y * D.Width).Take(D.Width).ToArray(); }
+
+        [Fact]
+        public void HeightImageHandsScaledDataWithPaletteAndLineToStretchDIBits()
+        {
+            CDataViewHeightImage View = NewView(out TestPanel Panel);
+            View.nNumSpecialColors = 1;
+            View.SetSpecialColor(0, Color.Red);
+            View.AddLine(new DataViewHeightImageLineItem { m_nStartX = 0, m_nStartY = 3, m_nEnd = 8, m_nWidthOrg = 1, m_nColorIndex = 0 });
+            short[] nData = new short[8 * 4];
+            for (int i = 0; i < 8; i++) { nData[i] = (short)(40 * i - 20); nData[8 + i] = 100; }
+            StandInDump Dump = new StandInDump(() => View.SetData(8, 4, nData));
+            StandInDump.Dib D = Dump.Last;
+            Assert.Equal(new[] { 8, 4 }, new[] { D.Width, D.Height });
+            // 255 palette entries above the special colour for z 0 .. 255: index = z, clamped to 1 .. 255
+            Assert.Equal(new byte[] { 1, 20, 60, 100, 140, 180, 220, 255 }, Row(D, 0));
+            Assert.Equal(Enumerable.Repeat((byte)100, 8), Row(D, 1));
+            Assert.Equal(Enumerable.Repeat((byte)0, 8), Row(D, 3));
+            Assert.Equal(0xff0000, D.Palette[0]);
+            Assert.Equal(0x646464, D.Palette[100]);
+        }
+
+        [Fact]
+        public void NewDataSizeGetsANewBitmapHeader()
+        {
+            CDataViewHeightImage View = NewView(out TestPanel Panel);
+            StandInDump Dump = new StandInDump(() =>
+            {
+                View.SetData(8, 4, new short[8 * 4]);
+                View.SetData(12, 6, new short[12 * 6]);
+            });
+            Assert.Equal(new[] { 12, 6 }, new[] { Dump.Last.Width, Dump.Last.Height });
+        }
+
+        [Fact]
+        public void LinesGrowWhenTheDataIsTallerThanTheScreen()
+        {
+            CDataViewHeightImage View = NewView(out TestPanel Panel);
+            View.AddLine(new DataViewHeightImageLineItem { m_nWidthOrg = 1 });
+            View.SetData(40, 200, new short[40 * 200]);
+            Assert.Equal(2, View.LineList[0].m_nWidth);
+        }
+
+        [Fact]
+        public void MouseZoomShowsTheQuarterAndPositionsReadInIt()
+        {
+            CDataViewHeightImage View = NewView(out TestPanel Panel);
+            var Readout = new List<double[]>();
+            View.MousePosMM += (Action, dX, dY, bValid) => { if (bValid) Readout.Add(new[] { dX, dY }); };
+            short[] nData = Enumerable.Range(0, 64).Select(i => (short)i).ToArray();
+            View.SetData(8, 8, nData);
+            StandInDump Dump = new StandInDump(() => Panel.Mouse(MouseButtons.Left, Frame(0, 0), Frame(0.5, 0.5)));
+            Readout.Clear();
+            Panel.Mouse(MouseButtons.None, Frame(0.5, 0.5));
+            // top left quarter: x 0..50, y 50..100; data rows 4..7, columns 0..3
+            Assert.Equal(25.0, Readout[0][0], 1);
+            Assert.Equal(75.0, Readout[0][1], 1);
+            Assert.Equal(new[] { 4, 4 }, new[] { Dump.Last.Width, Dump.Last.Height });
+            Assert.Equal(new byte[] { 32, 33, 34, 35 }, Row(Dump.Last, 0));
+            Panel.Mouse(MouseButtons.Right, Frame(0.5, 0.5));
+            Readout.Clear();
+            Panel.Mouse(MouseButtons.None, Frame(0.5, 0.5));
+            Assert.Equal(new[] { 50.0, 50.0 }, Readout[0].Select(d => Math.Round(d, 1)));
+        }
+
+        [Fact]
+        public void DraggedRangeIsBurntIntoTheImage()
+        {
+            CDataViewHeightImage View = NewView(out TestPanel Panel);
+            View.SetData(8, 8, Enumerable.Repeat((short)200, 64).ToArray());
+            View.MouseAction = DataViewMouseAction.RangeRectangle;
+            StandInDump Dump = new StandInDump(() => Panel.Mouse(MouseButtons.Left, Frame(0.26, 0.26), Frame(0.76, 0.76)));
+            Assert.Equal(1, View.Ranges.nNumRanges);
+            // outline rows 2 and 6 from the top (rows 5 and 1 from the bottom), columns 2..6, in the selected colour 1
+            Assert.Equal(new byte[] { 200, 200, 1, 1, 1, 1, 1, 200 }, Row(Dump.Last, 5));
+            Assert.Equal(new byte[] { 200, 200, 1, 200, 200, 200, 1, 200 }, Row(Dump.Last, 3));
+        }
+
+        [Fact]
+        public void RangesMarkTheCurrentOneAndClosePolygons()
+        {
+            CDataViewRanges Ranges = new CDataViewRanges();
+            Ranges.Init(4, 4);
+            Assert.Null(Ranges.byDrawPattern);
+            Ranges.AddRange(DataViewRangeType.Polygon);
+            Ranges.SetRange(0, 0, 0.75f, 0);
+            Ranges.AddRange(DataViewRangeType.Polygon);
+            Ranges.SetRange(0.75f, 0, 0.75f, 0.75f);
+            Assert.Equal(1, Ranges.nNumRanges);
+            Assert.Equal(0, Ranges.byDrawPattern[3 * 4]);
+            Ranges.Finish();
+            Assert.Equal(new byte[] { 2, 2, 2, 2,  0, 2, 0, 2,  0, 0, 2, 2,  0, 0, 0, 2 }, Ranges.byDrawPattern);
+            Ranges.AddRange(DataViewRangeType.Rectangle);
+            Ranges.SetRange(0, 0, 0, 0);
+            Assert.Equal(new byte[] { 2, 1, 1, 1 }, Ranges.byDrawPattern.Take(4));
+            Assert.False(CDataViewRanges.CanAdd(DataViewRangeType.Common));
+        }
+
+        [Fact]
+        public void AddedROIIsDrawnAtItsPlaceInMillimetres()
+        {
+            CDataViewHeightImage View = NewView(out TestPanel Panel);
+            View.bDrawROIs = true;
+            Assert.True(View.AddROI(ViewROIType.Rectangle));
+            View.CurrentROI.SetParameter(ROIParameterType.X0, 25);
+            View.CurrentROI.SetParameter(ROIParameterType.Y0, 25);
+            View.CurrentROI.SetParameter(ROIParameterType.LengthX, 50);
+            View.CurrentROI.SetParameter(ROIParameterType.LengthY, 50);
+            Assert.True(View.AddROI(ViewROIType.Circle));
+            View.CurrentROI.SetParameter(ROIParameterType.Radius, 10);
+            View.CurrentROI.SetParameter(ROIParameterType.X0, 50);
+            View.CurrentROI.SetParameter(ROIParameterType.Y0, 50);
+            StandInDump Dump = new StandInDump(() => View.SetData(8, 8, new short[64]));
+            Assert.Contains("Rectangle 152 77 347 172 pen=#000000 brush=none", Dump.Calls);
+            Assert.Contains("Ellipse 211 106 289 144 pen=#000000 brush=none", Dump.Calls);
+        }
+
+        [Fact]
+        public void ScaleBarShowsThePaletteOverTheShownHeights()
+        {
+            CGDIPalette Palette = new CGDIPaletteRainbow256();
+            CDataViewHeightImage View = NewView(out TestPanel Panel, Palette);
+            Panel ScalePanel = new Panel { Width = 80, Height = 250 };
+            IntPtr h = ScalePanel.Handle;
+            CDataViewScale Scale = new CDataViewScale(ScalePanel, 0.01, "mm", Palette, true);
+            View.AssociatedScale = Scale;
+            View.bShowMinMax = true;
+            StandInDump Dump = new StandInDump(() => View.SetData(4, 2, new short[] { 100, 150, 200, 250, 300, 120, 130, 140 }));
+            Assert.Equal(1.0, Scale.Parameter.m_dMinScaleY, 6);
+            Assert.Equal(3.0, Scale.Parameter.m_dMaxScaleY, 6);
+            StandInDump.Dib D = Dump.Last;
+            Assert.Equal(new[] { 256, 3 }, new[] { D.Width, D.Height });
+            Assert.Equal(Enumerable.Range(0, 256).Select(i => (byte)i), Row(D, 2));
+            Assert.Equal(Palette[200].ToArgb() & 0xffffff, D.Palette[200]);
+        }
+
+        [Fact]
+        public void BitmapViewRowsStayAlignedForAnyWidth()
+        {
+            Panel Panel = new Panel { Width = 100, Height = 60 };
+            IntPtr h = Panel.Handle;
+            CDataViewBitmap View = new CDataViewBitmap(Panel, DataViewBitmapPaletteType.Gray256);
+            byte[] byData = { 0, 10, 20, 30, 40,  50, 60, 70, 80, 90,  100, 110, 120, 130, 255 };
+            StandInDump Dump = new StandInDump(() =>
+            {
+                View.Draw((byte[])byData.Clone(), null, 5, 3);
+                View.Draw(byData.Select(b => (short)(b * 4)).ToArray(), null, 5, 3);
+            });
+            foreach (StandInDump.Dib D in Dump.Bitmaps)
+            {
+                Assert.Equal(new byte[] { 50, 60, 70, 80, 90 }, Row(D, 1));
+                Assert.Equal(new byte[] { 100, 110, 120, 130, 255 }, Row(D, 2));
+            }
+        }
+
+        [Fact]
+        public void LineSeriesKeepsXOrderAndDrawsItWithMarkers()
+        {
+            CGDIDC DC = new CGDIDC(IntPtr.Zero);
+            CLineDiagramSeries Series = new CLineDiagramSeries(DC, Color.Red);
+            Series.AddItem(5, 1);
+            Series.AddItem(2, 3);
+            Series.AddItem(9, -1);
+            Series.AddItem(9, 4);
+            Assert.Equal(new[] { 2.0, 9.0, 1.0, 4.0 }, new[] { Series.dMinValueX, Series.dMaxValueX, Series.dMinValueY, Series.dMaxValueY });
+            Series.DataRect = new RectangleF(0, -5, 10, 10);
+            Series.ChartRect = new Rectangle(0, 0, 100, 100);
+            Series.SetMarker(LineDiagramSeriesMarkerType.Circle, Color.Blue, 4);
+            StandInDump Dump = new StandInDump(() =>
+            {
+                Series.Draw();
+                Series.SetMarker(LineDiagramSeriesMarkerType.Diamond, Color.Lime);
+                Series.Draw();
+            });
+            Assert.Equal(new[] { "LineTo 20 20 50 40 pen=#ff0000 brush=#ffffff", "LineTo 50 40 90 10 pen=#ff0000 brush=#ffffff",
+                                 "Ellipse 18 18 23 23 pen=#0000ff brush=#0000ff" }, Dump.Calls.Take(3));
+            Assert.Contains("Polygon 4 88 10 90 8 93 10 90 13 pen=#00ff00 brush=#00ff00", Dump.Calls);
+        }
+    }
+}
