@@ -61,6 +61,7 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonControl()
         {
             Dock = DockStyle.Top;
+            BackColor = SystemColors.Control;
             Height = ItemHeight + CaptionHeight + 34;
             Controls.Add(tabs);
             ExpandCollapseItem = new BarButtonItem { Name = "ExpandCollapseItem", Visibility = BarItemVisibility.Never };
@@ -83,17 +84,25 @@ namespace DevExpress.XtraBars.Ribbon
             tabs.TabPages.Clear();
             foreach (var page in Pages)
             {
-                var tab = new TabPage(page.Text) { Name = page.Name };
-                var flow = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, Padding = new Padding(0), Margin = new Padding(0) };
+                // Explicit colours: with visual styles a tab page is transparent, which Mono paints black.
+                var tab = new TabPage(page.Text) { Name = page.Name, UseVisualStyleBackColor = false, BackColor = BackColor };
+                var flow = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, Padding = new Padding(0), Margin = new Padding(0), BackColor = BackColor, AutoScroll = true };
                 foreach (var group in page.Groups) flow.Controls.Add(CreateGroup(group));
                 tab.Controls.Add(flow);
                 tabs.TabPages.Add(tab);
             }
         }
 
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            if (tabs.TabPages.Count > 0) FitHeight();
+        }
+
         Control CreateGroup(RibbonPageGroup group)
         {
-            var view = new GroupView(group) { Height = ItemHeight + CaptionHeight + 4 };
+            var view = new GroupView(group) { Height = ItemHeight + CaptionHeight + 4, BackColor = BackColor };
+            view.SizeChanged += (s, e) => FitHeight();
             foreach (var link in group.ItemLinks) view.Controls.Add(CreateItem(link.Item));
             group.VisibleChanged += (s, e) => view.Visible = group.Visible;
             view.Visible = group.Visible;
@@ -123,6 +132,7 @@ namespace DevExpress.XtraBars.Ribbon
                     TextAlign = ContentAlignment.BottomCenter, Height = ItemHeight,
                 };
                 box.FlatAppearance.BorderSize = 0;
+                box.FlatAppearance.BorderColor = BackColor;
                 if (item is BarCheckItem ci && ci.CheckBoxVisibility != CheckBoxVisibility.None)
                 {
                     box.Appearance = Appearance.Normal;
@@ -151,6 +161,16 @@ namespace DevExpress.XtraBars.Ribbon
             c.Tag = item;
             c.Margin = new Padding(1);
             return c;
+        }
+
+        /// <summary>As high as the tab headers and the highest group (the groups grow when the form scales its fonts).</summary>
+        void FitHeight()
+        {
+            var views = tabs.TabPages.Cast<TabPage>().Select(t => t.Controls[0].Controls.Cast<Control>().ToList()).ToList();
+            int groups = views.SelectMany(v => v).Select(g => g.Height).DefaultIfEmpty(0).Max();
+            // Room for the scroll bar of a page whose groups are wider than the ribbon.
+            bool scroll = views.Any(v => v.Sum(g => g.Width) > tabs.DisplayRectangle.Width);
+            Height = tabs.Height - tabs.DisplayRectangle.Height + groups + 2 + (scroll ? SystemInformation.HorizontalScrollBarHeight : 0);
         }
 
         /// <summary>Wide enough for the caption's longest word, and for the caption on two lines.</summary>
@@ -189,25 +209,31 @@ namespace DevExpress.XtraBars.Ribbon
                     if (!Shown(c)) continue;
                     if (c.Height > ItemHeight / 3)
                     {
-                        x += column > 0 ? column + 2 : 0;
+                        x += column;
                         column = 0;
                         c.Location = new Point(x, 2);
-                        x += c.Width + 2;
+                        x += c.Width;
                         continue;
                     }
-                    if (column > 0 && y + c.Height > ItemHeight) { x += column + 2; column = 0; }
+                    if (column > 0 && y + c.Height > ItemHeight) { x += column; column = 0; }
                     if (column == 0) y = 2;
                     c.Location = new Point(x, y);
                     y += c.Height + 2;
                     column = Math.Max(column, c.Width);
                 }
-                x += column > 0 ? column + 2 : 0;
+                x += column;
                 int w = TextRenderer.MeasureText(group.Text ?? "", Font).Width + 10;
-                Width = x == 3 ? 0 : Math.Max(x + 4, w);
+                // Items touch each other and the separator: Mono leaves gaps between them unpainted (black) after the form scales.
+                Width = x == 3 ? 0 : Math.Max(x + 1, w);
+                int items = Controls.Cast<Control>().Where(Shown).Select(c => c.Bottom).DefaultIfEmpty(ItemHeight).Max();
+                Height = Math.Max(items, ItemHeight) + CaptionHeight + 4;
+                // Moved items leave areas that Mono does not repaint by itself.
+                Invalidate();
             }
 
             protected override void OnPaint(PaintEventArgs e)
             {
+                e.Graphics.Clear(BackColor);
                 var r = new Rectangle(0, Height - CaptionHeight - 2, Width - 3, CaptionHeight);
                 TextRenderer.DrawText(e.Graphics, group.Text, Font, r, SystemColors.GrayText, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
                 e.Graphics.DrawLine(SystemPens.ControlDark, Width - 1, 4, Width - 1, Height - 4);

@@ -46,6 +46,13 @@ namespace DevExpress.XtraEditors
             }
         }
 
+        /// <summary>Shows a value given by the owner (grid row, bar item) without raising any event.</summary>
+        internal void SetValueSilently(object value)
+        {
+            editValue = value;
+            ShowValue();
+        }
+
         /// <summary>Called by the inner control on a user's change; returns false when the change was cancelled.</summary>
         protected bool ChangeByUser(object newValue)
         {
@@ -171,6 +178,7 @@ namespace DevExpress.XtraEditors
             bar.Minimum = Math.Min(Properties.Minimum, Properties.Maximum);
             bar.Maximum = Properties.Maximum;
             bar.TickFrequency = Math.Max(1, Properties.TickFrequency);
+            bar.TickStyle = (bar.Maximum - bar.Minimum) / bar.TickFrequency > 50 ? TickStyle.None : TickStyle.BottomRight;
             updating = false;
             base.ApplyProperties();
         }
@@ -204,7 +212,7 @@ namespace DevExpress.XtraEditors
             box.Minimum = Properties.MinValue;
             box.Maximum = Properties.MaxValue > Properties.MinValue ? Properties.MaxValue : decimal.MaxValue;
             box.Increment = Properties.Increment;
-            box.DecimalPlaces = Properties.IsFloatValue ? 2 : 0;
+            box.DecimalPlaces = Properties.IsFloatValue ? Math.Max(2, (decimal.GetBits(Properties.Increment)[3] >> 16) & 0xFF) : 0;
             updating = false;
             base.ApplyProperties();
         }
@@ -285,12 +293,6 @@ namespace DevExpress.XtraEditors
         {
             get => EditValue as Image;
             set => EditValue = value;
-        }
-
-        public override ContextMenuStrip ContextMenuStrip
-        {
-            get => base.ContextMenuStrip ?? Properties.ContextMenuStrip;
-            set => base.ContextMenuStrip = value;
         }
 
         protected override void DisplayValue() => Invalidate();

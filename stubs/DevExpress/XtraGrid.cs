@@ -132,6 +132,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     /// </summary>
     public class GridView : BaseView
     {
+        static readonly Image NoImage = new Bitmap(1, 1);
         GridControl gridControl;
         IList list;
         List<object> rows = new List<object>();
@@ -154,7 +155,8 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (gridControl == value) return;
                 gridControl = value;
                 var g = value.Grid;
-                g.CellValueNeeded += (s, e) => e.Value = GetRowCellValue(e.RowIndex, ShownColumns[e.ColumnIndex]);
+                g.CellValueNeeded += (s, e) => e.Value = GetRowCellValue(e.RowIndex, ShownColumns[e.ColumnIndex])
+                    ?? (g.Columns[e.ColumnIndex] is DataGridViewImageColumn ? NoImage : null);
                 g.CellFormatting += (s, e) =>
                 {
                     var a = new AppearanceObject();

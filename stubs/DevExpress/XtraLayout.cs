@@ -183,7 +183,9 @@ namespace DevExpress.XtraLayout
             var r = ClientRectangle;
             r.Inflate(-dx, -dy);
             Place(tree, r);
-            Invalidate();
+            // Mono does not always repaint the room that moved items leave.
+            Invalidate(true);
+            if (IsHandleCreated) Update();
         }
 
         void Place(Node node, Rectangle r)
@@ -285,13 +287,17 @@ namespace DevExpress.XtraLayout
             protected override void OnMouseEnter(EventArgs e) { Cursor = Vertical ? Cursors.VSplit : Cursors.HSplit; base.OnMouseEnter(e); }
             protected override void OnMouseDown(MouseEventArgs e) { start = Control.MousePosition; base.OnMouseDown(e); }
 
-            protected override void OnMouseUp(MouseEventArgs e)
+            protected override void OnMouseMove(MouseEventArgs e)
             {
-                base.OnMouseUp(e);
+                base.OnMouseMove(e);
                 if (e.Button != MouseButtons.Left) return;
                 var now = Control.MousePosition;
                 int delta = Vertical ? now.X - start.X : now.Y - start.Y;
-                if (delta != 0) owner.Drag(Node, delta);
+                if (delta == 0) return;
+                int before = Vertical ? Left : Top;
+                owner.Drag(Node, delta);
+                // Only the distance the splitter really moved counts as done.
+                start = Vertical ? new Point(start.X + Left - before, start.Y) : new Point(start.X, start.Y + Top - before);
             }
         }
     }
