@@ -211,8 +211,9 @@ int LoadSurFile(const uint16_t *fname, short *heightdata, unsigned char *validfi
 }
 
 /* ---- OMC: a plain layout of the program's own: "OMC1", int32 width, int32 height, float fx, fy, fz,
- * int32 1 when a texture follows; then width*height int16 heights (points without measure hold -32768);
- * then width*height*3 bytes R G B when there is a texture. */
+ * int32 1 when a texture follows; then width*height int16 heights (points without measure hold the lowest
+ * measured height minus 11, the gap by which ReadOMC's caller tells them); then width*height*3 bytes R G B
+ * when there is a texture. */
 
 typedef struct
 {
@@ -226,14 +227,18 @@ int SaveOMCFile(const uint16_t *fname, short *heightdata, unsigned char *validfi
                 int width, int height, float fx, float fy, float fz)
 {
     OmcHeader hd = { { 'O', 'M', 'C', '1' }, width, height, fx, fy, fz, texture != NULL };
-    int i;
+    int i, missing = 32767;
     FILE *f;
     if (!heightdata || width <= 0 || height <= 0 || width > 32767 || height > 32767 || !(f = open16(fname, "wb")))
         return 1;
     fwrite(&hd, sizeof hd, 1, f);
     for (i = 0; i < width * height; i++)
+        if ((!validfield || validfield[i]) && heightdata[i] < missing)
+            missing = heightdata[i];
+    missing = missing - 11 < -32768 ? -32768 : missing - 11;
+    for (i = 0; i < width * height; i++)
     {
-        short p = (validfield && !validfield[i]) ? -32768 : heightdata[i];
+        short p = (validfield && !validfield[i]) ? (short)missing : heightdata[i];
         fwrite(&p, 2, 1, f);
     }
     if (texture)

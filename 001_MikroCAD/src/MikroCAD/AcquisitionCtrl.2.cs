@@ -12,13 +12,9 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraLayout;
-using MikroCAD.ApplicationLogAndExceptions;
-using MikroCAD.Common;
+using Common;
 using MikroCAD.GUI;
 using MikroCAD.Properties;
-using MikroCADDevice;
-using MikroCADDevice.Scanner;
-using MikroCADTools;
 namespace MikroCAD
 {
 	/// <summary>
@@ -40,7 +36,7 @@ namespace MikroCAD
 
         private void barCheckItemLight_ItemClick(object sender, ItemClickEventArgs e)
         {
-            MikroCADDevice.MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.MikroCADDevice.EConfig.LEDStatusBool, !MikroCADDevice.MikroCADDevice.CurrentDevice.LEDStatus));
+            MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.LEDStatusBool, !MikroCADDevice.CurrentDevice.LEDStatus));
         }
         #endregion
 
@@ -74,11 +70,11 @@ namespace MikroCAD
             try {
                 // Stop device communication and scanner driver
                 ScannerConnector.Instance.Stop();
-                MikroCADDevice.MikroCADDevice.CurrentDevice.Disconnect();
+                MikroCADDevice.CurrentDevice.Disconnect();
 
                 var dlg = new MikroCAD.GUI.AcqModeDialog
-                              (MikroCADDevice.MikroCADDevice.CurrentDevice.Serial.ToString(),
-                               MikroCADDevice.MikroCADDevice.CurrentDevice.InternalDevice);
+                              (MikroCADDevice.CurrentDevice.Serial.ToString(),
+                               MikroCADDevice.CurrentDevice.InternalDevice);
                 dlg.ShowDialog(this);
             }
             finally {
@@ -95,7 +91,7 @@ namespace MikroCAD
             if (mode == Messages.NoAcqMode)
                 return;
 
-            MikroCADDevice.MikroCADDevice.CurrentDevice.AcqisitionMode = mode;
+            MikroCADDevice.CurrentDevice.AcqisitionMode = mode;
 
             // Case-insensitive compare, so a mode differing only in letter case from the stored
             // one is applied to the device but does not trigger a settings write.
@@ -115,40 +111,40 @@ namespace MikroCAD
             var dlgresult = XtraMessageBox.Show(Messages.StartCalibration, "MikroCAD", MessageBoxButtons.YesNo);
             if (dlgresult == DialogResult.No)
                 return;
-            MikroCADDevice.MikroCADDevice.CurrentDevice.StartCalibration();
+            MikroCADDevice.CurrentDevice.StartCalibration();
         }
 
         private void barButtonItemAdjustCalibration_ItemClick(object sender, ItemClickEventArgs e)
         {
-            var dlg = new CalibrationSettingsDialog(MikroCADDevice.MikroCADDevice.CurrentDevice);
+            var dlg = new CalibrationSettingsDialog(MikroCADDevice.CurrentDevice);
             dlg.ShowDialog(this);
         }
 
         private void barButtonItemPlane_ItemClick(object sender, ItemClickEventArgs e)
         {
-            MikroCADDevice.MikroCADDevice.CurrentDevice.StartPlaneCalibration();
+            MikroCADDevice.CurrentDevice.StartPlaneCalibration();
         }
 
         private void barButtonItemGroove_ItemClick(object sender, ItemClickEventArgs e)
         {
-            MikroCADDevice.MikroCADDevice.CurrentDevice.StartGrooveCalibration();
+            MikroCADDevice.CurrentDevice.StartGrooveCalibration();
         }
 
         private void barButtonItemGrooveAdd_ItemClick(object sender, ItemClickEventArgs e)
         {
-            MikroCADDevice.MikroCADDevice.CurrentDevice.StartAddGrooveCalibration();
+            MikroCADDevice.CurrentDevice.StartAddGrooveCalibration();
         }
 
         private void barButtonItemGrid_ItemClick(object sender, ItemClickEventArgs e)
         {
-            MikroCADDevice.MikroCADDevice.CurrentDevice.StartGridCalibration();
+            MikroCADDevice.CurrentDevice.StartGridCalibration();
         }
 
         private void barButtonItemSaveCalibration_ItemClick(object sender, ItemClickEventArgs e)
         {
             try
             {
-                MikroCADDevice.MikroCADDevice.CurrentDevice.SaveCalibration();
+                MikroCADDevice.CurrentDevice.SaveCalibration();
             }
             catch (Exception ex)
             {
@@ -159,7 +155,7 @@ namespace MikroCAD
             XtraMessageBox.Show(Messages.CalibrationSaved, "MikroCAD");
             // Disconnect runs only after a successful save and after the user has acknowledged the
             // message; a failed save returns early and keeps the device connected.
-            MikroCADDevice.MikroCADDevice.CurrentDevice.Disconnect();
+            MikroCADDevice.CurrentDevice.Disconnect();
         }
 
         private void barButtonItemCaliCancel_ItemClick(object sender, ItemClickEventArgs e)
@@ -168,7 +164,7 @@ namespace MikroCAD
             if (dlgresult != DialogResult.Yes)
                 return;
 
-            MikroCADDevice.MikroCADDevice.CurrentDevice.Disconnect();
+            MikroCADDevice.CurrentDevice.Disconnect();
         }
 
         private void barButtonItemOverflowIndicator_ItemClick(object sender, ItemClickEventArgs e)
@@ -189,10 +185,10 @@ namespace MikroCAD
                     !IsInSleepMode)
                 {
                     // Enter sleep mode
-                    MikroCADDevice.MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.MikroCADDevice.EConfig.LEDStatusBool, false));
+                    MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.LEDStatusBool, false));
                     try
                     {
-                        MikroCADDevice.MikroCADDevice.CurrentDevice.ProjectGray();
+                        MikroCADDevice.CurrentDevice.ProjectGray();
                     }
                     catch (Exception ex)
                     {
@@ -222,8 +218,8 @@ namespace MikroCAD
                 // issue the wake commands twice; pattern 0 replaces the gray projection set on
                 // sleep.
                 IsInSleepMode = false;
-                MikroCADDevice.MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.MikroCADDevice.EConfig.LEDStatusBool, true));
-                MikroCADDevice.MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.MikroCADDevice.EConfig.PatternInt, 0));        
+                MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.LEDStatusBool, true));
+                MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.PatternInt, 0));        
             }
         }
 
@@ -306,23 +302,23 @@ namespace MikroCAD
             }
             else 
                 Report.Info(Messages.HDR_SetToNo);
-            MikroCADDevice.MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.MikroCADDevice.EConfig.HDRModeInt, mode));
+            MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.HDRModeInt, mode));
 
             // The HDR modes narrow the allowed brightness range, so the current brightness is
             // clamped into CurrentPossibleMinBrightness..CurrentPossibleMaxBrightness after the
             // mode is set; it is left unchanged when HDR is off.
             if (mode == 2 || mode == 3)
             {
-                int currentBirghtness = MikroCADDevice.MikroCADDevice.CurrentDevice.Brightness;
-                if (currentBirghtness < MikroCADDevice.MikroCADDevice.CurrentDevice.CurrentPossibleMinBrightness)
+                int currentBirghtness = MikroCADDevice.CurrentDevice.Brightness;
+                if (currentBirghtness < MikroCADDevice.CurrentDevice.CurrentPossibleMinBrightness)
                 {
                     //set to lowest possible brighness
-                    MikroCADDevice.MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.MikroCADDevice.EConfig.BrightnessInt, MikroCADDevice.MikroCADDevice.CurrentDevice.CurrentPossibleMinBrightness));
+                    MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.BrightnessInt, MikroCADDevice.CurrentDevice.CurrentPossibleMinBrightness));
                 }
-                else if (currentBirghtness > MikroCADDevice.MikroCADDevice.CurrentDevice.CurrentPossibleMaxBrightness)
+                else if (currentBirghtness > MikroCADDevice.CurrentDevice.CurrentPossibleMaxBrightness)
                 {
                     //set to highest possible brightness
-                    MikroCADDevice.MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.MikroCADDevice.EConfig.BrightnessInt, MikroCADDevice.MikroCADDevice.CurrentDevice.CurrentPossibleMaxBrightness));
+                    MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.BrightnessInt, MikroCADDevice.CurrentDevice.CurrentPossibleMaxBrightness));
                 }
             }
         }
@@ -334,12 +330,12 @@ namespace MikroCAD
                 return;
 
             // Start process
-            MikroCADDevice.MikroCADDevice.CurrentDevice.StartSerialScan(SequentialScanDlg.Steps);
+            MikroCADDevice.CurrentDevice.StartSerialScan(SequentialScanDlg.Steps);
         }
 
         private void barButtonItemSerialScanCancel_ItemClick(object sender, ItemClickEventArgs e)
         {
-            MikroCADDevice.MikroCADDevice.CurrentDevice.CancelSerialScan();
+            MikroCADDevice.CurrentDevice.CancelSerialScan();
         }
 
         private void pictureEditCalibration_DoubleClick(object sender, EventArgs e)

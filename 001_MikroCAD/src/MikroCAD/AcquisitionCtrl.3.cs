@@ -9,14 +9,12 @@ using DevExpress.XtraEditors;
 using System.Runtime.InteropServices;
 
 using DevExpress.XtraBars;
-using MikroCAD.Ressources.IO.ScanFile;
 using DevExpress.LookAndFeel;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using Rectangle = System.Drawing.Rectangle;
 using DevExpress.Utils;
 using System.Collections.Generic;
-using MikroCAD.Ressources;
 
 namespace MikroCAD
 {

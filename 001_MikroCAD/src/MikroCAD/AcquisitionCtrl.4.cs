@@ -10,9 +10,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraLayout;
 
-using MikroCADLib;
-using MikroCADTools;
-using Maps3D;
 
 
 namespace MikroCAD
@@ -48,7 +45,7 @@ namespace MikroCAD
                     {
                         case GUIState.Initial:
                             {
-                                cameraImageCtrl.BackgroundImage = Properties.Resources.sydafen_full_on_dark;
+                                cameraImageCtrl.BackgroundImage = Properties.Resources.evdaria_technologies_full_on_dark;
                                 break;
                             }
 
@@ -138,13 +135,13 @@ namespace MikroCAD
                             break;
 
                         case GUIState.Sensor_Disconnected:
-                            cameraImageCtrl.BackgroundImage = Properties.Resources.sydafen_full_on_dark;
+                            cameraImageCtrl.BackgroundImage = Properties.Resources.evdaria_technologies_full_on_dark;
                             repositoryItemComboBoxAcqModes.Items.Clear();
                             barStaticItemScannerStatus.ImageIndex = 16;
                             break;
 
                         case GUIState.Sensor_Error:
-                            cameraImageCtrl.BackgroundImage = Properties.Resources.sydafen_full_on_dark;
+                            cameraImageCtrl.BackgroundImage = Properties.Resources.evdaria_technologies_full_on_dark;
                             repositoryItemComboBoxAcqModes.Items.Clear();
                             barStaticItemScannerStatus.ImageIndex = 14;
                             break;
@@ -152,7 +149,7 @@ namespace MikroCAD
                         case GUIState.InitializeCalibration:
                             barStaticItemCalibrationMode.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                             barStaticItemCalibrationMode.Caption = MikroCAD.Messages.InitCalibration;
-                            cameraImageCtrl.BackgroundImage = Properties.Resources.sydafen_full_on_dark;
+                            cameraImageCtrl.BackgroundImage = Properties.Resources.evdaria_technologies_full_on_dark;
                             WaitFormManager.Show(this, "", "Initialize calibration", ParentFormState.Locked);
                             break;
 
@@ -275,10 +272,10 @@ namespace MikroCAD
             splitterItemMainCalibration.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
             barStaticItemCalibrationMode.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
             layoutControlItemCalibration.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
-            pictureEditGrid.Image = Properties.Resources.sydafen_cube;
-            pictureEditPlane.Image = Properties.Resources.sydafen_cube;
-            pictureEditGroove.Image = Properties.Resources.sydafen_cube;
-            pictureEditAddGroove.Image = Properties.Resources.sydafen_cube;
+            pictureEditGrid.Image = Properties.Resources.evdaria_technologies_cube;
+            pictureEditPlane.Image = Properties.Resources.evdaria_technologies_cube;
+            pictureEditGroove.Image = Properties.Resources.evdaria_technologies_cube;
+            pictureEditAddGroove.Image = Properties.Resources.evdaria_technologies_cube;
             // Detaching here pairs with the attaching in SetCalibrationMode. Removing a handler
             // that is not attached has no effect in C#, so this is harmless when none is attached.
             pictureEditGrid.DoubleClick -= pictureEditCalibration_DoubleClick;

@@ -11,7 +11,6 @@ using DevExpress.XtraEditors;
 using Common;
 using System.Reflection;
 using System.Management;
-using Tools;
 using DevExpress.XtraBars;
 using DevExpress.Utils;
 
@@ -329,7 +328,7 @@ namespace MikroCAD
             }
             catch (System.Exception exp)
             {
-                XtraMessageBox.Show(String.Format(GUICommon.Errors.FileFailedToSave, exp.Message), "MikroCAD");
+                XtraMessageBox.Show(String.Format(Errors.FileFailedToSave, exp.Message), "MikroCAD");
             }
         }
 
@@ -357,7 +356,7 @@ namespace MikroCAD
             }
             catch (System.Exception exp)
             {
-                XtraMessageBox.Show(String.Format(GUICommon.Errors.FileFailedToLoad, exp.Message), "MikroCAD");
+                XtraMessageBox.Show(String.Format(Errors.FileFailedToLoad, exp.Message), "MikroCAD");
             }
         }
 
@@ -383,7 +382,7 @@ namespace MikroCAD
             }
             catch (System.Exception exp)
             {
-                XtraMessageBox.Show(String.Format(GUICommon.Errors.FileFailedToLoad, exp.Message), "MikroCAD");
+                XtraMessageBox.Show(String.Format(Errors.FileFailedToLoad, exp.Message), "MikroCAD");
                 return;
             }
 
@@ -417,7 +416,7 @@ namespace MikroCAD
             }
             catch (System.Exception exp)
             {
-                XtraMessageBox.Show(String.Format(GUICommon.Errors.FileFailedToSave, exp.Message), "MikroCAD");
+                XtraMessageBox.Show(String.Format(Errors.FileFailedToSave, exp.Message), "MikroCAD");
             }
         }
 
@@ -492,7 +491,7 @@ namespace MikroCAD
             }
             catch (Exception e1)
             {
-                DevExpress.XtraEditors.XtraMessageBox.Show(GUICommon.Errors.FileFailedToLoad + ": " + e1.Message);
+                DevExpress.XtraEditors.XtraMessageBox.Show(Errors.FileFailedToLoad + ": " + e1.Message);
             }
         }
 

@@ -134,7 +134,7 @@ namespace MikroCAD
             {
                 // Reads the static current device, so painting requires one to be set when
                 // ShowCrossHair is on.
-                if (MikroCADDevice.CurrentDevice.Pattern == MikroCADDevice.LensPattern.Cross)
+                if (MikroCADDevice.CurrentDevice.Pattern == MikroCADDevice.PatternType.MeasRange)
                 {
                     VideoUtility.DrawCrosshairForCrossPattern(e.Graphics, new Point(centerX, centerY),imgWidth,imgHeight, 2f);
                 }

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Drawing;
-using MikroCADSDKDotNet;
 using System.IO;
 using System.Runtime.InteropServices;
 
@@ -214,6 +213,22 @@ namespace MikroCAD
             get
             {
                 return _maxVal;
+            }
+        }
+
+        /// <summary>
+        /// Colour preview of the heights (the height palette from lowest to highest value), made
+        /// on first use and kept until new data is imported.
+        /// </summary>
+        public Bitmap Preview3d
+        {
+            get
+            {
+                if (_preview == null && Data != null)
+                {
+                    _preview = VideoUtility.Scale(Data, (int)Width, (int)Height);
+                }
+                return _preview;
             }
         }
 

@@ -9,7 +9,6 @@ using DevExpress.Skins;
 using DevExpress.UserSkins;
 using DevExpress.XtraEditors;
 
-using MikroCADTools.MikroCADSDK;
 
 namespace MikroCAD
 {

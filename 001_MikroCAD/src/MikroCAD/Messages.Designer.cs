@@ -184,7 +184,7 @@ namespace MikroCAD
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to All supported formats|*.surf;*.omc;*.zip|Nanofocus Surface Files (*.surf)|*.surf|Nanofocus OMC Files (*.omc)|*.omc.
+        ///   Looks up a localized string similar to Nanofocus Surface Files (*.sur)|*.sur|Nanofocus OMC Files (*.omc)|*.omc.
         /// </summary>
         internal static string FileDialogFilter_SUR_OMC {
             get {
@@ -211,7 +211,7 @@ namespace MikroCAD
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to All supported formats|*.surf;*.omc;*.zip|Nanofocus Surface Files (*.surf)|*.surf|Nanofocus OMC Files (*.omc)|*.omc|Wavefront 3D Files (*.obj)|*.obj|STL ASCII Files (*.stl)|*.stl.
+        ///   Looks up a localized string similar to Nanofocus Surface Files (*.sur)|*.sur|Nanofocus OMC Files (*.omc)|*.omc|Wavefront 3D Files (*.obj)|*.obj|STL Binary Files (*.stl)|*.stl|STL ASCII Files (*.stl)|*.stl.
         /// </summary>
         internal static string FileDialogFilter_SURF_OMC_OBJ_STL {
             get {

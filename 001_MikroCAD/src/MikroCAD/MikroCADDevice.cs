@@ -263,7 +263,7 @@ namespace MikroCAD
             {
                 try
                 {
-                    return GetIntegerParameterMin(MeasurementParameterID.INTEGERPARAM_INTENSITY);
+                    return GetIntegerParameterMin(MeasurementParameterID.SensorBrightness);
                 }
                 catch (Exception ex)
                 {
@@ -283,7 +283,7 @@ namespace MikroCAD
             {
                 try
                 {
-                    return GetIntegerParameterMax(MeasurementParameterID.INTEGERPARAM_INTENSITY);
+                    return GetIntegerParameterMax(MeasurementParameterID.SensorBrightness);
                 }
                 catch (Exception ex)
                 {
@@ -305,15 +305,15 @@ namespace MikroCAD
                     // In HDR modes 2 and 3 the usable range shrinks on both sides by a device
                     // parameter. For example, min 0, max 255 and offset 20 give a usable range of
                     // 20 to 235.
-                    int baseValue = GetIntegerParameterMin(MeasurementParameterID.INTEGERPARAM_INTENSITY);
+                    int baseValue = GetIntegerParameterMin(MeasurementParameterID.SensorBrightness);
                     int modeValue = 0;
                     if (2 == HDRMode)
                     {
-                        modeValue = GetIntParameter(MeasurementParameterID.INTEGERPARAM_MAXDIVERGENCE);
+                        modeValue = GetIntParameter(MeasurementParameterID.BrightnessOffsetHDRMode);
                     }
                     else if (3 == HDRMode)
                     {
-                        modeValue = GetIntParameter(MeasurementParameterID.INTEGERPARAM_MIN_PPERC);
+                        modeValue = GetIntParameter(MeasurementParameterID.BrightnessOffsetSuperHDRMode);
                     }
                     return baseValue + modeValue;
                 }
@@ -334,15 +334,15 @@ namespace MikroCAD
             {
                 try
                 {
-                    int baseValue = GetIntegerParameterMax(MeasurementParameterID.INTEGERPARAM_INTENSITY);
+                    int baseValue = GetIntegerParameterMax(MeasurementParameterID.SensorBrightness);
                     int modeValue = 0;
                     if (2 == HDRMode)
                     {
-                        modeValue = GetIntParameter(MeasurementParameterID.INTEGERPARAM_MAXDIVERGENCE);
+                        modeValue = GetIntParameter(MeasurementParameterID.BrightnessOffsetHDRMode);
                     }
                     else if (3 == HDRMode)
                     {
-                        modeValue = GetIntParameter(MeasurementParameterID.INTEGERPARAM_MIN_PPERC);
+                        modeValue = GetIntParameter(MeasurementParameterID.BrightnessOffsetSuperHDRMode);
                     }
                     return baseValue - modeValue;
                 }
@@ -363,7 +363,7 @@ namespace MikroCAD
                     // Failures are swallowed and return 0. Without a valid stripe count,
                     // StripesIncr wraps at once back to MinStripeIndex.
                     return GetIntParameter(
-                        MeasurementParameterID.INTEGERPARAM_HALF_STRIPE_PATTERN_NUM_SAMPLING_SETS);
+                        MeasurementParameterID.NumStripes);
                 }
                 catch
                 {
@@ -383,8 +383,8 @@ namespace MikroCAD
         /// The projector size is taken from the upper limit of the width and height parameters.
         /// Unlike the camera sizes, errors are not caught here.
         /// </summary>
-        public int ProSizeX { get { return GetIntegerParameterMax(MeasurementParameterID.INTEGERPARAM_PROJW); } }
-        public int ProSizeY { get { return GetIntegerParameterMax(MeasurementParameterID.INTEGERPARAM_PROJH); } }
+        public int ProSizeX { get { return GetIntegerParameterMax(MeasurementParameterID.CurrProjectorSizeX); } }
+        public int ProSizeY { get { return GetIntegerParameterMax(MeasurementParameterID.CurrProjectorSizeY); } }
         /// <summary>
         /// Physical measurement area width (in mm!)
         /// </summary>
@@ -394,7 +394,7 @@ namespace MikroCAD
             {
                 // Millimetres equal the per-pixel scale times the pixel count times the correction
                 // factor. For example, 0.01 × 1280 × 1.0 gives 12.8 mm.
-                return GetFloatParameter(MeasurementParameterID.FLOATPARAM_SCALE_X)
+                return GetFloatParameter(MeasurementParameterID.ScaleX)
                     * CamSizeX * ScannerSettings.Instance.CorrectionFactorX;
             }
         }
@@ -405,7 +405,7 @@ namespace MikroCAD
         {
             get
             {
-                return GetFloatParameter(MeasurementParameterID.FLOATPARAM_SCALE_Y)
+                return GetFloatParameter(MeasurementParameterID.ScaleY)
                     * CamSizeY * ScannerSettings.Instance.CorrectionFactorY;
             }
         }
@@ -414,21 +414,21 @@ namespace MikroCAD
         /// </summary>
         public double ScaleX
         {
-            get { return GetFloatParameter(MeasurementParameterID.FLOATPARAM_SCALE_X) * ScannerSettings.Instance.CorrectionFactorX; }
+            get { return GetFloatParameter(MeasurementParameterID.ScaleX) * ScannerSettings.Instance.CorrectionFactorX; }
         }
         /// <summary>
         /// Vertical meter per pixel factor
         /// </summary>
         public double ScaleY
         {
-            get { return GetFloatParameter(MeasurementParameterID.FLOATPARAM_SCALE_Y) * ScannerSettings.Instance.CorrectionFactorY; }
+            get { return GetFloatParameter(MeasurementParameterID.ScaleY) * ScannerSettings.Instance.CorrectionFactorY; }
         }
         /// <summary>
         /// Scale of height data
         /// </summary>
         public double ScaleZ
         {
-            get { return GetFloatParameter(MeasurementParameterID.FLOATPARAM_SCALE_Z) * ScannerSettings.Instance.CorrectionFactorZ; }
+            get { return GetFloatParameter(MeasurementParameterID.ScaleZ) * ScannerSettings.Instance.CorrectionFactorZ; }
         }
         public string[] AcqModes
         {
@@ -476,7 +476,7 @@ namespace MikroCAD
         {
             get
             {
-                return (CalibrationMode.SIMPLE == Device.CurrentCalibrationMode);
+                return (CalibrationMode.Simple == Device.CurrentCalibrationMode);
             }
         }
         #endregion
@@ -613,7 +613,7 @@ namespace MikroCAD
         {
             // Projects the uniform gray value 128, halfway through the 0–255 byte range.
             MikroCADErrorCode err = (MikroCADErrorCode)Device.ProjectValue(128);
-            if (MikroCADErrorCode.NO_ERROR != err)
+            if (MikroCADErrorCode.None != err)
             {
                 stateMachine.Fire(Events.ErrorOccured);
                 throw new Exception(err.ToString());
@@ -626,7 +626,7 @@ namespace MikroCAD
         public void SaveCalibration()
         {
             MikroCADErrorCode err = (MikroCADErrorCode)Device.SimpleCalibrationToSensor();
-            if (MikroCADErrorCode.NO_ERROR != err)
+            if (MikroCADErrorCode.None != err)
             {
                 stateMachine.Fire(Events.ErrorOccured);
                 throw new Exception(err.ToString());
@@ -652,7 +652,7 @@ namespace MikroCAD
                 // The property is stored before the device call, so it keeps the requested value
                 // even if the device rejects it.
                 Brightness = arg.NewIntValue;
-                err = Device.SetIntegerParameter(MeasurementParameterID.INTEGERPARAM_INTENSITY, Brightness);
+                err = Device.SetIntegerParameter(MeasurementParameterID.SensorBrightness, Brightness);
                 if (0 != err)
                 {
                     stateMachine.Fire(Events.ErrorOccured);
@@ -668,15 +668,15 @@ namespace MikroCAD
                 // Checks the numeric value 0, which is PatternType.MeasRange.
                 if (0 == (int)this.Pattern)
                 {
-                    err = Device.ProjectPattern(MeasurementPattern.MEASUREMENT_PATTERN);
+                    err = Device.ProjectPattern(MeasurementPattern.MeasRange);
                 }
                 else if (PatternType.Bright == Pattern)
                 {
-                    err = Device.ProjectPattern(MeasurementPattern.BRIGHT_IMAGE_PATTERN);
+                    err = Device.ProjectPattern(MeasurementPattern.Bright);
                 }
                 else if (PatternType.Half == Pattern)
                 {
-                    err = Device.ProjectStripePattern(MeasurementStripePattern.HALF_STRIPE_PATTERN, false);
+                    err = Device.ProjectStripePattern(MeasurementStripePattern.Index_1, false);
                 }
                 else if (PatternType.StripesIncr == Pattern)
                 {
@@ -700,7 +700,7 @@ namespace MikroCAD
                 // HDRMode is cached before the device call. It drives the brightness bounds in
                 // CurrentPossibleMinBrightness and CurrentPossibleMaxBrightness.
                 HDRMode = arg.NewIntValue;
-                err = Device.SetIntegerParameter(MeasurementParameterID.INTEGERPARAM_HDRMODE, arg.NewIntValue);
+                err = Device.SetIntegerParameter(MeasurementParameterID.Dynamic, arg.NewIntValue);
                 if (0 != err)
                 {
                     stateMachine.Fire(Events.ErrorOccured);
@@ -1201,7 +1201,7 @@ namespace MikroCAD
                 // here.
                 UpdateDeviceList();
 
-                int err = Device.Initialize(Serial, SensorOperatingMode.MES_MODE);
+                int err = Device.Initialize(Serial, SensorOperatingMode.Measure);
                 if (0 != err)
                 {
                     throw new Exception("Device.Initialize returned " + err.ToString());
@@ -1211,11 +1211,11 @@ namespace MikroCAD
                 // from the connected device. For example, 1280 x 1024 gives 1,310,720 bytes at one
                 // byte per pixel.
                 VideoImage = new byte[CamSizeX * CamSizeY];
-                Brightness = GetIntParameter(MeasurementParameterID.INTEGERPARAM_INTENSITY);
+                Brightness = GetIntParameter(MeasurementParameterID.SensorBrightness);
                 // The cached values are read back from the device, so the properties match the
                 // hardware and not earlier settings.
-                LEDStatus = (ProjectorLampState.LAMP_ON == Device.ProjectorLampState);
-                HDRMode = GetIntParameter(MeasurementParameterID.INTEGERPARAM_HDRMODE);
+                LEDStatus = (ProjectorLampState.On == Device.ProjectorLampState);
+                HDRMode = GetIntParameter(MeasurementParameterID.Dynamic);
                 Common.Report.Info(Messages.ScannerConnectSuccess, Serial);
 
                 //set USB error handler to avoid library exit on connection loss
@@ -1261,7 +1261,7 @@ namespace MikroCAD
                 // restart in calibration mode. That restart may reset the device's intensity.
                 int oldBrightness = Brightness;
 
-                int err = Device.Initialize(Serial, SensorOperatingMode.CALIBRATION_MODE);
+                int err = Device.Initialize(Serial, SensorOperatingMode.SimpleCalib);
                 if (0 != err)
                 {
                     throw new Exception("Device.Initialize returned " + err.ToString()

@@ -48,7 +48,7 @@ namespace MikroCAD
 
         /// <summary>
         /// Cleared when a Disconnect transition begins, so retries pause. Set again when the device
-        /// reaches RunningDisconnected or Error.
+        /// reaches Disconnected or Error.
         /// </summary>
         bool TryToConnect;
 
@@ -62,7 +62,7 @@ namespace MikroCAD
 
         void MikroCADDevice_TransitionCompletedEvent(object sender, MikroCADDevice.TransitionCompletedEventArgs e)
         {
-            if (e.NewStateId == MikroCADDevice.States.RunningDisconnected || e.NewStateId == MikroCADDevice.States.Error)
+            if (e.NewStateId == MikroCADDevice.States.Disconnected || e.NewStateId == MikroCADDevice.States.Error)
             {
                 this.TryToConnect = true;
             }

@@ -5,8 +5,6 @@ namespace MikroCAD
     using System.ComponentModel;
     using System.Windows.Forms;
     using DevExpress.XtraEditors;
-    using Apex3d;
-    using Apex3d.Camera;
     using Common;
 
     public class SelectScannerDlg : DevExpress.XtraEditors.XtraForm

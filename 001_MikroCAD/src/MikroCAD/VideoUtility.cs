@@ -63,6 +63,39 @@ namespace MikroCAD
                 dest.Palette = source.Palette;
         }
 
+        /// <summary>
+        /// Creates a new bitmap holding a copy of the pixel bytes (rows without padding, top row
+        /// first). An indexed bitmap gets a grey palette.
+        /// </summary>
+        public static Bitmap CloneBitmap(byte[] data, int width, int height, PixelFormat format)
+        {
+            Bitmap bmp = new Bitmap(width, height, format);
+            int rowBytes = width * Image.GetPixelFormatSize(format) / 8;
+            BitmapData bmpData = bmp.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.WriteOnly, format);
+            try
+            {
+                for (int y = 0; y < height; ++y)
+                {
+                    Marshal.Copy(data, y * rowBytes, bmpData.Scan0 + y * bmpData.Stride, rowBytes);
+                }
+            }
+            finally
+            {
+                bmp.UnlockBits(bmpData);
+            }
+            if ((format & PixelFormat.Indexed) != 0)
+            {
+                ColorPalette palette = bmp.Palette;
+                for (int i = 0; i < palette.Entries.Length; ++i)
+                {
+                    int grey = i * 255 / (palette.Entries.Length - 1);
+                    palette.Entries[i] = Color.FromArgb(grey, grey, grey);
+                }
+                bmp.Palette = palette;
+            }
+            return bmp;
+        }
+
 
         /// <summary>
         /// Maps height values linearly between the buffer's own min and max onto the 256-entry
@@ -232,8 +265,10 @@ namespace MikroCAD
             {
                 dstBmp = new Bitmap(w, h, PixelFormat.Format32bppArgb);
                 // Keep the source DPI so DrawImage copies at one-to-one pixel size instead of
-                // rescaling.
-                dstBmp.SetResolution(srcBmp.HorizontalResolution, srcBmp.VerticalResolution);
+                // rescaling. A new bitmap under Mono has no DPI (0), which SetResolution refuses;
+                // such a bitmap is drawn one to one anyway.
+                if (srcBmp.HorizontalResolution > 0)
+                    dstBmp.SetResolution(srcBmp.HorizontalResolution, srcBmp.VerticalResolution);
             }
 
             using (Graphics g = Graphics.FromImage(dstBmp))

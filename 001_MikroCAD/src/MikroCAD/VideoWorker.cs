@@ -100,7 +100,7 @@ namespace MikroCAD
                     this.outputImage = new Bitmap(threadImage.Width, threadImage.Height, threadImage.PixelFormat);
                 }
                 // Copy all pixels to the live view.
-                CommonTools.CopyBitmap(threadImage, outputImage);
+                VideoUtility.CopyBitmap(threadImage, outputImage);
             }
             else if ((this.state == VideoWorker.ImageState.Failed) && (this.threadImage == null))
             {

@@ -114,6 +114,33 @@ namespace MikroCAD.Tests.Heightmaps
         }
 
         [Fact]
+        public void CorrectionPlaneIsStoredWithTheScannerSettings()
+        {
+            ScannerSettings settings = ScannerSettings.Instance;
+            uint serial = (uint)Environment.TickCount & 0xFFFFFF | 0x1000000;
+            settings.Load(serial);
+            string stored = settings.FolderName;
+            try
+            {
+                settings.CorrectionPlane = Sample(true);
+                ScannerSettings.Write();
+                settings.Load(serial);
+                AssertSame(Sample(true), settings.CorrectionPlane);
+
+                // Deleting the plane deletes its file, so the next start has none.
+                settings.CorrectionPlane = null;
+                ScannerSettings.Write();
+                settings.Load(serial);
+                Assert.Null(settings.CorrectionPlane);
+            }
+            finally
+            {
+                Directory.Delete(stored, true);
+                settings.Load(0);
+            }
+        }
+
+        [Fact]
         public void MissingOrBrokenFilesRaiseTheExpectedErrors()
         {
             Assert.Throws<FileNotFoundException>(() => new Heightmap().ImportSUR(Path.Combine(folder, "none.sur")));

@@ -16,7 +16,8 @@ namespace MikroCAD.Tests.Program
         public void Collect_ZipsLogsAndInfos_WithTheUdpLoggersText()
         {
             ApplicationTracker.Start();
-            Report.Info("support info test entry");
+            using (new Report.Quiet())
+                Report.Info("support info test entry");
             VisionkitLogger.StartListening();
             using (var sender = new UdpClient())
             {
