@@ -12,7 +12,7 @@ namespace MikroCAD.Tests.Program
         [Fact]
         public void ApplicationSettings_WriteThenRead_GivesTheValuesBack()
         {
-            Directory.CreateDirectory(Common.Paths.ApplicationDataPath());
+            Directory.CreateDirectory(global::Common.Paths.ApplicationDataPath());
             ApplicationSettings.CreateDefault();
             ApplicationSettings.Instance.ScannerSerial = 4711;
             ApplicationSettings.Instance.CurrentAcquisitionMode = "Fine";
