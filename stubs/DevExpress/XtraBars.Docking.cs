@@ -1,4 +1,5 @@
-// Stand-in for DevExpress.XtraBars.Docking: an auto-hide dock panel shown as a side strip that opens and closes on a click.
+// Stand-in for DevExpress.XtraBars.Docking: an auto-hide dock panel shown as a side strip that opens and closes on a click;
+// a click on the panel's caption offers to dock it at the left, at the bottom or back as auto-hide (raising EndDocking).
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -32,12 +33,31 @@ namespace DevExpress.XtraBars.Docking
         public ControlContainer() { Dock = DockStyle.Fill; }
     }
 
-    /// <summary>A panel with its Text as caption; its side is kept in the DockingStyle Dock. It is never re-docked here.</summary>
+    /// <summary>
+    /// A panel with its Text as caption; its side is kept in the DockingStyle Dock. A click on the caption opens a menu
+    /// that docks the panel at the left or at the bottom of the manager's form, or hides it again in its auto-hide strip.
+    /// </summary>
     public class DockPanel : Panel
     {
         const int CaptionHeight = 20;
+        readonly ContextMenuStrip dockMenu = new ContextMenuStrip();
+        internal DockManager Manager;
+        internal AutoHideContainer HideContainer;
 
-        public DockPanel() { Padding = new Padding(2, CaptionHeight + 2, 2, 2); SetStyle(ControlStyles.ResizeRedraw, true); }
+        public DockPanel()
+        {
+            Padding = new Padding(2, CaptionHeight + 2, 2, 2);
+            SetStyle(ControlStyles.ResizeRedraw, true);
+            dockMenu.Items.Add("Dock left", null, (s, e) => DockAs(DockingStyle.Left, false));
+            dockMenu.Items.Add("Dock bottom", null, (s, e) => DockAs(DockingStyle.Bottom, false));
+            dockMenu.Items.Add("Auto hide", null, (s, e) => DockAs(DockingStyle.Left, true));
+            dockMenu.Opening += (s, e) =>
+            {
+                ((ToolStripMenuItem)dockMenu.Items[0]).Checked = Visibility == DockVisibility.Visible && Dock == DockingStyle.Left;
+                ((ToolStripMenuItem)dockMenu.Items[1]).Checked = Visibility == DockVisibility.Visible && Dock == DockingStyle.Bottom;
+                ((ToolStripMenuItem)dockMenu.Items[2]).Checked = Visibility == DockVisibility.AutoHide;
+            };
+        }
 
         public new DockingStyle Dock { get; set; } = DockingStyle.Left;
         public Guid ID { get; set; }
@@ -51,6 +71,38 @@ namespace DevExpress.XtraBars.Docking
         [Browsable(true)]
         public override string Text { get => base.Text; set { base.Text = value; Invalidate(); } }
 
+        /// <summary>Moves the panel to its new place in the manager's form and raises EndDocking.</summary>
+        void DockAs(DockingStyle dock, bool autoHide)
+        {
+            var form = Manager?.Form;
+            if (form == null || HideContainer == null) return;
+            Parent?.Controls.Remove(this);
+            Dock = dock;
+            Visibility = autoHide ? DockVisibility.AutoHide : DockVisibility.Visible;
+            if (autoHide)
+            {
+                base.Dock = DockStyle.None;
+                HideContainer.Controls.Add(this);
+            }
+            else
+            {
+                base.Dock = dock == DockingStyle.Bottom ? DockStyle.Bottom : DockStyle.Left;
+                if (dock == DockingStyle.Bottom) Height = OriginalSize.Height > 0 ? OriginalSize.Height : 150;
+                else Width = OriginalSize.Width > 0 ? OriginalSize.Width : 200;
+                form.Controls.Add(this);
+                // Laid out after the bars and the ribbon, before the filling control.
+                form.Controls.SetChildIndex(this, form.Controls.GetChildIndex(HideContainer));
+                Visible = true;
+            }
+            Manager.RaiseEndDocking(this);
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            if (e.Y < CaptionHeight && Manager != null) dockMenu.Show(this, new Point(e.X, CaptionHeight));
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
@@ -58,7 +110,15 @@ namespace DevExpress.XtraBars.Docking
             e.Graphics.FillRectangle(SystemBrushes.ControlLight, r);
             r.X += 4;
             TextRenderer.DrawText(e.Graphics, Text, Font, r, ForeColor, TextFormatFlags.VerticalCenter);
+            // The caption's menu glyph.
+            e.Graphics.FillPolygon(SystemBrushes.ControlDarkDark, new[] { new Point(Width - 16, 8), new Point(Width - 8, 8), new Point(Width - 12, 13) });
             ControlPaint.DrawBorder(e.Graphics, ClientRectangle, SystemColors.ControlDark, ButtonBorderStyle.Solid);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) dockMenu.Dispose();
+            base.Dispose(disposing);
         }
     }
 
@@ -79,6 +139,16 @@ namespace DevExpress.XtraBars.Docking
         {
             base.OnControlAdded(e);
             e.Control.Visible = false;
+            Visible = true;
+        }
+
+        /// <summary>A panel docked elsewhere leaves the strip; an empty strip is hidden.</summary>
+        protected override void OnControlRemoved(ControlEventArgs e)
+        {
+            base.OnControlRemoved(e);
+            open = null;
+            Width = Strip;
+            Visible = Panel != null;
         }
 
         protected override void OnMouseClick(MouseEventArgs e)
@@ -121,10 +191,22 @@ namespace DevExpress.XtraBars.Docking
         public object MenuManager { get; set; }
         public StringCollection TopZIndexControls { get; } = new StringCollection();
 
-        /// <summary>Raised when a panel is docked anew; panels are not re-docked by the user here.</summary>
+        /// <summary>Raised when the user has docked a panel anew (from the panel caption's menu).</summary>
         public event EndDockingEventHandler EndDocking;
 
+        internal void RaiseEndDocking(DockPanel panel) => EndDocking?.Invoke(this, new EndDockingEventArgs(panel));
+
         public void BeginInit() { }
-        public void EndInit() { }
+
+        /// <summary>The panels of the auto-hide containers learn their manager and strip.</summary>
+        public void EndInit()
+        {
+            foreach (var container in AutoHideContainers)
+                foreach (var panel in container.Controls.OfType<DockPanel>())
+                {
+                    panel.Manager = this;
+                    panel.HideContainer = container;
+                }
+        }
     }
 }

@@ -253,7 +253,7 @@ namespace DevExpress.XtraEditors
             button.Click += (s, e) =>
             {
                 using (var dlg = new ColorDialog { Color = Color })
-                    if (dlg.ShowDialog(FindForm()) == DialogResult.OK) ChangeByUser(dlg.Color);
+                    if (dlg.ShowDialog(FindForm()) == DialogResult.OK && ChangeByUser(dlg.Color)) DisplayValue();
             };
             Size = new Size(100, 20);
         }
@@ -472,6 +472,12 @@ namespace DevExpress.XtraEditors
     public class XtraUserControl : UserControl
     {
         public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+        // Mono scales only the location of a user control with its own AutoScaleMode inside a scaling form (it
+        // scaled its size itself in its constructor, before the form set the designer's size); scale that size
+        // too, as WinForms does.
+        protected override void ScaleControl(SizeF factor, BoundsSpecified specified)
+            => base.ScaleControl(factor, specified == BoundsSpecified.Location && AutoScaleMode != AutoScaleMode.Inherit ? BoundsSpecified.All : specified);
     }
 
     /// <summary>MessageBox; a call from a worker thread is shown on the thread of the application's first window.</summary>

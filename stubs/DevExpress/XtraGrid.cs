@@ -79,7 +79,9 @@ namespace DevExpress.XtraGrid.Columns
         public bool Visible { get => visible; set { visible = value; View?.Refresh(); } }
         public ColumnFilterInfo FilterInfo { get => filterInfo; set { filterInfo = value ?? new ColumnFilterInfo(); View?.Bind(); } }
 
-        public void BestFit() => View?.BestFit(this);
+        /// <summary>Fits the width to the shown values; a hidden column is fitted when it is shown.</summary>
+        public void BestFit() { Fitted = true; View?.BestFit(this); }
+        internal bool Fitted;
     }
 
     public class GridColumnCollection : List<GridColumn>
@@ -136,6 +138,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         GridControl gridControl;
         IList list;
         List<object> rows = new List<object>();
+        object focusedRow;
 
         public GridColumnCollection Columns { get; } = new GridColumnCollection();
         public GridOptionsBehavior OptionsBehavior { get; } = new GridOptionsBehavior();
@@ -164,14 +167,20 @@ namespace DevExpress.XtraGrid.Views.Grid
                     if (!a.BackColor.IsEmpty) e.CellStyle.BackColor = e.CellStyle.SelectionBackColor = a.BackColor;
                     if (!a.BackColor.IsEmpty) e.CellStyle.SelectionForeColor = e.CellStyle.ForeColor;
                 };
+                // The user's click or key moves the focus; the grid's own choice of a current cell does not.
+                g.CellMouseDown += (s, e) => { if (e.RowIndex >= 0 && e.RowIndex < rows.Count) focusedRow = rows[e.RowIndex]; };
+                g.KeyUp += (s, e) => { if (g.CurrentCell != null && g.CurrentCell.RowIndex < rows.Count) focusedRow = rows[g.CurrentCell.RowIndex]; g.Invalidate(); };
                 g.CurrentCellChanged += (s, e) => g.Invalidate();
+                g.VisibleChanged += (s, e) => ShowFocus();
+                g.SizeChanged += (s, e) => ShowFocus();
             }
         }
 
         public string ActiveFilterString =>
             string.Join(" And ", Columns.Where(c => c.FilterInfo.FilterString != "").Select(c => c.FilterInfo.FilterString));
 
-        public int FocusedRowHandle => gridControl?.Grid.CurrentCell?.RowIndex ?? -1;
+        /// <summary>The index of the focused row among the shown rows, or -1.</summary>
+        public int FocusedRowHandle => focusedRow == null ? -1 : rows.IndexOf(focusedRow);
         public int RowCount => rows.Count;
 
         /// <summary>One column per public property of the data source's items.</summary>
@@ -219,9 +228,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             Refresh();
             if (e.ListChangedType == ListChangedType.ItemAdded && OptionsNavigation.AutoFocusNewRow)
             {
-                int handle = rows.IndexOf(list[e.NewIndex]);
-                var g = gridControl?.Grid;
-                if (handle >= 0 && g != null && g.ColumnCount > 0) { g.CurrentCell = g[0, handle]; }
+                if (rows.Contains(list[e.NewIndex])) focusedRow = list[e.NewIndex];
+                ShowFocus();
             }
         }
 
@@ -230,10 +238,12 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             rows = list == null ? new List<object>()
                 : list.Cast<object>().Where(r => Columns.All(c => c.FilterInfo.Matches(GetValue(r, c)))).ToList();
+            if (FocusedRowHandle < 0) focusedRow = rows.FirstOrDefault();
             var g = gridControl?.Grid;
             if (g == null) return;
             var shown = ShownColumns;
-            if (g.Columns.Count != shown.Count || shown.Where((c, i) => g.Columns[i].Name != c.FieldName).Any())
+            bool rebuild = g.Columns.Count != shown.Count || shown.Where((c, i) => g.Columns[i].Name != c.FieldName).Any();
+            if (rebuild)
             {
                 g.RowCount = 0;
                 g.Columns.Clear();
@@ -251,7 +261,17 @@ namespace DevExpress.XtraGrid.Views.Grid
             for (int i = 0; i < shown.Count; i++) g.Columns[i].HeaderText = shown[i].Caption;
             g.CellBorderStyle = OptionsView.ShowHorizontalLines == DefaultBoolean.False ? DataGridViewCellBorderStyle.None : DataGridViewCellBorderStyle.Single;
             g.RowCount = rows.Count;
+            if (rebuild) foreach (var c in shown.Where(c => c.Fitted)) BestFit(c);
+            ShowFocus();
             g.Invalidate();
+        }
+
+        /// <summary>Makes the focused row the grid's current row, which scrolls it into view.</summary>
+        void ShowFocus()
+        {
+            var g = gridControl?.Grid;
+            int handle = FocusedRowHandle;
+            if (g != null && g.Visible && g.ColumnCount > 0 && handle >= 0 && g.CurrentCell?.RowIndex != handle) g.CurrentCell = g[0, handle];
         }
 
         static object GetValue(object row, GridColumn c) => (c.Property ?? TypeDescriptor.GetProperties(row)[c.FieldName])?.GetValue(row);

@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.XtraSplashScreen: splash and wait forms shown on their own UI thread.
+// Stand-in for DevExpress.XtraSplashScreen: splash and wait forms, shown on the UI thread or, before it runs, on a thread of their own.
 using System;
 using System.Drawing;
 using System.Threading;
@@ -49,8 +49,10 @@ namespace DevExpress.XtraSplashScreen
     }
 
     /// <summary>
-    /// Shows one splash or wait form at a time, each on a thread of its own so that it paints while the caller's
-    /// thread is busy. A wait form with ParentFormState.Locked disables the parent's form until it is closed.
+    /// Shows one splash or wait form at a time. A form over a parent control is built and shown on the parent's thread
+    /// (text drawing under Mono is not safe across threads); one without (the start-up splash, before the message loop
+    /// runs) gets a thread of its own, so that it paints while the caller's thread is busy.
+    /// A wait form with ParentFormState.Locked disables the parent's form until it is closed.
     /// </summary>
     public class SplashScreenManager
     {
@@ -69,27 +71,39 @@ namespace DevExpress.XtraSplashScreen
             var m = new SplashScreenManager();
             var parentForm = parent?.FindForm();
             Rectangle? over = parent != null && parent.IsHandleCreated ? parent.RectangleToScreen(parent.ClientRectangle) : (Rectangle?)null;
-            var shown = new ManualResetEvent(false);
-            Exception error = null;
-            m.thread = new Thread(() =>
+            void Create()
             {
-                try
+                m.form = (Form)Activator.CreateInstance(type);
+                if (over.HasValue)
                 {
-                    m.form = (Form)Activator.CreateInstance(type);
-                    if (over.HasValue)
-                    {
-                        m.form.StartPosition = FormStartPosition.Manual;
-                        m.form.Location = new Point(over.Value.X + (over.Value.Width - m.form.Width) / 2, over.Value.Y + (over.Value.Height - m.form.Height) / 2);
-                    }
-                    m.form.Shown += (s, e) => shown.Set();
-                    Application.Run(m.form);
+                    m.form.StartPosition = FormStartPosition.Manual;
+                    m.form.Location = new Point(over.Value.X + (over.Value.Width - m.form.Width) / 2, over.Value.Y + (over.Value.Height - m.form.Height) / 2);
                 }
-                catch (Exception ex) { error = ex; shown.Set(); }
-            }) { IsBackground = true, Name = "SplashScreen" };
-            m.thread.SetApartmentState(ApartmentState.STA);
-            m.thread.Start();
-            shown.WaitOne(10000);
-            if (error != null) throw new InvalidOperationException("The splash form could not be shown.", error);
+            }
+            if (over.HasValue)
+            {
+                Action show = () => { Create(); m.form.Show(parentForm); };
+                if (parent.InvokeRequired) parent.Invoke(show); else show();
+            }
+            else
+            {
+                var shown = new ManualResetEvent(false);
+                Exception error = null;
+                m.thread = new Thread(() =>
+                {
+                    try
+                    {
+                        Create();
+                        m.form.Shown += (s, e) => shown.Set();
+                        Application.Run(m.form);
+                    }
+                    catch (Exception ex) { error = ex; shown.Set(); }
+                }) { IsBackground = true, Name = "SplashScreen" };
+                m.thread.SetApartmentState(ApartmentState.STA);
+                m.thread.Start();
+                shown.WaitOne(10000);
+                if (error != null) throw new InvalidOperationException("The splash form could not be shown.", error);
+            }
             if (parentState == ParentFormState.Locked && parentForm != null)
             {
                 m.lockedForm = parentForm;
@@ -105,9 +119,10 @@ namespace DevExpress.XtraSplashScreen
             var f = m.form;
             if (f != null && !f.IsDisposed)
             {
-                try { f.Invoke(new Action(f.Close)); } catch (ObjectDisposedException) { } catch (InvalidOperationException) { }
+                try { if (f.InvokeRequired) f.Invoke(new Action(f.Close)); else { f.Close(); f.Dispose(); } }
+                catch (ObjectDisposedException) { } catch (InvalidOperationException) { }
             }
-            m.thread.Join(5000);
+            m.thread?.Join(5000);
             var locked = m.lockedForm;
             if (locked != null && !locked.IsDisposed)
             {
@@ -122,7 +137,8 @@ namespace DevExpress.XtraSplashScreen
         void OnFormThread(Action<WaitForm> action)
         {
             if (form is WaitForm w && !w.IsDisposed)
-                try { w.Invoke(new Action(() => action(w))); } catch (ObjectDisposedException) { } catch (InvalidOperationException) { }
+                try { if (w.InvokeRequired) w.Invoke(new Action(() => action(w))); else action(w); }
+                catch (ObjectDisposedException) { } catch (InvalidOperationException) { }
         }
     }
 }
