@@ -478,6 +478,29 @@ namespace DevExpress.XtraEditors
         // too, as WinForms does.
         protected override void ScaleControl(SizeF factor, BoundsSpecified specified)
             => base.ScaleControl(factor, specified == BoundsSpecified.Location && AutoScaleMode != AutoScaleMode.Inherit ? BoundsSpecified.All : specified);
+
+        BorderStyle borderStyle;
+
+        /// <summary>Drawn by the control inside its bounds, so that a change keeps its window (Mono would create it anew).</summary>
+        public new BorderStyle BorderStyle
+        {
+            get => borderStyle;
+            set { borderStyle = value; SetStyle(ControlStyles.ResizeRedraw, value != BorderStyle.None); PerformLayout(); Invalidate(); }
+        }
+
+        int BorderWidth => borderStyle == BorderStyle.None ? 0 : borderStyle == BorderStyle.FixedSingle ? 1 : 2;
+
+        public override Rectangle DisplayRectangle
+        {
+            get { var r = base.DisplayRectangle; r.Inflate(-BorderWidth, -BorderWidth); return r; }
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (borderStyle == BorderStyle.FixedSingle) ControlPaint.DrawBorder(e.Graphics, ClientRectangle, SystemColors.WindowFrame, ButtonBorderStyle.Solid);
+            else if (borderStyle == BorderStyle.Fixed3D) ControlPaint.DrawBorder3D(e.Graphics, ClientRectangle, Border3DStyle.Sunken);
+        }
     }
 
     /// <summary>MessageBox; a call from a worker thread is shown on the thread of the application's first window.</summary>

@@ -260,7 +260,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             for (int i = 0; i < shown.Count; i++) g.Columns[i].HeaderText = shown[i].Caption;
             g.CellBorderStyle = OptionsView.ShowHorizontalLines == DefaultBoolean.False ? DataGridViewCellBorderStyle.None : DataGridViewCellBorderStyle.Single;
-            g.RowCount = rows.Count;
+            g.RowCount = g.ColumnCount > 0 ? rows.Count : 0;
             if (rebuild) foreach (var c in shown.Where(c => c.Fitted)) BestFit(c);
             ShowFocus();
             g.Invalidate();
