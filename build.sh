@@ -3,10 +3,6 @@
 set -e
 cd "$(dirname "$0")"
 mkdir -p build/native
-if ls stubs/win32/*.c >/dev/null 2>&1; then
-  gcc -shared -fPIC -O2 -o build/native/libwin32.so stubs/win32/*.c
-fi
-if ls 001_MikroCAD/src/FileHelper/*.c >/dev/null 2>&1; then
-  gcc -shared -fPIC -O2 -o build/native/libFileHelper.so 001_MikroCAD/src/FileHelper/*.c -lm
-fi
+gcc -shared -fPIC -O2 -o build/native/libwin32.so stubs/win32/*.c
+gcc -shared -fPIC -O2 -o build/native/libFileHelper.so 001_MikroCAD/src/FileHelper/*.c -lm
 dotnet build MikroCAD.sln -nologo -v q -clp:ErrorsOnly

@@ -705,11 +705,13 @@ public class CDataViewHeightImage : CDataView
         }
         if (m_bDrawROIs && m_DC != null && m_ROIList.Count > 0)
         {
-            // ROIs are outlined with the frame pen on top of the image.
+            // ROIs are outlined with the frame pen on top of the image, clipped to its frame.
             m_DC.Pen = m_PenFrame;
             m_DC.Brush = new CGDIBrush(GDIBrushStyle.Null, m_Parameter.m_BackColor);
+            m_DC.SetClipRect(m_FrameRect);
             foreach (CDataViewROI ROI in m_ROIList)
                 ROI.Draw(m_FrameRect, m_dMinScaleXZ, m_dMaxScaleXZ, m_dMinScaleYZ, m_dMaxScaleYZ);
+            m_DC.RemoveClipRect();
             m_DC.Reset();
         }
     }

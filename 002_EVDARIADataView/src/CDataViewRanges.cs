@@ -86,7 +86,6 @@ public class CDataViewRanges
 
     public int nCurrentRangeIndex
     {
-        get { return m_nCurrentRangeIndex; }
         set
         {
             if (value >= 0 && value < m_RangeList.Count)
@@ -99,25 +98,21 @@ public class CDataViewRanges
     public int nColorIndex
     {
         get { return m_nColorIndex; }
-        set { m_nColorIndex = value; }
     }
 
     public int nColorIndexSel
     {
         get { return m_nColorIndexSel; }
-        set { m_nColorIndexSel = value; }
     }
 
     public int nColorIndexSuccess
     {
         get { return m_nColorIndexSuccess; }
-        set { m_nColorIndexSuccess = value; }
     }
 
     public int nColorIndexError
     {
         get { return m_nColorIndexError; }
-        set { m_nColorIndexError = value; }
     }
 
     // width x height, row 0 at the top; 0 none, 1 range, 2 selected range (3 success, 4 error);

@@ -1,5 +1,5 @@
-// Example of EVDARIA.MikroCADSDK: reads the sensor's initial parameter set, changes one value of each
-// type and writes it back; writes a measurement parameter to a buffer and reads it back; prints the
+// Example of EVDARIA.MikroCADSDK: reads the sensor's initial parameter set, changes a bool, an int and
+// a float value and writes it back; writes a measurement parameter to a buffer and reads it back; prints the
 // sensor events that arrive while it projects.
 using System;
 using System.Collections.Generic;
@@ -22,7 +22,7 @@ namespace SDKExample
             }
             try
             {
-                // 1. initial parameter set: read, change one value of each type, write, read again
+                // 1. initial parameter set: read, change a bool, an int and a float, write, read again
                 CMikroCADInitialParameterSet Set = new CMikroCADInitialParameterSet();
                 if (!Set.Read())
                     return Fail("Read");
@@ -35,8 +35,9 @@ namespace SDKExample
                 {
                     if (Changed.Keys.Any(ID => Set.SearchItem(ID).m_Parameter.m_Type == Item.m_Parameter.m_Type))
                         continue;
-                    Changed[Item.m_Parameter.m_ID] = Describe(Item.m_Parameter.m_Value);
-                    Change(Item.m_Parameter.m_Value);
+                    string stOld = Describe(Item.m_Parameter.m_Value);
+                    if (Change(Item.m_Parameter.m_Value))
+                        Changed[Item.m_Parameter.m_ID] = stOld;
                 }
                 if (!Set.Write())
                     return Fail("Write");
@@ -94,33 +95,19 @@ namespace SDKExample
                 case CMikroCADInitialParameterValueTypeBool B: return B.m_bValue.ToString();
                 case CMikroCADInitialParameterValueTypeInt N: return N.m_nValue + " [" + N.m_nMinValue + ".." + N.m_nMaxValue + "]";
                 case CMikroCADInitialParameterValueTypeFloat D: return D.m_dValue + " [" + D.m_dMinValue + ".." + D.m_dMaxValue + "]";
-                case CMikroCADInitialParameterValueTypeString S: return "\"" + S.m_stValue + "\"";
-                case CMikroCADInitialParameterValueTypeBoolArray BA: return "{" + string.Join(", ", BA.m_bValueList) + "}";
-                case CMikroCADInitialParameterValueTypeIntArray NA: return "{" + string.Join(", ", NA.m_nValueList) + "}";
-                case CMikroCADInitialParameterValueTypeCfgGPIO G:
-                    return "mask " + G.m_ulMask + ": " + string.Join(", ", G.m_ValueItemList.Select(I => I.m_stID + "=" + I.m_ulValue + (I.m_bInvers ? " inverse" : "")));
-                case CMikroCADInitialParameterValueTypeBrightnessList L:
-                    return string.Join(", ", L.m_BrightnessList.Select(I => I.m_nProjectorBrightness + "%/" + I.m_nCameraShutter + "us/x" + I.m_nCameraGain));
-                case CMikroCADInitialParameterValueTypeEnum E:
-                    return E.m_nValue + " of " + string.Join(", ", E.m_EnumList.Select(I => I.m_nValue + "=" + I.m_stValue));
             }
-            return "?";
+            return "...";
         }
 
-        static void Change(CMikroCADInitialParameterValueType Value)
+        static bool Change(CMikroCADInitialParameterValueType Value)
         {
             switch (Value)
             {
-                case CMikroCADInitialParameterValueTypeBool B: B.m_bValue = !B.m_bValue; break;
-                case CMikroCADInitialParameterValueTypeInt N: N.m_nValue += N.m_nIncrement; break;
-                case CMikroCADInitialParameterValueTypeFloat D: D.m_dValue /= 2; break;
-                case CMikroCADInitialParameterValueTypeString S: S.m_stValue += "p"; break;
-                case CMikroCADInitialParameterValueTypeBoolArray BA: BA.m_bValueList[1] = !BA.m_bValueList[1]; break;
-                case CMikroCADInitialParameterValueTypeIntArray NA: NA.m_nValueList[0] -= 5; break;
-                case CMikroCADInitialParameterValueTypeCfgGPIO G: G.m_ValueItemList[0].m_bInvers = true; break;
-                case CMikroCADInitialParameterValueTypeBrightnessList L: L.m_BrightnessList[0].m_nCameraShutter *= 2; break;
-                case CMikroCADInitialParameterValueTypeEnum E: E.m_nValue = E.m_EnumList.Last().m_nValue; break;
+                case CMikroCADInitialParameterValueTypeBool B: B.m_bValue = !B.m_bValue; return true;
+                case CMikroCADInitialParameterValueTypeInt N: N.m_nValue += N.m_nIncrement; return true;
+                case CMikroCADInitialParameterValueTypeFloat D: D.m_dValue /= 2; return true;
             }
+            return false;
         }
     }
 }

@@ -120,9 +120,9 @@ namespace Appccelerate.StateMachine
                     current = t.Target;
                     TransitionCompleted?.Invoke(this, new TransitionCompletedEventArgs<TState, TEvent>(source, item.Key, current));
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    TransitionExceptionThrown?.Invoke(this, new TransitionExceptionEventArgs<TState, TEvent>(source, item.Key, ex));
+                    TransitionExceptionThrown?.Invoke(this, new TransitionExceptionEventArgs<TState, TEvent>(source, item.Key));
                 }
             }
         }

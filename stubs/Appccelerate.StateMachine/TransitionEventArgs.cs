@@ -39,17 +39,9 @@ namespace Appccelerate.StateMachine.Machine.Events
 
     public class TransitionExceptionEventArgs<TState, TEvent> : TransitionEventArgs<TState, TEvent>
     {
-        public TransitionExceptionEventArgs(TState stateId, TEvent eventId, Exception exception)
+        public TransitionExceptionEventArgs(TState stateId, TEvent eventId)
             : base(stateId, eventId)
         {
-            Exception = exception;
-        }
-
-        public Exception Exception { get; private set; }
-
-        public override string ToString()
-        {
-            return base.ToString() + ", exception " + Exception.Message;
         }
     }
 }

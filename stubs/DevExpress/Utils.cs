@@ -9,7 +9,7 @@ namespace DevExpress.Utils
 {
     public enum DefaultBoolean { True, False, Default }
     public enum HorzAlignment { Default, Near, Center, Far }
-    public enum Locations { Default, Left, Top, Right, Bottom }
+    public enum Locations { Default }
 
     public class HyperlinkClickEventArgs : EventArgs
     {
@@ -83,9 +83,7 @@ namespace DevExpress.Utils
     {
         public bool UseBackColor { get; set; }
         public bool UseFont { get; set; }
-        public bool UseForeColor { get; set; }
         public bool UseTextOptions { get; set; }
-        public bool UseImage { get; set; }
     }
 
     public class TextOptions

@@ -21,7 +21,7 @@ namespace DevExpress.XtraBars.Ribbon
     public class RibbonPageGroupItemLinkCollection : List<LinkPersistInfo>
     {
         public void Add(BarItem item) => Add(new LinkPersistInfo(item));
-        public void Add(BarItem item, bool beginGroup) => Add(new LinkPersistInfo(item, beginGroup));
+        public void Add(BarItem item, bool beginGroup) => Add(new LinkPersistInfo(item));
     }
 
     public class RibbonPageGroup : Component

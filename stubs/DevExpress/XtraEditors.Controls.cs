@@ -6,16 +6,15 @@ using System.ComponentModel;
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D }
-    public enum ButtonPredefines { Glyph, Close, Right, Left, Up, Down, OK, Plus, Minus, Ellipsis, Combo, DropDown, SpinUp, SpinDown, Search, Clear }
+    public enum BorderStyles { Default, NoBorder }
+    public enum ButtonPredefines { Combo }
     public enum EditValueChangedFiringMode { Default, Buffered }
-    public enum PictureSizeMode { Clip, Stretch, Zoom, StretchHorizontal, StretchVertical, Squeeze }
+    public enum PictureSizeMode { Clip, Zoom }
     public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
 
     public class ChangingEventArgs : CancelEventArgs
     {
-        public ChangingEventArgs(object oldValue, object newValue) { OldValue = oldValue; NewValue = newValue; }
-        public object OldValue { get; }
+        public ChangingEventArgs(object newValue) { NewValue = newValue; }
         public object NewValue { get; set; }
     }
 

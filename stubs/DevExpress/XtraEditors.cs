@@ -10,7 +10,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
-    public enum ImageLocation { Default, TopCenter, TopLeft, TopRight, MiddleCenter, MiddleLeft, MiddleRight, BottomCenter, BottomLeft, BottomRight }
+    public enum ImageLocation { Default, MiddleCenter }
     public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
 
     /// <summary>
@@ -57,7 +57,7 @@ namespace DevExpress.XtraEditors
         protected bool ChangeByUser(object newValue)
         {
             if (updating || Equals(editValue, newValue)) return true;
-            if (!properties.RaiseEditValueChanging(this, new ChangingEventArgs(editValue, newValue)))
+            if (!properties.RaiseEditValueChanging(this, new ChangingEventArgs(newValue)))
             {
                 ShowValue();
                 return false;
@@ -325,12 +325,8 @@ namespace DevExpress.XtraEditors
         {
             switch (Properties.SizeMode)
             {
-                case PictureSizeMode.Stretch:
-                    return r;
                 case PictureSizeMode.Zoom:
-                case PictureSizeMode.Squeeze:
                     double f = Math.Min((double)r.Width / img.Width, (double)r.Height / img.Height);
-                    if (Properties.SizeMode == PictureSizeMode.Squeeze) f = Math.Min(f, 1);
                     var s = new Size((int)(img.Width * f), (int)(img.Height * f));
                     return new Rectangle(r.X + (r.Width - s.Width) / 2, r.Y + (r.Height - s.Height) / 2, s.Width, s.Height);
                 default:

@@ -176,9 +176,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
         }
 
-        public string ActiveFilterString =>
-            string.Join(" And ", Columns.Where(c => c.FilterInfo.FilterString != "").Select(c => c.FilterInfo.FilterString));
-
         /// <summary>The index of the focused row among the shown rows, or -1.</summary>
         public int FocusedRowHandle => focusedRow == null ? -1 : rows.IndexOf(focusedRow);
         public int RowCount => rows.Count;

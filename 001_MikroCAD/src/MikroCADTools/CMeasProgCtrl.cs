@@ -8,7 +8,6 @@ namespace EVDARIA.MikroCADTools
     public enum LanguageID
     {
         German,
-        English,
     }
 
     public enum MeasProgramAction

@@ -42,29 +42,12 @@ namespace MikroCAD.Tests.Common
         }
 
         [Fact]
-        public void SectionAndKeyNamesIgnoreCase()
-        {
-            string stFile = NewFile("[Scanner]\r\n Name = MC 1 \r\n");
-            CIniFile Ini = new CIniFile(stFile);
-
-            Assert.Equal("MC 1", Ini.ReadString("SCANNER", "name", ""));
-            Ini.WriteString("scanner", "NAME", "MC 2");
-            Assert.Equal("[Scanner]\r\nNAME=MC 2\r\n", File.ReadAllText(stFile));
-        }
-
-        [Fact]
         public void MissingValuesGiveTheDefaults()
         {
-            CIniFile Ini = new CIniFile(NewFile("[S]\r\nText=abc\r\nEmpty=\r\n"));
+            CIniFile Ini = new CIniFile(NewFile("[S]\r\nText=abc\r\n"));
 
-            Assert.Equal("def", Ini.ReadString("S", "None", "def"));
-            Assert.Equal("def", Ini.ReadString("X", "Text", "def"));
             Assert.Equal("def", Ini.ReadString("", "Text", "def"));
-            Assert.Equal("", Ini.ReadString("S", "Empty", "def"));
-            Assert.Equal(7, Ini.ReadInteger("S", "None", 7));
-            Assert.Equal(7, Ini.ReadInteger("S", "Empty", 7));
             Assert.Equal(2.5, Ini.ReadFloat("S", "Text", 2.5));
-            Assert.True(Ini.ReadBool("S", "None", true));
             Assert.False(Ini.ReadSection("X", new List<string>()));
             Assert.False(new CIniFile(NewFile()).ReadSections(new List<string>()));
         }

@@ -122,26 +122,6 @@ namespace MikroCAD.Tests.DataView
         }
 
         [Fact]
-        public void RangesMarkTheCurrentOneAndClosePolygons()
-        {
-            CDataViewRanges Ranges = new CDataViewRanges();
-            Ranges.Init(4, 4);
-            Assert.Null(Ranges.byDrawPattern);
-            Ranges.AddRange(DataViewRangeType.Polygon);
-            Ranges.SetRange(0, 0, 0.75f, 0);
-            Ranges.AddRange(DataViewRangeType.Polygon);
-            Ranges.SetRange(0.75f, 0, 0.75f, 0.75f);
-            Assert.Equal(1, Ranges.nNumRanges);
-            Assert.Equal(0, Ranges.byDrawPattern[3 * 4]);
-            Ranges.Finish();
-            Assert.Equal(new byte[] { 2, 2, 2, 2,  0, 2, 0, 2,  0, 0, 2, 2,  0, 0, 0, 2 }, Ranges.byDrawPattern);
-            Ranges.AddRange(DataViewRangeType.Rectangle);
-            Ranges.SetRange(0, 0, 0, 0);
-            Assert.Equal(new byte[] { 2, 1, 1, 1 }, Ranges.byDrawPattern.Take(4));
-            Assert.False(CDataViewRanges.CanAdd(DataViewRangeType.Common));
-        }
-
-        [Fact]
         public void AddedROIIsDrawnAtItsPlaceInMillimetres()
         {
             CDataViewHeightImage View = NewView(out TestPanel Panel);

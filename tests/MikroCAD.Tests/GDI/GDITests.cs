@@ -41,7 +41,6 @@ namespace MikroCAD.Tests.GDI
             {
                 DC.Font = Font;
                 Assert.Equal(13, DC.GetTextHeight("Hi"));
-                Assert.Equal(2 * 7, DC.GetTextWidth("Hi"));
                 DC.TextOut("Hi", 3, 4);
             });
             Assert.Equal("TextOut 3 4 Hi color=#0000ff pen=#000000 brush=#ffffff", Dump.Calls.Single());

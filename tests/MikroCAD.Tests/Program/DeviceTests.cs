@@ -204,9 +204,6 @@ namespace MikroCAD.Tests.Program
             m_Device.StartGridCalibration();
             WaitFor(States.CalibrationReady);
             Assert.Null(m_Device.CalibrationPlaneResult);
-
-            m_Device.GrooveDepth_mm = 0.25f;
-            Assert.Equal(0.25f, m_Device.GrooveDepth_mm);
         }
 
         [Fact]

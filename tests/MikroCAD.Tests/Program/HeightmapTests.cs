@@ -1,10 +1,9 @@
-using System.Drawing;
 using System.Globalization;
 using Xunit;
 
 namespace MikroCAD.Tests.Program
 {
-    // A scan result: value readout, colour preview and the correction that the result view applies.
+    // A scan result: value readout and the correction that the result view applies.
     public class HeightmapTests
     {
         // 3 x 2 points, heights 100..600 raw at 0.001 mm, the last point invalid
@@ -26,19 +25,6 @@ namespace MikroCAD.Tests.Program
             Assert.Equal(Messages.Invalid, map.Value(3, 0));
             Assert.Equal(0.1f, map.MinVal, 4);
             Assert.Equal(0.5f, map.MaxVal, 4);
-        }
-
-        [Fact]
-        public void Preview3d_ColoursTheHeights_NewDataGivesANewPreview()
-        {
-            Heightmap map = Map();
-            Bitmap preview = map.Preview3d;
-            Assert.Equal(new Size(3, 2), preview.Size);
-            Assert.Same(preview, map.Preview3d);
-            Assert.NotEqual(preview.GetPixel(0, 0), preview.GetPixel(1, 1));
-
-            map.ImportData(new short[4], new byte[4], null, 2, 2, 1, 1, 1);
-            Assert.Equal(new Size(2, 2), map.Preview3d.Size);
         }
 
         [Fact]

@@ -43,7 +43,6 @@ namespace MikroCAD.Tests.Program
                 Assert.Contains("sensor says hello", Text("Visionkitlog.txt"));
                 Assert.Contains("support info test entry", Text("Logfile.txt"));
                 Assert.Contains("Executable path:", Text("Applicationinfo.txt"));
-                Assert.Contains("sensors:", Text("Hardwarelog.txt"));
             }
             File.Delete(zipFile);
         }

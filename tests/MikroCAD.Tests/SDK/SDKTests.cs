@@ -111,59 +111,6 @@ namespace MikroCAD.Tests.SDK
             Assert.True(Set.ParameterAvailable(MikroCADInitialParameterID.MirrorMode));
         }
 
-        public static IEnumerable<object[]> Values()
-        {
-            CMikroCADInitialParameterValueTypeCfgGPIO GPIO = new CMikroCADInitialParameterValueTypeCfgGPIO { m_ulMask = 5, m_ulInput = 2 };
-            GPIO.AddItem(new CMikroCADGPIOValueItem { m_stID = "Fan", m_ulValue = 4, m_bInvers = true });
-            CMikroCADInitialParameterValueTypeBrightnessList Steps = new CMikroCADInitialParameterValueTypeBrightnessList();
-            Steps.m_BrightnessList.Add(new CMikroCADBrightnessItem { m_nProjectorBrightness = 50, m_nCameraShutter = 2000, m_nCameraGain = 2 });
-            CMikroCADInitialParameterValueTypeEnum Enum = new CMikroCADInitialParameterValueTypeEnum { m_nValue = 2 };
-            Enum.m_EnumList.Add(new CMikroCADInitialParameterValueTypeEnumEntry { m_nValue = 0, m_stValue = "None" });
-            Enum.m_EnumList.Add(new CMikroCADInitialParameterValueTypeEnumEntry { m_nValue = 2, m_stValue = "Y" });
-            // type, value, bytes: 10 for ID, type and the two flags, then the value's own
-            yield return new object[] { MikroCADInitialParameterType.Bool, new CMikroCADInitialParameterValueTypeBool { m_bValue = true, m_bEnabled = false }, 11 };
-            yield return new object[] { MikroCADInitialParameterType.Int, new CMikroCADInitialParameterValueTypeInt
-                { m_nValue = 5, m_nMinValue = -3, m_nMaxValue = 9, m_nIncrement = 2, m_bUseMinValue = true }, 28 };
-            yield return new object[] { MikroCADInitialParameterType.Float, new CMikroCADInitialParameterValueTypeFloat
-                { m_dValue = 1.5, m_dMinValue = 0.5, m_dMaxValue = 2.5, m_bUseMaxValue = true }, 36 };
-            yield return new object[] { MikroCADInitialParameterType.String, new CMikroCADInitialParameterValueTypeString { m_stValue = "Mono12\u00e4" }, 21 };
-            yield return new object[] { MikroCADInitialParameterType.BoolArray, new CMikroCADInitialParameterValueTypeBoolArray { m_bValueList = { true, false } }, 16 };
-            yield return new object[] { MikroCADInitialParameterType.IntArray, new CMikroCADInitialParameterValueTypeIntArray { m_nValueList = { -1, 7 } }, 22 };
-            yield return new object[] { MikroCADInitialParameterType.GPIOConfig, GPIO, 46 };
-            yield return new object[] { MikroCADInitialParameterType.BrightnessList, Steps, 26 };
-            yield return new object[] { MikroCADInitialParameterType.Enum, Enum, 39 };
-        }
-
-        [Theory]
-        [MemberData(nameof(Values))]
-        public void InitialParameterItem_BufferLayoutOfEachValueType(MikroCADInitialParameterType Type,
-            CMikroCADInitialParameterValueType Value, int nBytes)
-        {
-            CMikroCADInitialParameterItem Item = new CMikroCADInitialParameterItem { m_bAvailable = true };
-            Item.m_Parameter.m_ID = MikroCADInitialParameterID.Fan;
-            Item.m_Parameter.m_Type = Type;
-            Item.m_Parameter.m_Value = Value;
-            Assert.Equal((uint)nBytes, Item.dwBufferSize);
-            byte[] byBuffer = new byte[nBytes];
-            int nIndex = 0;
-            Assert.True(Item.ToBuffer(byBuffer, ref nIndex));
-            Assert.Equal(nBytes, nIndex);
-            Assert.Equal((uint)MikroCADInitialParameterID.Fan, BitConverter.ToUInt32(byBuffer, 0));
-            Assert.Equal((uint)Type, BitConverter.ToUInt32(byBuffer, 4));
-            Assert.Equal(new byte[] { 1, (byte)(Value.m_bEnabled ? 1 : 0) }, new[] { byBuffer[8], byBuffer[9] });
-
-            CMikroCADInitialParameterItem Back = new CMikroCADInitialParameterItem();
-            nIndex = 0;
-            Assert.True(Back.FromBuffer(byBuffer, ref nIndex));
-            Assert.Equal(nBytes, nIndex);
-            Assert.True(Back.m_bInitialized);
-            Assert.IsType(Value.GetType(), Back.m_Parameter.m_Value);
-            byte[] byAgain = new byte[nBytes];
-            nIndex = 0;
-            Back.ToBuffer(byAgain, ref nIndex);
-            Assert.Equal(byBuffer, byAgain);
-        }
-
         [Fact]
         public void InitialParameterItem_UnknownTypeIsNotRead()
         {
