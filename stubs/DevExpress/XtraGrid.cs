@@ -162,6 +162,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     ?? (g.Columns[e.ColumnIndex] is DataGridViewImageColumn ? NoImage : null);
                 g.CellFormatting += (s, e) =>
                 {
+                    if (e.RowIndex < 0 || e.RowIndex >= rows.Count) return;
                     var a = new AppearanceObject();
                     RowStyle?.Invoke(this, new RowStyleEventArgs(e.RowIndex, a));
                     if (!a.BackColor.IsEmpty) e.CellStyle.BackColor = e.CellStyle.SelectionBackColor = a.BackColor;

@@ -113,7 +113,7 @@ namespace EVDARIA.MikroCADSDK
                 return (int)MikroCADErrorCode.DeviceNotFound;
             lock (m_Lock)
             {
-                if (!m_bConnected || dwSerial != m_dwSerial)
+                if (dwSerial != m_dwSerial)
                     Reset(dwSerial);
                 m_Mode = Mode;
                 m_CalibDone = SimpleCalibFlag.None;
