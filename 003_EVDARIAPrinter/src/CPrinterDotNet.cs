@@ -4,6 +4,7 @@ using System.Linq;
 using System.IO;
 
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 
 
@@ -310,6 +311,15 @@ namespace EVDARIA.Printer
 			{
 				// ページ・ユニットをミリに指定する
 				e.Graphics.PageUnit = GraphicsUnit.Millimeter;
+				// Mono's libgdiplus takes pen widths and text positions in printer points whatever the
+				// page unit; there the page is in points, scaled so that a unit is still a millimetre
+				// (set anew on each page, as Mono hands every page the same Graphics).
+				if (Type.GetType("Mono.Runtime") != null)
+				{
+					e.Graphics.PageUnit = GraphicsUnit.Point;
+					e.Graphics.ResetTransform();
+					e.Graphics.ScaleTransform(72 / 25.4f, 72 / 25.4f);
+				}
 				// 描画クラスで使用するように設定する
 				CPrintPage.Graph = e.Graphics;
 
@@ -816,6 +826,10 @@ namespace EVDARIA.Printer
 	public class CPrinterGraphicElementString : CPrinterGraphicElement
 	{
 		private CPrinterGraphicElementStringParameter m_Parameter;
+		// Mono's libgdiplus places text in world units whatever the page unit, takes a font's size
+		// in 1/96 inch and rounds measures to whole units: there text is drawn and measured in
+		// units of 1/96 inch of the millimetres that PrintPage sets up.
+		private static readonly float m_fTextUnit = (Type.GetType("Mono.Runtime") != null) ? 25.4f / 96 : 1;
 
 		public CPrinterGraphicElementString()
 		{
@@ -864,7 +878,10 @@ namespace EVDARIA.Printer
 					if (tempStartPosX >= 0)
 					{
 						// 文字列をGdiオブジェクトで描画する
-						Graph.DrawString(m_Parameter.m_stText, m_Parameter.m_TextFont, m_Parameter.m_TextBrush, tempStartPosX, m_Parameter.m_fPosY);
+						GraphicsState State = Graph.Save();
+						Graph.ScaleTransform(m_fTextUnit, m_fTextUnit);
+						Graph.DrawString(m_Parameter.m_stText, m_Parameter.m_TextFont, m_Parameter.m_TextBrush, tempStartPosX / m_fTextUnit, m_Parameter.m_fPosY / m_fTextUnit);
+						Graph.Restore(State);
 					}
 				}
 				catch
@@ -886,7 +903,7 @@ namespace EVDARIA.Printer
 
 			// The width is in the current page unit, which is millimetres while printing, so it
 			// can be compared with the stored positions directly.
-			float fTextLength = Graph.MeasureString(stText, TextFont).Width;
+			float fTextLength = Graph.MeasureString(stText, TextFont).Width * m_fTextUnit;
 			return fTextLength;
 		}
 		// ---------------------------------------------------------------------------
@@ -900,7 +917,7 @@ namespace EVDARIA.Printer
 			}
 
 
-			float fTextHeight = Graph.MeasureString(stText, TextFont).Height;
+			float fTextHeight = Graph.MeasureString(stText, TextFont).Height * m_fTextUnit;
 			return fTextHeight;
 		}
 
@@ -1329,8 +1346,16 @@ namespace EVDARIA.Printer
 				{
 					// DrawImage at a point sizes the image from its own resolution, so its size on
 					// paper depends on the DPI stored in the image file, not on the millimetre
-					// values given here.
-					Graph.DrawImage(m_Parameter.m_Bitmap, m_Parameter.m_fPos);
+					// values given here. Mono's libgdiplus draws it one pixel a page unit and Mono
+					// keeps no image resolution: there it is drawn at 96 dpi, as DrawLogo reckons.
+					if (Type.GetType("Mono.Runtime") != null)
+					{
+						Graph.DrawImage(m_Parameter.m_Bitmap, m_Parameter.m_fPos.X, m_Parameter.m_fPos.Y, m_Parameter.m_Bitmap.Width * 25.4f / 96, m_Parameter.m_Bitmap.Height * 25.4f / 96);
+					}
+					else
+					{
+						Graph.DrawImage(m_Parameter.m_Bitmap, m_Parameter.m_fPos);
+					}
 				}
 			}
 			catch

@@ -367,14 +367,16 @@ namespace EVDARIA.Printer
             }
             #endregion
 
+            // Font heights are taken in millimetres (pixels at 25.4 dpi) rather than in the page unit,
+            // which under Mono is the point (see CPrintDoc.PrintPage).
             // 1行とその次の空行分の高さにフォントの高さを1.5倍したものを使う
-            float fTextHeight = ( TmpList.Count +  ( TmpList.Count - 1 ) * 0.5f ) * m_Settings.m_TextFont.GetHeight( m_Graph );
+            float fTextHeight = ( TmpList.Count +  ( TmpList.Count - 1 ) * 0.5f ) * m_Settings.m_TextFont.GetHeight( 25.4f );
             // ヘッダー領域より文字列の大きさが小さければ、文字列を領域の中央に持ってくる
             float fTmpTop = ( fPosY2 - fPosY1 > fTextHeight ) ? ( fPosY2 - fPosY1 - fTextHeight ) / 2 : 0;
             fTmpTop += fPosY1;
 
             // 1行とその次の空行分の高さにフォントの高さを1.5倍したものを使う
-            float fHeight = 1.5f * m_Settings.m_TextFont.GetHeight( m_Graph );
+            float fHeight = 1.5f * m_Settings.m_TextFont.GetHeight( 25.4f );
             foreach ( string stLine in TmpList )
             {
                 CPrinterGraphicElementStringParameter Param = new CPrinterGraphicElementStringParameter( stLine, fPosX1, fPosX2, fTmpTop, m_Settings.m_TextFont, m_Settings.m_TextColor );
@@ -397,7 +399,7 @@ namespace EVDARIA.Printer
             }
 
             // Y位置の調節
-            float fTmpTop = ( fPosY2 - fPosY1 > m_Settings.m_TextFont.GetHeight( m_Graph ) ) ? ( fPosY2 - fPosY1 - m_Settings.m_TextFont.GetHeight( m_Graph ) ) / 2 : 0;
+            float fTmpTop = ( fPosY2 - fPosY1 > m_Settings.m_TextFont.GetHeight( 25.4f ) ) ? ( fPosY2 - fPosY1 - m_Settings.m_TextFont.GetHeight( 25.4f ) ) / 2 : 0;
             fTmpTop += fPosY1;
 
             CPrinterGraphicElementStringParameter Param = new CPrinterGraphicElementStringParameter( m_nPageNo.ToString(), fPosX1, fPosX2, fTmpTop, m_Settings.m_TextFont, Color.Black );

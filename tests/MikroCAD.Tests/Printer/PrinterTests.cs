@@ -79,10 +79,10 @@ namespace MikroCAD.Tests.Printer
             Obj.AddElement(PrinterGraphicElementID.FillRectangle, new CPrinterGraphicElementFillRectangleParameter(50, 50, 60, 60, Color.Blue));
             Obj.AddElement(PrinterGraphicElementID.FillEllipse, new CPrinterGraphicElementFillEllipseParameter(65, 50, 85, 60, Color.Lime));
             Obj.AddElement(PrinterGraphicElementID.FillPolygon, new CPrinterGraphicElementFillPolygonParameter(new[] { new PointF(10, 75), new PointF(30, 75), new PointF(20, 95) }, Color.Blue));
-            // A nested draw object, with an image from a file of 25.4 dpi: its 40 x 20 pixels are 40 x 20 mm
-            // (also under Mono's libgdiplus, which draws an image at one page unit per pixel).
+            // A nested draw object, with an image from a file of 96 dpi (Mono writes every bitmap file at
+            // 96 dpi): its 40 x 20 pixels are 10.58 x 5.29 mm.
             CPrinterDrawObject Child = Obj.DrawObjectList[Obj.AddDrawObject()];
-            Child.AddElement(PrinterGraphicElementID.Image, new CPrinterGraphicElementImageParameter(50, 70, WriteBitmap("printer_image.bmp", Color.Red, 25.4f)));
+            Child.AddElement(PrinterGraphicElementID.Image, new CPrinterGraphicElementImageParameter(50, 70, WriteBitmap("printer_image.bmp", Color.Red, 96)));
             // A parameter of another kind than the ID is refused.
             Assert.False(Obj.AddElement(PrinterGraphicElementID.Line, new CPrinterGraphicElementRectangleParameter(0, 0, 99, 99)));
 
@@ -99,8 +99,8 @@ namespace MikroCAD.Tests.Printer
             Assert.Equal(Color.Lime.ToArgb(), At(Bmp, 75, 55).ToArgb());
             Assert.False(InkAt(Bmp, 66, 51));
             Assert.Equal(Color.Blue.ToArgb(), At(Bmp, 20, 80).ToArgb());
-            Assert.Equal(Color.Red.ToArgb(), At(Bmp, 88, 88).ToArgb());
-            Assert.False(InkAt(Bmp, 92, 80) || InkAt(Bmp, 70, 92));
+            Assert.Equal(Color.Red.ToArgb(), At(Bmp, 58, 74).ToArgb());
+            Assert.False(InkAt(Bmp, 62, 73) || InkAt(Bmp, 55, 77));
         }
 
         [Fact]
