@@ -7,8 +7,9 @@
  * per DC. GetTextExtentExPoint measures a string from its length and the height of the
  * selected font. StretchDIBits and SetDIBitsToDevice return the scan lines given and, when
  * the environment variable WIN32_STANDIN_DUMP names a folder, write the bitmap they were
- * handed there as a numbered .bmp file; the line and shape calls are then listed in
- * calls.txt there, with their coordinates and the colours of the selected pen and brush.
+ * handed there as a numbered .bmp file; the line, shape, fill and BitBlt/StretchBlt calls
+ * are then listed in calls.txt there, with their coordinates and the colours of the
+ * selected pen and brush.
  */
 #include <stdarg.h>
 #include <stdio.h>
@@ -271,37 +272,51 @@ static int log_points(void *hdc, const char *name, const int *points, int count)
     return count > 0;
 }
 
-int AngleArc(void *hdc, int x, int y, unsigned r, float start, float sweep) { return 1; }
-int Arc(void *hdc, int l, int t, int r, int b, int x1, int y1, int x2, int y2) { return 1; }
-int Chord(void *hdc, int l, int t, int r, int b, int x1, int y1, int x2, int y2) { return 1; }
-int Pie(void *hdc, int l, int t, int r, int b, int x1, int y1, int x2, int y2) { return 1; }
+int AngleArc(void *hdc, int x, int y, unsigned r, float start, float sweep)
+{ log_call(hdc, "AngleArc %d %d %u %g %g", x, y, r, start, sweep); return 1; }
+int Arc(void *hdc, int l, int t, int r, int b, int x1, int y1, int x2, int y2)
+{ log_call(hdc, "Arc %d %d %d %d %d %d %d %d", l, t, r, b, x1, y1, x2, y2); return 1; }
+int Chord(void *hdc, int l, int t, int r, int b, int x1, int y1, int x2, int y2)
+{ log_call(hdc, "Chord %d %d %d %d %d %d %d %d", l, t, r, b, x1, y1, x2, y2); return 1; }
+int Pie(void *hdc, int l, int t, int r, int b, int x1, int y1, int x2, int y2)
+{ log_call(hdc, "Pie %d %d %d %d %d %d %d %d", l, t, r, b, x1, y1, x2, y2); return 1; }
 int Ellipse(void *hdc, int l, int t, int r, int b) { log_call(hdc, "Ellipse %d %d %d %d", l, t, r, b); return 1; }
 int Rectangle(void *hdc, int l, int t, int r, int b) { log_call(hdc, "Rectangle %d %d %d %d", l, t, r, b); return 1; }
-int RoundRect(void *hdc, int l, int t, int r, int b, int w, int h) { return 1; }
+int RoundRect(void *hdc, int l, int t, int r, int b, int w, int h)
+{ log_call(hdc, "RoundRect %d %d %d %d %d %d", l, t, r, b, w, h); return 1; }
 int Polyline(void *hdc, const int *points, int count) { return log_points(hdc, "Polyline", points, count); }
 int Polygon(void *hdc, const int *points, int count) { return log_points(hdc, "Polygon", points, count); }
 
-int FillRect(void *hdc, const int *rect, void *brush)
+static int log_rect(void *hdc, const char *name, const int *rect, void *brush)
 {
     char text[16];
     pthread_mutex_lock(&g_lock);
     colour_text(text, colour_of(brush));
     pthread_mutex_unlock(&g_lock);
-    log_call(hdc, "FillRect %d %d %d %d with=%s", rect[0], rect[1], rect[2], rect[3], text);
+    log_call(hdc, "%s %d %d %d %d with=%s", name, rect[0], rect[1], rect[2], rect[3], text);
     return 1;
 }
-int FrameRect(void *hdc, const void *rect, void *brush) { return 1; }
-int InvertRect(void *hdc, const void *rect) { return 1; }
-int ExtFloodFill(void *hdc, int x, int y, int color, unsigned type) { return 1; }
+int FillRect(void *hdc, const int *rect, void *brush) { return log_rect(hdc, "FillRect", rect, brush); }
+int FrameRect(void *hdc, const int *rect, void *brush) { return log_rect(hdc, "FrameRect", rect, brush); }
+int InvertRect(void *hdc, const int *rect)
+{ log_call(hdc, "InvertRect %d %d %d %d", rect[0], rect[1], rect[2], rect[3]); return 1; }
+
+int ExtFloodFill(void *hdc, int x, int y, int color, unsigned type)
+{
+    char text[16];
+    colour_text(text, color);
+    log_call(hdc, "ExtFloodFill %d %d color=%s type=%u", x, y, text, type);
+    return 1;
+}
 int GetPixel(void *hdc, int x, int y) { return 0; /* black */ }
 
 /* ---- bitmaps ---- */
 
 int BitBlt(void *hdc, int x, int y, int w, int h, void *src, int xs, int ys, unsigned rop)
-{ return 1; }
+{ log_call(hdc, "BitBlt %d %d %d %d from %d %d rop=%06x", x, y, w, h, xs, ys, rop); return 1; }
 
 int StretchBlt(void *hdc, int x, int y, int w, int h, void *src, int xs, int ys, int ws, int hs, unsigned rop)
-{ return 1; }
+{ log_call(hdc, "StretchBlt %d %d %d %d from %d %d %d %d rop=%06x", x, y, w, h, xs, ys, ws, hs, rop); return 1; }
 
 static void put16(unsigned char *p, unsigned v) { p[0] = v & 0xff; p[1] = (v >> 8) & 0xff; }
 static void put32(unsigned char *p, unsigned v) { put16(p, v & 0xffff); put16(p + 2, v >> 16); }
