@@ -8,8 +8,8 @@
  * selected font. StretchDIBits and SetDIBitsToDevice return the scan lines given and, when
  * the environment variable WIN32_STANDIN_DUMP names a folder, write the bitmap they were
  * handed there as a numbered .bmp file; the line, shape, fill and BitBlt/StretchBlt calls
- * are then listed in calls.txt there, with their coordinates and the colours of the
- * selected pen and brush.
+ * are then listed in calls.txt there, with their coordinates, the colours of the
+ * selected pen and brush and the width of the pen.
  */
 #include <stdarg.h>
 #include <stdio.h>
@@ -24,7 +24,7 @@ enum { KIND_NONE, KIND_PEN, KIND_BRUSH, KIND_FONT, KIND_BITMAP, KIND_REGION, KIN
 #define HANDLE_BASE 0x10000
 #define DEFAULT_FONT_HEIGHT 16
 
-typedef struct { int kind; int value; } gdi_object;
+typedef struct { int kind; int value; int width; } gdi_object;
 
 typedef struct {
     void *selected[KIND_COUNT];
@@ -46,6 +46,7 @@ static void *new_handle(int kind, int value)
     }
     g_objects[g_count].kind = kind;
     g_objects[g_count].value = value;
+    g_objects[g_count].width = 0;
     g_dcs[g_count] = NULL;
     return (void *)(uintptr_t)(HANDLE_BASE + 8 * g_count++ + kind);
 }
@@ -131,15 +132,17 @@ static int colour_of(void *h)
     return i < 0 ? -1 : g_objects[i].value;
 }
 
-/* Appends "<call> <args> pen=#rrggbb brush=#rrggbb" to WIN32_STANDIN_DUMP/calls.txt. */
+/* Appends "<call> <args> pen=#rrggbb width=<n> brush=#rrggbb" to WIN32_STANDIN_DUMP/calls.txt. */
 static void log_call(void *hdc, const char *format, ...)
 {
     const char *folder = getenv("WIN32_STANDIN_DUMP");
     if (!folder || !*folder) return;
-    char path[4096], pen[16] = "none", brush[16] = "none";
+    char path[4096], pen[32] = "none", brush[16] = "none";
     pthread_mutex_lock(&g_lock);
     gdi_dc *dc = dc_of(hdc);
     if (dc) { colour_text(pen, colour_of(dc->selected[KIND_PEN])); colour_text(brush, colour_of(dc->selected[KIND_BRUSH])); }
+    int i = dc ? index_of(dc->selected[KIND_PEN]) : -1;
+    if (i >= 0 && g_objects[i].value >= 0) sprintf(pen + strlen(pen), " width=%d", g_objects[i].width);
     snprintf(path, sizeof path, "%s/calls.txt", folder);
     FILE *f = fopen(path, "a");
     if (f) {
@@ -175,8 +178,15 @@ void *SelectObject(void *hdc, void *hobj)
     return old;
 }
 
-/* Pens and brushes keep their colour (0x00BBGGRR), -1 for the null style. */
-void *CreatePen(int style, int width, int color) { return create_object(KIND_PEN, style == 5 ? -1 : color); }
+/* Pens and brushes keep their colour (0x00BBGGRR), -1 for the null style; pens also their width. */
+void *CreatePen(int style, int width, int color)
+{
+    pthread_mutex_lock(&g_lock);
+    void *h = new_handle(KIND_PEN, style == 5 ? -1 : color);
+    g_objects[index_of(h)].width = width;
+    pthread_mutex_unlock(&g_lock);
+    return h;
+}
 void *CreateBrushIndirect(const unsigned *logbrush) { return create_object(KIND_BRUSH, logbrush[0] == 1 ? -1 : (int)logbrush[1]); }
 void *CreateRectRgn(int x1, int y1, int x2, int y2) { return create_object(KIND_REGION, 0); }
 

@@ -156,8 +156,8 @@ namespace MikroCAD.Tests.DataView
             View.CurrentROI.SetParameter(ROIParameterType.X0, 50);
             View.CurrentROI.SetParameter(ROIParameterType.Y0, 50);
             StandInDump Dump = new StandInDump(() => View.SetData(8, 8, new short[64]));
-            Assert.Contains("Rectangle 152 77 347 172 pen=#000000 brush=none", Dump.Calls);
-            Assert.Contains("Ellipse 211 106 289 144 pen=#000000 brush=none", Dump.Calls);
+            Assert.Contains("Rectangle 152 77 347 172 pen=#000000 width=2 brush=none", Dump.Calls);
+            Assert.Contains("Ellipse 211 106 289 144 pen=#000000 width=2 brush=none", Dump.Calls);
         }
 
         [Fact]
@@ -217,9 +217,9 @@ namespace MikroCAD.Tests.DataView
                 Series.SetMarker(LineDiagramSeriesMarkerType.Diamond, Color.Lime);
                 Series.Draw();
             });
-            Assert.Equal(new[] { "LineTo 20 20 50 40 pen=#ff0000 brush=#ffffff", "LineTo 50 40 90 10 pen=#ff0000 brush=#ffffff",
-                                 "Ellipse 18 18 23 23 pen=#0000ff brush=#0000ff" }, Dump.Calls.Take(3));
-            Assert.Contains("Polygon 4 88 10 90 8 93 10 90 13 pen=#00ff00 brush=#00ff00", Dump.Calls);
+            Assert.Equal(new[] { "LineTo 20 20 50 40 pen=#ff0000 width=1 brush=#ffffff", "LineTo 50 40 90 10 pen=#ff0000 width=1 brush=#ffffff",
+                                 "Ellipse 18 18 23 23 pen=#0000ff width=1 brush=#0000ff" }, Dump.Calls.Take(3));
+            Assert.Contains("Polygon 4 88 10 90 8 93 10 90 13 pen=#00ff00 width=1 brush=#00ff00", Dump.Calls);
         }
     }
 }

@@ -24,9 +24,9 @@ namespace MikroCAD.Tests.GDI
                 DC.Brush = new CGDIBrush(GDIBrushStyle.Null, Color.Lime);
                 DC.Polygon(new[] { new Point(0, 0), new Point(4, 0), new Point(0, 4) });
             });
-            Assert.Equal(new[] { "Rectangle 1 2 11 22 pen=#0000ff brush=#00ff00",
-                                 "Ellipse 1 2 11 22 pen=#000000 brush=#ffffff",
-                                 "Polygon 3 0 0 4 0 0 4 pen=#000000 brush=none" }, Dump.Calls);
+            Assert.Equal(new[] { "Rectangle 1 2 11 22 pen=#0000ff width=2 brush=#00ff00",
+                                 "Ellipse 1 2 11 22 pen=#000000 width=0 brush=#ffffff",
+                                 "Polygon 3 0 0 4 0 0 4 pen=#000000 width=0 brush=none" }, Dump.Calls);
         }
 
         [Fact]
@@ -44,7 +44,7 @@ namespace MikroCAD.Tests.GDI
                 Assert.Equal(2 * 7, DC.GetTextWidth("Hi"));
                 DC.TextOut("Hi", 3, 4);
             });
-            Assert.Equal("TextOut 3 4 Hi color=#0000ff pen=#000000 brush=#ffffff", Dump.Calls.Single());
+            Assert.Equal("TextOut 3 4 Hi color=#0000ff pen=#000000 width=0 brush=#ffffff", Dump.Calls.Single());
         }
 
         [Fact]
