@@ -7,8 +7,9 @@
  * per DC. GetTextExtentExPoint measures a string from its length and the height of the
  * selected font. StretchDIBits and SetDIBitsToDevice return the scan lines given and, when
  * the environment variable WIN32_STANDIN_DUMP names a folder, write the bitmap they were
- * handed there as a numbered .bmp file; the line and shape calls are then listed in
- * calls.txt there, with their coordinates and the colours of the selected pen and brush.
+ * handed there as a numbered .bmp file; the line, shape, fill and BitBlt/StretchBlt calls
+ * are then listed in calls.txt there, with their coordinates, the colours of the
+ * selected pen and brush and the width of the pen.
  */
 #include <stdarg.h>
 #include <stdio.h>
@@ -23,7 +24,7 @@ enum { KIND_NONE, KIND_PEN, KIND_BRUSH, KIND_FONT, KIND_BITMAP, KIND_REGION, KIN
 #define HANDLE_BASE 0x10000
 #define DEFAULT_FONT_HEIGHT 16
 
-typedef struct { int kind; int value; } gdi_object;
+typedef struct { int kind; int value; int width; } gdi_object;
 
 typedef struct {
     void *selected[KIND_COUNT];
@@ -45,6 +46,7 @@ static void *new_handle(int kind, int value)
     }
     g_objects[g_count].kind = kind;
     g_objects[g_count].value = value;
+    g_objects[g_count].width = 0;
     g_dcs[g_count] = NULL;
     return (void *)(uintptr_t)(HANDLE_BASE + 8 * g_count++ + kind);
 }
@@ -130,15 +132,17 @@ static int colour_of(void *h)
     return i < 0 ? -1 : g_objects[i].value;
 }
 
-/* Appends "<call> <args> pen=#rrggbb brush=#rrggbb" to WIN32_STANDIN_DUMP/calls.txt. */
+/* Appends "<call> <args> pen=#rrggbb width=<n> brush=#rrggbb" to WIN32_STANDIN_DUMP/calls.txt. */
 static void log_call(void *hdc, const char *format, ...)
 {
     const char *folder = getenv("WIN32_STANDIN_DUMP");
     if (!folder || !*folder) return;
-    char path[4096], pen[16] = "none", brush[16] = "none";
+    char path[4096], pen[32] = "none", brush[16] = "none";
     pthread_mutex_lock(&g_lock);
     gdi_dc *dc = dc_of(hdc);
     if (dc) { colour_text(pen, colour_of(dc->selected[KIND_PEN])); colour_text(brush, colour_of(dc->selected[KIND_BRUSH])); }
+    int i = dc ? index_of(dc->selected[KIND_PEN]) : -1;
+    if (i >= 0 && g_objects[i].value >= 0) sprintf(pen + strlen(pen), " width=%d", g_objects[i].width);
     snprintf(path, sizeof path, "%s/calls.txt", folder);
     FILE *f = fopen(path, "a");
     if (f) {
@@ -174,8 +178,15 @@ void *SelectObject(void *hdc, void *hobj)
     return old;
 }
 
-/* Pens and brushes keep their colour (0x00BBGGRR), -1 for the null style. */
-void *CreatePen(int style, int width, int color) { return create_object(KIND_PEN, style == 5 ? -1 : color); }
+/* Pens and brushes keep their colour (0x00BBGGRR), -1 for the null style; pens also their width. */
+void *CreatePen(int style, int width, int color)
+{
+    pthread_mutex_lock(&g_lock);
+    void *h = new_handle(KIND_PEN, style == 5 ? -1 : color);
+    g_objects[index_of(h)].width = width;
+    pthread_mutex_unlock(&g_lock);
+    return h;
+}
 void *CreateBrushIndirect(const unsigned *logbrush) { return create_object(KIND_BRUSH, logbrush[0] == 1 ? -1 : (int)logbrush[1]); }
 void *CreateRectRgn(int x1, int y1, int x2, int y2) { return create_object(KIND_REGION, 0); }
 
@@ -271,37 +282,51 @@ static int log_points(void *hdc, const char *name, const int *points, int count)
     return count > 0;
 }
 
-int AngleArc(void *hdc, int x, int y, unsigned r, float start, float sweep) { return 1; }
-int Arc(void *hdc, int l, int t, int r, int b, int x1, int y1, int x2, int y2) { return 1; }
-int Chord(void *hdc, int l, int t, int r, int b, int x1, int y1, int x2, int y2) { return 1; }
-int Pie(void *hdc, int l, int t, int r, int b, int x1, int y1, int x2, int y2) { return 1; }
+int AngleArc(void *hdc, int x, int y, unsigned r, float start, float sweep)
+{ log_call(hdc, "AngleArc %d %d %u %g %g", x, y, r, start, sweep); return 1; }
+int Arc(void *hdc, int l, int t, int r, int b, int x1, int y1, int x2, int y2)
+{ log_call(hdc, "Arc %d %d %d %d %d %d %d %d", l, t, r, b, x1, y1, x2, y2); return 1; }
+int Chord(void *hdc, int l, int t, int r, int b, int x1, int y1, int x2, int y2)
+{ log_call(hdc, "Chord %d %d %d %d %d %d %d %d", l, t, r, b, x1, y1, x2, y2); return 1; }
+int Pie(void *hdc, int l, int t, int r, int b, int x1, int y1, int x2, int y2)
+{ log_call(hdc, "Pie %d %d %d %d %d %d %d %d", l, t, r, b, x1, y1, x2, y2); return 1; }
 int Ellipse(void *hdc, int l, int t, int r, int b) { log_call(hdc, "Ellipse %d %d %d %d", l, t, r, b); return 1; }
 int Rectangle(void *hdc, int l, int t, int r, int b) { log_call(hdc, "Rectangle %d %d %d %d", l, t, r, b); return 1; }
-int RoundRect(void *hdc, int l, int t, int r, int b, int w, int h) { return 1; }
+int RoundRect(void *hdc, int l, int t, int r, int b, int w, int h)
+{ log_call(hdc, "RoundRect %d %d %d %d %d %d", l, t, r, b, w, h); return 1; }
 int Polyline(void *hdc, const int *points, int count) { return log_points(hdc, "Polyline", points, count); }
 int Polygon(void *hdc, const int *points, int count) { return log_points(hdc, "Polygon", points, count); }
 
-int FillRect(void *hdc, const int *rect, void *brush)
+static int log_rect(void *hdc, const char *name, const int *rect, void *brush)
 {
     char text[16];
     pthread_mutex_lock(&g_lock);
     colour_text(text, colour_of(brush));
     pthread_mutex_unlock(&g_lock);
-    log_call(hdc, "FillRect %d %d %d %d with=%s", rect[0], rect[1], rect[2], rect[3], text);
+    log_call(hdc, "%s %d %d %d %d with=%s", name, rect[0], rect[1], rect[2], rect[3], text);
     return 1;
 }
-int FrameRect(void *hdc, const void *rect, void *brush) { return 1; }
-int InvertRect(void *hdc, const void *rect) { return 1; }
-int ExtFloodFill(void *hdc, int x, int y, int color, unsigned type) { return 1; }
+int FillRect(void *hdc, const int *rect, void *brush) { return log_rect(hdc, "FillRect", rect, brush); }
+int FrameRect(void *hdc, const int *rect, void *brush) { return log_rect(hdc, "FrameRect", rect, brush); }
+int InvertRect(void *hdc, const int *rect)
+{ log_call(hdc, "InvertRect %d %d %d %d", rect[0], rect[1], rect[2], rect[3]); return 1; }
+
+int ExtFloodFill(void *hdc, int x, int y, int color, unsigned type)
+{
+    char text[16];
+    colour_text(text, color);
+    log_call(hdc, "ExtFloodFill %d %d color=%s type=%u", x, y, text, type);
+    return 1;
+}
 int GetPixel(void *hdc, int x, int y) { return 0; /* black */ }
 
 /* ---- bitmaps ---- */
 
 int BitBlt(void *hdc, int x, int y, int w, int h, void *src, int xs, int ys, unsigned rop)
-{ return 1; }
+{ log_call(hdc, "BitBlt %d %d %d %d from %d %d rop=%06x", x, y, w, h, xs, ys, rop); return 1; }
 
 int StretchBlt(void *hdc, int x, int y, int w, int h, void *src, int xs, int ys, int ws, int hs, unsigned rop)
-{ return 1; }
+{ log_call(hdc, "StretchBlt %d %d %d %d from %d %d %d %d rop=%06x", x, y, w, h, xs, ys, ws, hs, rop); return 1; }
 
 static void put16(unsigned char *p, unsigned v) { p[0] = v & 0xff; p[1] = (v >> 8) & 0xff; }
 static void put32(unsigned char *p, unsigned v) { put16(p, v & 0xffff); put16(p + 2, v >> 16); }
