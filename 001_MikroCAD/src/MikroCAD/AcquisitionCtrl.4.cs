@@ -163,13 +163,13 @@ namespace MikroCAD
                                 // The partial map of each finished step is displayed while the
                                 // wait form for the next step is up.
                                 PopulateResult(sequentialScanStep.Map);
-                                WaitFormManager.Show(this, "", String.Format(MikroCAD.Messages.Acquiring_SeqScan, sequentialScanStep.Step + 1, sequentialScanStep.NumberTotalSteps), ParentFormState.Locked);
+                                WaitFormManager.Show(this, "", String.Format(MikroCAD.Messages.Acquiring_SeqScan, sequentialScanStep.Step + 1, sequentialScanStep.NumberTotalSteps), ParentFormState.Unlocked);
                             }
                             else
                             {
                                 // Without step data, the first step is shown against the step
                                 // count from the sequential scan dialog.
-                                WaitFormManager.Show(this, "", String.Format(MikroCAD.Messages.Acquiring_SeqScan, 1, SequentialScanDlg.Steps), ParentFormState.Locked);
+                                WaitFormManager.Show(this, "", String.Format(MikroCAD.Messages.Acquiring_SeqScan, 1, SequentialScanDlg.Steps), ParentFormState.Unlocked);
                             }
 
                             break;

@@ -491,7 +491,7 @@ namespace MikroCAD
             }
             catch (Exception e1)
             {
-                DevExpress.XtraEditors.XtraMessageBox.Show(Errors.FileFailedToLoad + ": " + e1.Message);
+                DevExpress.XtraEditors.XtraMessageBox.Show(String.Format(Errors.FileFailedToLoad, e1.Message));
             }
         }
 
@@ -512,7 +512,7 @@ namespace MikroCAD
             }
             catch (Exception e1)
             {
-                DevExpress.XtraEditors.XtraMessageBox.Show(Messages.CannotSaveFile + ": " + e1.Message);
+                DevExpress.XtraEditors.XtraMessageBox.Show(String.Format(Messages.CannotSaveFile, e1.Message));
             }
         }
 
@@ -545,7 +545,7 @@ namespace MikroCAD
             }
             catch (Exception e1)
             {
-                DevExpress.XtraEditors.XtraMessageBox.Show(Messages.CannotSaveFile + ": " + e1.Message);
+                DevExpress.XtraEditors.XtraMessageBox.Show(String.Format(Messages.CannotSaveFile, e1.Message));
             }
         }
 

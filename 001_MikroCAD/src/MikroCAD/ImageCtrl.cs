@@ -132,7 +132,7 @@ namespace MikroCAD
 
         private void ImageCtrl_MouseEnter(object sender, EventArgs e)
         {
-            
+            Focus();
             timer.Start();
         }
 
@@ -142,6 +142,7 @@ namespace MikroCAD
             this.timer = new System.Windows.Forms.Timer(this.components);
             this.SuspendLayout();
             this.timer.Tick += new System.EventHandler(this.OnTimedEvent);
+            this.MouseEnter += new System.EventHandler(this.ImageCtrl_MouseEnter);
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;

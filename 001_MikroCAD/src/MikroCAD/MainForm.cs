@@ -249,6 +249,7 @@ namespace MikroCAD
             using (new GHourGlass())
             {
                 // Terminate the scanner work
+                VideoManager.ShutDown();
                 MikroCADDevice.CurrentDevice.Deinitialize();
             }
         }

@@ -53,7 +53,7 @@ namespace MikroCAD
             }
             catch (Exception ex)
             {
-                XtraMessageBox.Show(this, Messages.CannotSaveFile + ": " + ex.Message, "MikroCAD");
+                XtraMessageBox.Show(this, String.Format(Messages.CannotSaveFile, ex.Message), "MikroCAD");
                 e.Cancel = true;
             }
         }

@@ -426,8 +426,8 @@ namespace MikroCAD
                             int dx = y * w + x;
                             uint val = pd[dx];
                             if ((val & 0x000000ff) >= (overLimit & 0x000000ff)
-                                && (val & 0x0000ff00) >= (overLimit & 0x0000ff00)
-                                && (val & 0x00ff0000) >= (overLimit & 0x00ff0000)
+                                && ((val >> 8) & 0xff) >= overLimit
+                                && ((val >> 16) & 0xff) >= overLimit
                                )
                             {
                                 pd[dx] = overColor;
@@ -435,8 +435,8 @@ namespace MikroCAD
                             // Checked after the over test, so if both match, the under colour
                             // wins.
                             if ((val & 0x000000ff) <= (underLimit & 0x000000ff)
-                                && (val & 0x0000ff00) <= (underLimit & 0x0000ff00)
-                                && (val & 0x00ff0000) <= (underLimit & 0x00ff0000)
+                                && ((val >> 8) & 0xff) <= underLimit
+                                && ((val >> 16) & 0xff) <= underLimit
                                )
                             {
                                 pd[dx] = underColor;
