@@ -467,6 +467,8 @@ namespace EVDARIA.MikroCADSDK
                 m_bDataLocked = true;
                 nImages = (2 + Prog.m_nGrayCodeNumPlanes + nPhaseImages) * nExposures.Length;
             }
+            // The projection takes a camera frame an image, at the camera's 30 frames a second.
+            Thread.Sleep(nImages * 1000 / 30);
             Log("measure " + s_ProgramNames[m_nProgram]);
             CMeasurementImport.RaiseEvent(SensorEventType.ProjectionEnd, nImages);
             return 0;
