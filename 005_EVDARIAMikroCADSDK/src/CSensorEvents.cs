@@ -168,8 +168,9 @@ namespace EVDARIA.MikroCADSDK
                         return;
                 }
 
-                // The handler runs on the thread that delivered the native callback.
-                m_EventFuncList[(int)EventType](obReturn);
+                // The handler runs on the thread that delivered the native callback; the slot is read
+                // once, as DeleteEventFunc may have emptied it since the check above.
+                m_EventFuncList[(int)EventType]?.Invoke(obReturn);
             }
         }
 
