@@ -203,10 +203,8 @@ namespace EVDARIA.Printer
 
                 // ヘッダーの下の線
                 // ヘッダーの下の線の描画位置を決める
-                float    fTmpHeaderBottomTop = m_DrawingRect.Top + m_Settings.m_fHeaderPosY;
-                // fTmpHeaderBottomTop already includes m_DrawingRect.Top, and fTmpTop is added
-                // again, so the header line sits at frame top + page top + m_fHeaderPosY; with a
-                // page top of 0 this equals frame top + m_fHeaderPosY, matching ClientRect.
+                float    fTmpHeaderBottomTop = m_Settings.m_fHeaderPosY;
+                // The header line sits m_fHeaderPosY below the frame top, where ClientRect starts.
                 Param = new CPrinterGraphicElementLineParameter( fTmpLeft, fTmpTop + fTmpHeaderBottomTop, fTmpRight, fTmpTop + fTmpHeaderBottomTop, FrameColor, nLineWidth );
                 if ( Param != null )
                 {
@@ -293,8 +291,8 @@ namespace EVDARIA.Printer
                 if ( m_Settings != null )
                 {
                     float fTmpLeft = m_DrawingRect.Left + m_DrawingRect.Width * m_Settings.m_FrameRectRel.Left;
-                    // The content area starts m_fHeaderPosY below the frame top, so it begins at
-                    // the header line when the page top is 0.
+                    // The content area starts m_fHeaderPosY below the frame top, at the header
+                    // line.
                     float fTmpTop = m_DrawingRect.Top + m_DrawingRect.Height * m_Settings.m_FrameRectRel.Top + m_Settings.m_fHeaderPosY;
                     float fTmpWidth = m_DrawingRect.Width * m_Settings.m_FrameRectRel.Width;
                     // Height shrinks by the header height; a frame shorter than m_fHeaderPosY
@@ -513,9 +511,6 @@ namespace EVDARIA.Printer
                     m_DrawObjectList.Add( TmpObject );
                 }
             }
-            // Creating any page turns frame drawing back on for all pages, since the flag is
-            // static.
-            m_bDrawFrame = true;
         }
         #endregion
 

@@ -22,10 +22,11 @@ namespace MikroCAD.Tests.Printer
             return Bmp;
         }
 
-        static Bitmap DrawPage(CPrintPage Page, float fWidth, float fHeight, float fPx = 5, GraphicsUnit Unit = GraphicsUnit.Millimeter)
+        // The drawing rectangle is the sheet below fTop.
+        static Bitmap DrawPage(CPrintPage Page, float fWidth, float fHeight, float fPx = 5, GraphicsUnit Unit = GraphicsUnit.Millimeter, float fTop = 0)
         {
             Bitmap Bmp = NewSheet(fWidth, fHeight, out Graphics Graph, fPx, Unit);
-            CPrintPage.DrawingRect = new RectangleF(0, 0, fWidth, fHeight);
+            CPrintPage.DrawingRect = new RectangleF(0, fTop, fWidth, fHeight - fTop);
             CPrintPage.Graph = Graph;
             Page.Draw();
             CPrintPage.Graph = null;
@@ -133,6 +134,7 @@ namespace MikroCAD.Tests.Printer
         public void FrameDrawsBorderHeaderLinePageNumberTextAndLogo()
         {
             CPrintPage Page = new CPrintPage(7);
+            CPrintPage.bDrawFrame = true;
             Page.FrameSettings = new CPrinterPageFrameSettings(true, true, WriteBitmap("printer_logo.bmp", Color.Red, 96));
             Page.stFrameHeadLine = "Report\r\nSecond line";
 
@@ -150,6 +152,13 @@ namespace MikroCAD.Tests.Printer
             Assert.True(Text.Height > 8);
             Assert.Equal(Color.Red.ToArgb(), At(Bmp, (fLogoLeft + fR) / 2, (fT + fHead) / 2).ToArgb());
             Assert.Equal(new RectangleF(fL, fHead, fR - fL, fB - fT - 20), Page.ClientRect);
+
+            // A drawing rectangle 40 mm below the sheet's top, as with a printer's margin: the header
+            // line and the dividers end where the client area starts.
+            Bmp = DrawPage(Page, 210, 297, 1, GraphicsUnit.Millimeter, 40);
+            RectangleF Client = Page.ClientRect;
+            Assert.True(InkAt(Bmp, 100, Client.Top) && InkAt(Bmp, fNoRight, Client.Top - 2));
+            Assert.False(InkAt(Bmp, 100, Client.Top + 40) || InkAt(Bmp, fNoRight, Client.Top + 2));
 
             CPrintPage.bDrawFrame = false;
             Assert.True(Ink(DrawPage(Page, 210, 297, 1), 0, 0, 209, 296).IsEmpty);
@@ -191,6 +200,7 @@ namespace MikroCAD.Tests.Printer
         {
             // Pages exist whether or not a printer is installed.
             CPrintDoc Doc = new CPrintDoc();
+            Doc.bDrawFrame = true;
             CPrintPage First = Doc.CurrentPrintPage;
             First.DrawObjectList[0].AddElement(PrinterGraphicElementID.FillRectangle, new CPrinterGraphicElementFillRectangleParameter(30, 60, 60, 90, Color.Blue));
             Doc.NewPage();
@@ -207,6 +217,13 @@ namespace MikroCAD.Tests.Printer
             Pages = Print(Doc);
             Assert.Single(Pages);
             Assert.False(InkAt(Pages[0], 45, 75));
+
+            // Frames switched off stay off on the pages made afterwards.
+            Doc.bDrawFrame = false;
+            Doc.NewPage();
+            Pages = Print(Doc);
+            Assert.Equal(2, Pages.Count);
+            Assert.False(InkAt(Pages[0], 21, 150) || InkAt(Pages[1], 21, 150));
         }
 
         [Fact]
