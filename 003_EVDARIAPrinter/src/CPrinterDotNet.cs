@@ -179,8 +179,9 @@ namespace EVDARIA.Printer
 
 		// ---------------------------------------------------------------------------
 		// 印刷する
+		//     戻り値                         ＝ 印刷の成功の可否
 		// ---------------------------------------------------------------------------
-		public void Print()
+		public bool Print()
 		{
 			try
 			{
@@ -194,12 +195,15 @@ namespace EVDARIA.Printer
 					// PrintPageイベントが起きるようになる
 					// このイベントはPrintPageメソッドで実装しているので
 					// プリント命令が実現する
+					// A printer or page that fails throws out of PrintDocument.Print.
 					m_PrDoc.Print();
 				}
 			}
 			catch
 			{
+				return false;
 			}
+			return (m_PrDoc != null);
 		}
 
 		// ---------------------------------------------------------------------------
@@ -307,45 +311,39 @@ namespace EVDARIA.Printer
 		// ---------------------------------------------------------------------------
 		private void PrintPage(object Sender, PrintPageEventArgs e)
 		{
-			try
+			// ページ・ユニットをミリに指定する
+			e.Graphics.PageUnit = GraphicsUnit.Millimeter;
+			// Mono's libgdiplus takes pen widths and text positions in printer points whatever the
+			// page unit; there the page is in points, scaled so that a unit is still a millimetre
+			// (set anew on each page, as Mono hands every page the same Graphics).
+			if (Type.GetType("Mono.Runtime") != null)
 			{
-				// ページ・ユニットをミリに指定する
-				e.Graphics.PageUnit = GraphicsUnit.Millimeter;
-				// Mono's libgdiplus takes pen widths and text positions in printer points whatever the
-				// page unit; there the page is in points, scaled so that a unit is still a millimetre
-				// (set anew on each page, as Mono hands every page the same Graphics).
-				if (Type.GetType("Mono.Runtime") != null)
-				{
-					e.Graphics.PageUnit = GraphicsUnit.Point;
-					e.Graphics.ResetTransform();
-					e.Graphics.ScaleTransform(72 / 25.4f, 72 / 25.4f);
-				}
-				// 描画クラスで使用するように設定する
-				CPrintPage.Graph = e.Graphics;
-
-				// プリンター設定制御
-				if (m_PrDoc == null || m_nPrintPageIndex < 0 || m_nPrintPageIndex >= m_PageList.Count)
-				{
-					// 何もしないで終了する
-					e.HasMorePages = false;
-					return;
-				}
-
-				// 印刷ページを取得して印刷を行う
-				CPrintPage Page = m_PageList[m_nPrintPageIndex];
-				if (Page != null)
-				{
-					Page.Draw();    // ページを印刷する
-				}
-
-				// 次のページが無いかチェックする
-				e.HasMorePages = (m_nPrintPageIndex < (m_PageList.Count - 1));
-				m_nPrintPageIndex++;
-
+				e.Graphics.PageUnit = GraphicsUnit.Point;
+				e.Graphics.ResetTransform();
+				e.Graphics.ScaleTransform(72 / 25.4f, 72 / 25.4f);
 			}
-			catch
+			// 描画クラスで使用するように設定する
+			CPrintPage.Graph = e.Graphics;
+
+			// プリンター設定制御
+			if (m_PrDoc == null || m_nPrintPageIndex < 0 || m_nPrintPageIndex >= m_PageList.Count)
 			{
+				// 何もしないで終了する
+				e.HasMorePages = false;
+				return;
 			}
+
+			// 印刷ページを取得して印刷を行う
+			CPrintPage Page = m_PageList[m_nPrintPageIndex];
+			if (Page != null)
+			{
+				Page.Draw();    // ページを印刷する
+			}
+
+			// 次のページが無いかチェックする
+			e.HasMorePages = (m_nPrintPageIndex < (m_PageList.Count - 1));
+			m_nPrintPageIndex++;
+
 		}
 
 	}
@@ -1142,11 +1140,9 @@ namespace EVDARIA.Printer
 			{
 				if (Graph != null && m_Parameter != null && m_Parameter.m_Pen != null)
 				{
-					// The first corner is used as the origin and the width and height are taken as
-					// absolute differences, so this corner has to be the top-left one; if the
-					// second corner lies up or to the left, the rectangle extends away from it
-					// rather than toward it.
-					Graph.DrawRectangle(m_Parameter.m_Pen, m_Parameter.m_fPosX1, m_Parameter.m_fPosY1, (float)System.Math.Abs(m_Parameter.m_fPosX1 - m_Parameter.m_fPosX2), (float)System.Math.Abs(m_Parameter.m_fPosY1 - m_Parameter.m_fPosY2));
+					// The two corners may be given in any order: the rectangle starts at the
+					// smaller X and Y and takes the absolute differences as its size.
+					Graph.DrawRectangle(m_Parameter.m_Pen, System.Math.Min(m_Parameter.m_fPosX1, m_Parameter.m_fPosX2), System.Math.Min(m_Parameter.m_fPosY1, m_Parameter.m_fPosY2), (float)System.Math.Abs(m_Parameter.m_fPosX1 - m_Parameter.m_fPosX2), (float)System.Math.Abs(m_Parameter.m_fPosY1 - m_Parameter.m_fPosY2));
 				}
 			}
 			catch
@@ -1238,9 +1234,9 @@ namespace EVDARIA.Printer
 			{
 				if (Graph != null && m_Parameter != null && m_Parameter.m_Pen != null)
 				{
-					// As with rectangles, the bounding box starts at the first corner and takes
-					// absolute sizes, so the first corner should be the top-left.
-					Graph.DrawEllipse(m_Parameter.m_Pen, m_Parameter.m_fPosX1, m_Parameter.m_fPosY1, (float)System.Math.Abs(m_Parameter.m_fPosX1 - m_Parameter.m_fPosX2), (float)System.Math.Abs(m_Parameter.m_fPosY1 - m_Parameter.m_fPosY2));
+					// As with rectangles, the bounding box starts at the smaller X and Y and takes
+					// absolute sizes.
+					Graph.DrawEllipse(m_Parameter.m_Pen, System.Math.Min(m_Parameter.m_fPosX1, m_Parameter.m_fPosX2), System.Math.Min(m_Parameter.m_fPosY1, m_Parameter.m_fPosY2), (float)System.Math.Abs(m_Parameter.m_fPosX1 - m_Parameter.m_fPosX2), (float)System.Math.Abs(m_Parameter.m_fPosY1 - m_Parameter.m_fPosY2));
 				}
 			}
 			catch
@@ -1534,8 +1530,8 @@ namespace EVDARIA.Printer
 				if (Graph != null && m_Parameter != null && m_Parameter.m_Brush != null)
 				{
 					// The fill uses the same rule as the outlined rectangle: it starts at the
-					// first corner and takes absolute sizes.
-					Graph.FillRectangle(m_Parameter.m_Brush, m_Parameter.m_fPosX1, m_Parameter.m_fPosY1, (float)System.Math.Abs(m_Parameter.m_fPosX1 - m_Parameter.m_fPosX2), (float)System.Math.Abs(m_Parameter.m_fPosY1 - m_Parameter.m_fPosY2));
+					// smaller X and Y and takes absolute sizes.
+					Graph.FillRectangle(m_Parameter.m_Brush, System.Math.Min(m_Parameter.m_fPosX1, m_Parameter.m_fPosX2), System.Math.Min(m_Parameter.m_fPosY1, m_Parameter.m_fPosY2), (float)System.Math.Abs(m_Parameter.m_fPosX1 - m_Parameter.m_fPosX2), (float)System.Math.Abs(m_Parameter.m_fPosY1 - m_Parameter.m_fPosY2));
 				}
 			}
 			catch

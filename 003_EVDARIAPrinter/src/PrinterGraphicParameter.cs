@@ -145,10 +145,9 @@ namespace EVDARIA.Printer
                     && ( m_Parameter.m_Brush != null )
                     )
                 {
-                    // The ellipse is placed at (X1, Y1) with width and height taken as absolute
-                    // differences, so X1/Y1 must be the top-left corner; if X2 < X1 the shape is
-                    // drawn to the right of X1, not between the two points.
-                    Graph.FillEllipse( m_Parameter.m_Brush, m_Parameter.m_fPosX1, m_Parameter.m_fPosY1,
+                    // The ellipse is placed at the smaller X and Y with width and height taken as
+                    // absolute differences, so it lies between the two points in any order.
+                    Graph.FillEllipse( m_Parameter.m_Brush, Math.Min(m_Parameter.m_fPosX1, m_Parameter.m_fPosX2), Math.Min(m_Parameter.m_fPosY1, m_Parameter.m_fPosY2),
                         Math.Abs(m_Parameter.m_fPosX1 - m_Parameter.m_fPosX2), Math.Abs(m_Parameter.m_fPosY1 - m_Parameter.m_fPosY2) );
                 }
             }

@@ -425,7 +425,7 @@ namespace EVDARIA.Printer
                 return;
             }
 
-            // The bitmap is handed to the image element and is not disposed here.
+            // The image parameter copies the bitmap, so it is disposed once the element is added.
             Bitmap Logo = new Bitmap( stLogoFileName );
             if ( Logo == null )
             {
@@ -443,8 +443,11 @@ namespace EVDARIA.Printer
             {
                 // Without a target Graphics the size stays 0, so the logo's top-left lands at the
                 // centre of its box.
-                fRawWidth = PixelToMillimeter( Graphics.FromImage( Logo ), Logo.Width, true );
-                fRawHeight = PixelToMillimeter( Graphics.FromImage( Logo ), Logo.Height, false );
+                using ( Graphics LogoGraph = Graphics.FromImage( Logo ) )
+                {
+                    fRawWidth = PixelToMillimeter( LogoGraph, Logo.Width, true );
+                    fRawHeight = PixelToMillimeter( LogoGraph, Logo.Height, false );
+                }
             }
 
             // 画像の描画左上位置を計算
@@ -456,6 +459,7 @@ namespace EVDARIA.Printer
             {
                 AddElement( PrinterGraphicElementID.Image, Param );
             }
+            Logo.Dispose();
         }
         #endregion
     }
@@ -542,33 +546,26 @@ namespace EVDARIA.Printer
         /// </summary>
         public virtual void Draw()
         {
-            // Any exception from the frame or the content objects is swallowed, and later objects
-            // on the page are skipped.
-            try
+            // An exception from the frame or the content objects passes to the caller.
+            #region 枠を描く
+            if ( m_bDrawFrame && ( m_Frame != null ) )
             {
-                #region 枠を描く
-                if ( m_bDrawFrame && ( m_Frame != null ) )
-                {
-                    m_Frame.Draw();
-                }
-                #endregion
+                m_Frame.Draw();
+            }
+            #endregion
 
-                #region 枠を除き、この印刷ページが持っている印刷物を描かせる。
-                if ( m_DrawObjectList != null )
+            #region 枠を除き、この印刷ページが持っている印刷物を描かせる。
+            if ( m_DrawObjectList != null )
+            {
+                foreach ( CPrinterDrawObject DrawObject in m_DrawObjectList )
                 {
-                    foreach ( CPrinterDrawObject DrawObject in m_DrawObjectList )
+                    if ( DrawObject != null )
                     {
-                        if ( DrawObject != null )
-                        {
-                            DrawObject.Draw();
-                        }
+                        DrawObject.Draw();
                     }
                 }
-                #endregion
             }
-            catch
-            {
-            }
+            #endregion
         }
         #endregion
 

@@ -58,7 +58,11 @@ class Program
         Obj.AddElement(PrinterGraphicElementID.FillPolygon, new CPrinterGraphicElementFillPolygonParameter(new[] { new PointF(R.Left + 10, R.Top + 110), new PointF(R.Left + 40, R.Top + 70), new PointF(R.Left + 70, R.Top + 110) }, Color.Green));
         Obj.AddElement(PrinterGraphicElementID.Image, new CPrinterGraphicElementImageParameter(R.Left + 90, R.Top + 70, stImage));
 
-        Doc.Print();
+        if (!Doc.Print())
+        {
+            Console.Error.WriteLine("Printing to " + Settings.PrinterName + " failed.");
+            return 1;
+        }
         Console.WriteLine("Printed 2 pages to " + Settings.PrinterName + ".");
         return 0;
     }
