@@ -311,39 +311,47 @@ namespace EVDARIA.Printer
 		// ---------------------------------------------------------------------------
 		private void PrintPage(object Sender, PrintPageEventArgs e)
 		{
-			// ページ・ユニットをミリに指定する
-			e.Graphics.PageUnit = GraphicsUnit.Millimeter;
-			// Mono's libgdiplus takes pen widths and text positions in printer points whatever the
-			// page unit; there the page is in points, scaled so that a unit is still a millimetre
-			// (set anew on each page, as Mono hands every page the same Graphics).
-			if (Type.GetType("Mono.Runtime") != null)
+			try
 			{
-				e.Graphics.PageUnit = GraphicsUnit.Point;
-				e.Graphics.ResetTransform();
-				e.Graphics.ScaleTransform(72 / 25.4f, 72 / 25.4f);
-			}
-			// 描画クラスで使用するように設定する
-			CPrintPage.Graph = e.Graphics;
+				// ページ・ユニットをミリに指定する
+				e.Graphics.PageUnit = GraphicsUnit.Millimeter;
+				// Mono's libgdiplus takes pen widths and text positions in printer points whatever the
+				// page unit; there the page is in points, scaled so that a unit is still a millimetre
+				// (set anew on each page, as Mono hands every page the same Graphics).
+				if (Type.GetType("Mono.Runtime") != null)
+				{
+					e.Graphics.PageUnit = GraphicsUnit.Point;
+					e.Graphics.ResetTransform();
+					e.Graphics.ScaleTransform(72 / 25.4f, 72 / 25.4f);
+				}
+				// 描画クラスで使用するように設定する
+				CPrintPage.Graph = e.Graphics;
 
-			// プリンター設定制御
-			if (m_PrDoc == null || m_nPrintPageIndex < 0 || m_nPrintPageIndex >= m_PageList.Count)
+				// プリンター設定制御
+				if (m_PrDoc == null || m_nPrintPageIndex < 0 || m_nPrintPageIndex >= m_PageList.Count)
+				{
+					// 何もしないで終了する
+					e.HasMorePages = false;
+					return;
+				}
+
+				// 印刷ページを取得して印刷を行う
+				CPrintPage Page = m_PageList[m_nPrintPageIndex];
+				if (Page != null)
+				{
+					Page.Draw();    // ページを印刷する
+				}
+
+				// 次のページが無いかチェックする
+				e.HasMorePages = (m_nPrintPageIndex < (m_PageList.Count - 1));
+				m_nPrintPageIndex++;
+
+			}
+			catch
 			{
-				// 何もしないで終了する
-				e.HasMorePages = false;
-				return;
+				// Print reports the failed page.
+				throw;
 			}
-
-			// 印刷ページを取得して印刷を行う
-			CPrintPage Page = m_PageList[m_nPrintPageIndex];
-			if (Page != null)
-			{
-				Page.Draw();    // ページを印刷する
-			}
-
-			// 次のページが無いかチェックする
-			e.HasMorePages = (m_nPrintPageIndex < (m_PageList.Count - 1));
-			m_nPrintPageIndex++;
-
 		}
 
 	}

@@ -546,26 +546,33 @@ namespace EVDARIA.Printer
         /// </summary>
         public virtual void Draw()
         {
-            // An exception from the frame or the content objects passes to the caller.
-            #region 枠を描く
-            if ( m_bDrawFrame && ( m_Frame != null ) )
+            // An exception from the frame or the content objects passes on to the caller.
+            try
             {
-                m_Frame.Draw();
-            }
-            #endregion
-
-            #region 枠を除き、この印刷ページが持っている印刷物を描かせる。
-            if ( m_DrawObjectList != null )
-            {
-                foreach ( CPrinterDrawObject DrawObject in m_DrawObjectList )
+                #region 枠を描く
+                if ( m_bDrawFrame && ( m_Frame != null ) )
                 {
-                    if ( DrawObject != null )
+                    m_Frame.Draw();
+                }
+                #endregion
+
+                #region 枠を除き、この印刷ページが持っている印刷物を描かせる。
+                if ( m_DrawObjectList != null )
+                {
+                    foreach ( CPrinterDrawObject DrawObject in m_DrawObjectList )
                     {
-                        DrawObject.Draw();
+                        if ( DrawObject != null )
+                        {
+                            DrawObject.Draw();
+                        }
                     }
                 }
+                #endregion
             }
-            #endregion
+            catch
+            {
+                throw;
+            }
         }
         #endregion
 
