@@ -203,10 +203,8 @@ namespace EVDARIA.Printer
 
                 // ヘッダーの下の線
                 // ヘッダーの下の線の描画位置を決める
-                float    fTmpHeaderBottomTop = m_DrawingRect.Top + m_Settings.m_fHeaderPosY;
-                // fTmpHeaderBottomTop already includes m_DrawingRect.Top, and fTmpTop is added
-                // again, so the header line sits at frame top + page top + m_fHeaderPosY; with a
-                // page top of 0 this equals frame top + m_fHeaderPosY, matching ClientRect.
+                float    fTmpHeaderBottomTop = m_Settings.m_fHeaderPosY;
+                // The header line sits m_fHeaderPosY below the frame top, where ClientRect starts.
                 Param = new CPrinterGraphicElementLineParameter( fTmpLeft, fTmpTop + fTmpHeaderBottomTop, fTmpRight, fTmpTop + fTmpHeaderBottomTop, FrameColor, nLineWidth );
                 if ( Param != null )
                 {
@@ -293,8 +291,8 @@ namespace EVDARIA.Printer
                 if ( m_Settings != null )
                 {
                     float fTmpLeft = m_DrawingRect.Left + m_DrawingRect.Width * m_Settings.m_FrameRectRel.Left;
-                    // The content area starts m_fHeaderPosY below the frame top, so it begins at
-                    // the header line when the page top is 0.
+                    // The content area starts m_fHeaderPosY below the frame top, at the header
+                    // line.
                     float fTmpTop = m_DrawingRect.Top + m_DrawingRect.Height * m_Settings.m_FrameRectRel.Top + m_Settings.m_fHeaderPosY;
                     float fTmpWidth = m_DrawingRect.Width * m_Settings.m_FrameRectRel.Width;
                     // Height shrinks by the header height; a frame shorter than m_fHeaderPosY
@@ -427,7 +425,7 @@ namespace EVDARIA.Printer
                 return;
             }
 
-            // The bitmap is handed to the image element and is not disposed here.
+            // The image parameter copies the bitmap, so it is disposed once the element is added.
             Bitmap Logo = new Bitmap( stLogoFileName );
             if ( Logo == null )
             {
@@ -445,8 +443,11 @@ namespace EVDARIA.Printer
             {
                 // Without a target Graphics the size stays 0, so the logo's top-left lands at the
                 // centre of its box.
-                fRawWidth = PixelToMillimeter( Graphics.FromImage( Logo ), Logo.Width, true );
-                fRawHeight = PixelToMillimeter( Graphics.FromImage( Logo ), Logo.Height, false );
+                using ( Graphics LogoGraph = Graphics.FromImage( Logo ) )
+                {
+                    fRawWidth = PixelToMillimeter( LogoGraph, Logo.Width, true );
+                    fRawHeight = PixelToMillimeter( LogoGraph, Logo.Height, false );
+                }
             }
 
             // 画像の描画左上位置を計算
@@ -458,6 +459,7 @@ namespace EVDARIA.Printer
             {
                 AddElement( PrinterGraphicElementID.Image, Param );
             }
+            Logo.Dispose();
         }
         #endregion
     }
@@ -513,9 +515,6 @@ namespace EVDARIA.Printer
                     m_DrawObjectList.Add( TmpObject );
                 }
             }
-            // Creating any page turns frame drawing back on for all pages, since the flag is
-            // static.
-            m_bDrawFrame = true;
         }
         #endregion
 
@@ -547,8 +546,7 @@ namespace EVDARIA.Printer
         /// </summary>
         public virtual void Draw()
         {
-            // Any exception from the frame or the content objects is swallowed, and later objects
-            // on the page are skipped.
+            // An exception from the frame or the content objects passes on to the caller.
             try
             {
                 #region 枠を描く
@@ -573,6 +571,7 @@ namespace EVDARIA.Printer
             }
             catch
             {
+                throw;
             }
         }
         #endregion
