@@ -170,13 +170,13 @@ namespace EVDARIA.GDI
                     case System.Drawing.Imaging.PixelFormat.Format8bppIndexed:
                     case System.Drawing.Imaging.PixelFormat.Format24bppRgb:
                         {
-                            // Bytes are copied as one continuous run starting at Scan0, so any row
-                            // padding in the locked stride is filled from the source; the source
-                            // therefore has to use the same stride layout, for example 24 bit rows
-                            // rounded up to a multiple of four bytes.
+                            // The source rows are packed, while each locked row starts a stride
+                            // apart, so the row padding (for example 24 bit rows rounded up to a
+                            // multiple of four bytes) is skipped.
+                            int nRowBytes = nSize / m_Bitmap.Height;
                             for (i = 0; i < nSize; i++)
                             {
-                                *pbyDix++ = byData[i];
+                                pbyDix[i / nRowBytes * bmpData.Stride + i % nRowBytes] = byData[i];
                             }
                             break;
                         }
@@ -240,11 +240,12 @@ namespace EVDARIA.GDI
                     case System.Drawing.Imaging.PixelFormat.Format8bppIndexed:
                     case System.Drawing.Imaging.PixelFormat.Format24bppRgb:
                         {
-                            // The copy runs straight through the stride with no padding skipped,
-                            // exactly as in the array overload.
+                            // Packed source rows go to the start of each stride, exactly as in the
+                            // array overload.
+                            int nRowBytes = nSize / m_Bitmap.Height;
                             for (i = 0; i < nSize; i++)
                             {
-                                *pbyDix++ = *pbyData++;
+                                pbyDix[i / nRowBytes * bmpData.Stride + i % nRowBytes] = *pbyData++;
                             }
                             break;
                         }
@@ -302,11 +303,12 @@ namespace EVDARIA.GDI
                     case System.Drawing.Imaging.PixelFormat.Format8bppIndexed:
                     case System.Drawing.Imaging.PixelFormat.Format24bppRgb:
                         {
-                            // The output is the raw stride layout, row padding included, so it can
-                            // be fed straight back into SetData.
+                            // The output rows are packed, the row padding of the stride left out,
+                            // so it can be fed straight back into SetData.
+                            int nRowBytes = nSize / m_Bitmap.Height;
                             for (i = 0; i < nSize; i++)
                             {
-                                byData[i] = *pbyDix++;
+                                byData[i] = pbyDix[i / nRowBytes * bmpData.Stride + i % nRowBytes];
                             }
                             break;
                         }
@@ -368,9 +370,10 @@ namespace EVDARIA.GDI
                     case System.Drawing.Imaging.PixelFormat.Format8bppIndexed:
                     case System.Drawing.Imaging.PixelFormat.Format24bppRgb:
                         {
+                            int nRowBytes = nSize / m_Bitmap.Height;
                             for (i = 0; i < nSize; i++)
                             {
-                                *pbyData++ = *pbyDix++;
+                                *pbyData++ = pbyDix[i / nRowBytes * bmpData.Stride + i % nRowBytes];
                             }
                             break;
                         }
@@ -430,10 +433,11 @@ namespace EVDARIA.GDI
         /// </summary>
         public IntPtr SelectBitmap()
         {
-            // The previously cached handle is freed first, but the new HBITMAP is not stored in
-            // m_hObject, so the caller owns it.
+            // The previously cached handle is freed first, and the new HBITMAP is kept in
+            // m_hObject, so that the next selection or the finalizer frees it.
             DeleteGDIObject();
             IntPtr hBmp = m_Bitmap == null ? IntPtr.Zero : m_Bitmap.GetHbitmap();
+            m_hObject = hBmp;
             // Selection only happens if BmpDC was read before to create the DC; otherwise this
             // returns zero and the new HBITMAP is not selected.
             if (m_BmpDC != System.IntPtr.Zero && hBmp != IntPtr.Zero)
@@ -474,11 +478,12 @@ namespace EVDARIA.GDI
         {
             get
             {
-                // Every read returns a new HBITMAP from GetHbitmap, which is not stored, so each
-                // handle handed out must be freed by the caller.
+                // Every read returns a new HBITMAP from GetHbitmap, which is kept in m_hObject and
+                // freed by the next read, the next selection or the finalizer.
                 DeleteGDIObject();
 
-                return m_Bitmap == null ? System.IntPtr.Zero : m_Bitmap.GetHbitmap();
+                m_hObject = m_Bitmap == null ? System.IntPtr.Zero : m_Bitmap.GetHbitmap();
+                return m_hObject;
             }
         }
         //--------------------------------------------------------

@@ -65,5 +65,36 @@ namespace MikroCAD.Tests.GDI
             }
             Assert.Equal(0xff0000, Dump.Last.Palette[156]);
         }
+
+        [Fact]
+        public unsafe void BitmapDataIsPackedRowByRowWhateverTheRowPadding()
+        {
+            // 3 pixels of 3 bytes make rows of 9 bytes, which the 24 bit bitmap pads to 12
+            byte[] byData = Enumerable.Range(1, 18).Select(i => (byte)(i * 13)).ToArray();
+            CGDIBitmap Set = new CGDIBitmap(3, 2, GDIPixelFormt.RGB24), SetFromPointer = new CGDIBitmap(3, 2, GDIPixelFormt.RGB24);
+            CGDIBitmap Get = new CGDIBitmap(3, 2, GDIPixelFormt.RGB24);
+            for (int i = 0; i < 6; i++)
+                Get.Bitmap.SetPixel(i % 3, i / 3, Color.FromArgb(byData[3 * i + 2], byData[3 * i + 1], byData[3 * i]));
+            byte[] byGet = new byte[18], byGetFromPointer = new byte[18];
+            fixed (byte* pbyData = byData, pbyGet = byGetFromPointer)
+            {
+                Assert.True(SetFromPointer.SetData(pbyData, 18));
+                Assert.True(Get.GetData(pbyGet, 18));
+            }
+            Assert.True(Set.SetData(byData));
+            Assert.True(Get.GetData(byGet));
+            Assert.Equal(byData, Pixels(Set));
+            Assert.Equal(byData, Pixels(SetFromPointer));
+            Assert.Equal(byData, byGet);
+            Assert.Equal(byData, byGetFromPointer);
+        }
+
+        // The pixels of a 24 bit bitmap row by row, each in blue, green, red order.
+        static byte[] Pixels(CGDIBitmap Bitmap)
+        {
+            return Enumerable.Range(0, Bitmap.nWidth * Bitmap.nHeight)
+                .Select(i => Bitmap.Bitmap.GetPixel(i % Bitmap.nWidth, i / Bitmap.nWidth))
+                .SelectMany(c => new[] { c.B, c.G, c.R }).ToArray();
+        }
     }
 }
