@@ -78,9 +78,9 @@ namespace EVDARIA.GDI
         {
             DeleteGDIObject();
             m_Style = Style;
-            // The existing colour object is changed in place, so a CGDIColor passed to another
-            // constructor is changed along with it.
-            m_Color.FromColor(Color);
+            // A new colour object is taken, so a CGDIColor shared with another brush or the
+            // caller keeps its value.
+            m_Color = new CGDIColor(Color);
             m_hObject = CreateBrush();
 
             return true;
@@ -104,7 +104,7 @@ namespace EVDARIA.GDI
             get { return m_Color.ToColor(); }
             set 
             { 
-                m_Color.FromColor(value);
+                m_Color = new CGDIColor(value);
                 DeleteGDIObject();
                 m_hObject = CreateBrush();
             }

@@ -205,7 +205,7 @@ namespace EVDARIA.GDI
 
 			// The array is pinned only for the call. GDI must not keep the pointer after it
 			// returns.
-			fixed(GDIPointImport* AdrOfPointArray = &sPointArray[0])
+			fixed(GDIPointImport* AdrOfPointArray = sPointArray)
 			{
 				bResult = !(CGDIImport.Polyline(m_hDC, AdrOfPointArray, Points.Length) == 0);
 			}
@@ -301,7 +301,7 @@ namespace EVDARIA.GDI
                 sPointArray[i].m_nY = Points[i].Y;
             }
 
-            fixed(GDIPointImport* AdrOfPointArray = &sPointArray[0])
+            fixed(GDIPointImport* AdrOfPointArray = sPointArray)
             {
                 bResult = !(CGDIImport.Polygon(m_hDC, AdrOfPointArray, Points.Length) == 0);
             }

@@ -59,7 +59,7 @@ namespace EVDARIA.GDI
             }
             get
             {
-                if ((nIndex < 0) || (nIndex >= m_Color.Length))
+                if ((m_Color == null) || (nIndex < 0) || (nIndex >= m_Color.Length))
                 {
                     return Color.FromArgb(255, 0, 0, 0);
                 }

@@ -130,9 +130,9 @@ namespace EVDARIA.GDI
             this.DeleteGDIObject();
             this.m_Style = Style;
             this.m_nWidth = nWidth;
-            // Changes the stored colour in place. This affects any other holder of the same
-            // CGDIColor instance.
-            this.m_Color.FromColor(Color);
+            // Takes a new colour object, so any other holder of the CGDIColor stored before keeps
+            // its value.
+            this.m_Color = new CGDIColor(Color);
             this.m_hObject = CGDIImport.CreatePen((int)this.m_Style, this.m_nWidth, (int)this.m_Color);
             return true;
         }
@@ -176,7 +176,7 @@ namespace EVDARIA.GDI
             get { return this.m_Color.ToColor(); }
             set 
             {
-                this.m_Color.FromColor(value);
+                this.m_Color = new CGDIColor(value);
                 this.DeleteGDIObject();
                 this.m_hObject = CGDIImport.CreatePen((int)this.m_Style, this.m_nWidth, (int)this.m_Color);
             }
