@@ -584,10 +584,10 @@ namespace EVDARIA.DataView
             double dDist = m_dMaxScaleXZ - m_dMinScaleXZ;
 
             // Counts the decimals needed so that span * 10^n reaches 100. Example: span 2.5 gives
-            // 25, then 250, so 2 decimals. The span must be positive for this loop to end.
+            // 25, then 250, so 2 decimals. A span of zero or below gives 0 decimals.
             int nDecimals = 0;
             double dDec = dDist;
-            while (dDec < 100.0)
+            while (dDec > 0.0 && dDec < 100.0)
             {
                 nDecimals++;
                 dDec *= 10.0;
@@ -620,7 +620,7 @@ namespace EVDARIA.DataView
 
             nDecimals = 0;
             dDec = dDist;
-            while (dDec < 100.0)
+            while (dDec > 0.0 && dDec < 100.0)
             {
                 nDecimals++;
                 dDec *= 10.0;
@@ -786,7 +786,7 @@ namespace EVDARIA.DataView
 
             int nDecimals = 0;
             double dDec = dDist;
-            while (dDec < 100.0)
+            while (dDec > 0.0 && dDec < 100.0)
             {
                 nDecimals++;
                 dDec *= 10.0;
@@ -934,7 +934,7 @@ namespace EVDARIA.DataView
 
             int nDecimals = 0;
             double dDec = dDist;
-            while (dDec < 100.0)
+            while (dDec > 0.0 && dDec < 100.0)
             {
                 nDecimals++;
                 dDec *= 10.0;
@@ -1088,10 +1088,13 @@ namespace EVDARIA.DataView
         /// </summary>
         protected virtual double? UnitFactor(DataViewAxis Axis)
         {
-            // Both units empty gives 1. Units are matched as exact strings, including the "µ"
-            // sign, so any other unit, or only one unit set, falls through to null and the aspect
-            // adjustment is skipped. The result is how many X units make one Y unit. Example: X
-            // "nm" and Y "µm" gives 1000.
+            // Spans are compared in X units, so the X axis gives 1 and the Y axis how many X units
+            // make one Y unit. Both units empty gives 1. Units are matched as exact strings,
+            // including the "µ" sign, so any other unit, or only one unit set, falls through to
+            // null and the aspect adjustment is skipped. Example: X "nm" and Y "µm" gives 1000.
+            if (Axis == DataViewAxis.X)
+                return 1.0;
+
             if (m_Parameter.m_stUnitX == "" && m_Parameter.m_stUnitY == "")
                 return 1.0;
 

@@ -81,8 +81,6 @@ namespace EVDARIA.DataView
             //----------------------
             // 비트맵 정보 계산. 
             CGDIBitmapInfo256 BmpInfo = GetBmpInfo(m_PaletteType, nSizeX, nSizeY);
-            // Returning here leaves byData untouched, because the in-place scaling below has not
-            // run yet.
             if (BmpInfo == null)
             {
                 return;
@@ -137,6 +135,8 @@ namespace EVDARIA.DataView
             {
                 dRate = 255.0 / (double)(byMaxZ - byMinZ);
             }
+            // Scaling and masking go into a copy, so the caller's data stays unchanged.
+            byData = (byte[])byData.Clone();
             for (int i = 0; i < byData.Length; i++)
             {
                 // Example: min 50, max 150 gives rate 2.55, so 100 maps to 127. Values outside
@@ -150,8 +150,6 @@ namespace EVDARIA.DataView
                 {
                     nTemp = 255;
                 }
-                // This overwrites the caller's array, so drawing the same buffer twice rescales
-                // already scaled values.
                 byData[i] = (byte)nTemp;
             }
             //-------------------------------------
@@ -245,7 +243,7 @@ namespace EVDARIA.DataView
                 // Example: min -1000, max 1000 gives rate 0.1275, so 0 maps to 127.
                 dRate = 255.0 / (double)(nMaxZ - nMinZ);
             }
-            // Unlike the byte overload, scaling goes into a new array, so the caller's data stays
+            // As in the byte overload, scaling goes into a new array, so the caller's data stays
             // unchanged.
             byte[] byData = new byte[nData.Length];
             if (byData == null)

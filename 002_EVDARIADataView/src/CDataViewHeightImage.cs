@@ -942,6 +942,8 @@ public class CDataViewHeightImage : CDataView
                 byColorIndexSuccess = (byte)(m_Ranges.nColorIndexSuccess + nFirstSpecialPaletteIndex);
                 byColorIndexError = (byte)(m_Ranges.nColorIndexError + nFirstSpecialPaletteIndex);
             }
+            // The ranges are burnt into a copy, so the stored image keeps its values.
+            byte[] byImage = (byte[])m_byData.Clone();
             for (int j = nY2;  j < nY1;  j ++)
             {
                 int k = j*m_nWidth;
@@ -953,19 +955,18 @@ public class CDataViewHeightImage : CDataView
                     for (int i = nX1;  i < nX2;  i ++)
                     {
                         int l = k + i;
-                        // Byte data is changed in place here, so raw values that fall inside the
-                        // reserved special color slots are permanently raised to the first free
-                        // index, and range colors are written into the stored image.
-                        if (m_byData[l] >= (byte)nFirstSpecialPaletteIndex && m_byData[l] < (byte)nUnderflowIndex)
-                            m_byData[l] = (byte)nUnderflowIndex;
+                        // Raw values that fall inside the reserved special color slots are raised
+                        // to the first free index, and range colors are written over the image.
+                        if (byImage[l] >= (byte)nFirstSpecialPaletteIndex && byImage[l] < (byte)nUnderflowIndex)
+                            byImage[l] = (byte)nUnderflowIndex;
                         if (m_Ranges != null  &&  m_Ranges.byDrawPattern != null  &&  m_Ranges.byDrawPattern[nKInv + i] != 0)
                         {
-                            m_byData[l] = byColorIndex;
+                            byImage[l] = byColorIndex;
                             switch (m_Ranges.byDrawPattern[nKInv + i])
                             {
-                                case 2 : m_byData[l] = byColorIndexSel;        break;
-                                case 3 : m_byData[l] = byColorIndexSuccess;    break;
-                                case 4 : m_byData[l] = byColorIndexError;      break;
+                                case 2 : byImage[l] = byColorIndexSel;        break;
+                                case 3 : byImage[l] = byColorIndexSuccess;    break;
+                                case 4 : byImage[l] = byColorIndexError;      break;
                                 default : break;
                             }
                         }
@@ -983,7 +984,7 @@ public class CDataViewHeightImage : CDataView
                 for (int i = 0;  i < nPtsX;  i ++)
                 {
                     int m = k + nX1 + i, n = l + i;
-                    byData[n] = m_byData[m];
+                    byData[n] = byImage[m];
                 }
             }
             int nScreenWidth = m_FrameRect.Width - (int)m_Parameter.m_Draw.m_nFrameWidth;
@@ -1097,8 +1098,8 @@ public class CDataViewHeightImage : CDataView
                 return;
             // Maps the visible min..max range onto palette indices nUnderflowIndex..255; e.g. 4
             // reserved entries and a range of 0..1000 give a scale of 252/1000 = 0.252 index per
-            // height unit.
-            double fScale = (double)(256 - nUnderflowIndex)/(double)(m_nMaxZValue - m_nMinZValue);
+            // height unit. A range narrower than one height unit counts as one unit.
+            double fScale = (double)(256 - nUnderflowIndex)/(double)Math.Max(m_nMaxZValue - m_nMinZValue, 1);
             byte[] byData = new byte[nNumBytes];
             if (byData == null)
                 return;
@@ -1155,7 +1156,7 @@ public class CDataViewHeightImage : CDataView
                 for (int i = 0;  i < nPtsX;  i ++)
                 {
                     int m = k + nX1 + i, n = l + i;
-                    short nShortColor = 0;
+                    int nShortColor = 0;
                     // Values within nFirstSpecialPaletteIndex of short.MinValue are data markers
                     // and map directly to special data color index 0, 1, 2 and so on, bypassing
                     // the scaling.
@@ -1163,10 +1164,10 @@ public class CDataViewHeightImage : CDataView
                         nShortColor = (short)(m_nData[m] - short.MinValue);
                     else
                     {
-                        // A scaled value below the first free palette index is clamped up to it,
-                        // so ordinary heights never take a reserved special color; values above
-                        // the range clamp to 255.
-                        nShortColor = (short)(fScale*(m_nData[m] - m_nMinZValue));
+                        // The scaled value starts at the first free palette index, and values
+                        // below the range are clamped up to it, so ordinary heights never take a
+                        // reserved special color; values above the range clamp to 255.
+                        nShortColor = (int)(nUflColor + fScale*(m_nData[m] - m_nMinZValue));
                         if (nShortColor < nUflColor)
                             nShortColor = nUflColor;
                         if (nShortColor > 255)

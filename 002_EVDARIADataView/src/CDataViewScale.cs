@@ -70,18 +70,19 @@ namespace EVDARIA.DataView
       m_dZScaleOffset=0;
       
       // Three rows of 256 bytes, each row running 0..255, so the stretched bitmap shows every
-      // palette index once per row as a colour ramp.
-      m_byData=new byte[3*256];
+      // palette index once per row as a colour ramp. A vertical bar gets 256 rows of four
+      // bytes instead (a DIB row takes a multiple of 4 bytes), row 0 at the bottom holding 0.
+      m_byData=new byte[(bVertical?4:3)*256];
       if(m_byData!=null) 
       {
         // Palette einstellen
         m_Palette=Palette;
         // Daten berechnen
-        for(int nPal=0;nPal<3;nPal++)
+        for(int nPal=0;nPal<(bVertical?4:3);nPal++)
           for(int nDat=0;nDat<256;nDat++)
-            m_byData[nPal*256+nDat]=(byte)nDat;
-        // 256 wide by 3 high, matching the layout of m_byData.
-        m_BitmapInfo=new CGDIBitmapInfo256(256,3);
+            m_byData[bVertical?nDat*4+nPal:nPal*256+nDat]=(byte)nDat;
+        // 256 wide by 3 high (4 wide by 256 high when vertical), matching the layout of m_byData.
+        m_BitmapInfo=bVertical?new CGDIBitmapInfo256(4,256):new CGDIBitmapInfo256(256,3);
         if(m_BitmapInfo!=null) 
         {
           m_BitmapInfo.Palette=m_Palette; 

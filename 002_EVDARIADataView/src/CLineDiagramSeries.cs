@@ -215,13 +215,15 @@ namespace EVDARIA.DataView
             if(!((nX0<m_ChartRect.Left && nX1<m_ChartRect.Left) || (nY0<m_ChartRect.Top && nY1<m_ChartRect.Top) ||
                  (nX0>m_ChartRect.Right && nX1>m_ChartRect.Right) || (nY0>m_ChartRect.Bottom && nY1>m_ChartRect.Bottom)))
             {
-              // MoveTo is issued only before the first visible segment. After a skipped gap,
-              // LineTo continues from the last drawn point, which can join across the hidden part.
+              // MoveTo is issued before the first visible segment and again after a skipped
+              // gap, so no line joins across the hidden part.
               if(bFirst)
                 m_DC.MoveTo(nX0,nY0);
               bFirst=false;
               m_DC.LineTo(nX1,nY1);
             }
+            else
+              bFirst=true;
           }
           m_DC.Reset();
         

@@ -57,12 +57,21 @@ namespace MikroCAD.Tests.DataView
             StandInDump Dump = new StandInDump(() => View.SetData(8, 4, nData));
             StandInDump.Dib D = Dump.Last;
             Assert.Equal(new[] { 8, 4 }, new[] { D.Width, D.Height });
-            // 255 palette entries above the special colour for z 0 .. 255: index = z, clamped to 1 .. 255
-            Assert.Equal(new byte[] { 1, 20, 60, 100, 140, 180, 220, 255 }, Row(D, 0));
-            Assert.Equal(Enumerable.Repeat((byte)100, 8), Row(D, 1));
+            // 255 palette entries above the special colour for z 0 .. 255: index = 1 + z, clamped to 1 .. 255
+            Assert.Equal(new byte[] { 1, 21, 61, 101, 141, 181, 221, 255 }, Row(D, 0));
+            Assert.Equal(Enumerable.Repeat((byte)101, 8), Row(D, 1));
             Assert.Equal(Enumerable.Repeat((byte)0, 8), Row(D, 3));
             Assert.Equal(0xff0000, D.Palette[0]);
             Assert.Equal(0x646464, D.Palette[100]);
+        }
+
+        [Fact]
+        public void HeightsOutsideAFlatZRangeTakeItsEnds()
+        {
+            CDataViewHeightImage View = NewView(out TestPanel Panel);
+            View.SetZScale(100, 100);
+            StandInDump Dump = new StandInDump(() => View.SetData(4, 2, new short[] { 50, 100, 200, 30000, 100, 100, 100, 100 }));
+            Assert.Equal(new byte[] { 0, 0, 255, 255 }, Row(Dump.Last, 0));
         }
 
         [Fact]
@@ -73,8 +82,10 @@ namespace MikroCAD.Tests.DataView
             {
                 View.SetData(8, 4, new short[8 * 4]);
                 View.SetData(12, 6, new short[12 * 6]);
+                View.SetData(8, 4, new byte[8 * 4]);
+                View.SetData(12, 6, new byte[12 * 6]);
             });
-            Assert.Equal(new[] { 12, 6 }, new[] { Dump.Last.Width, Dump.Last.Height });
+            Assert.Equal(new[] { "8x4", "12x6", "8x4", "12x6" }, Dump.Bitmaps.Select(D => D.Width + "x" + D.Height));
         }
 
         [Fact]
@@ -84,6 +95,32 @@ namespace MikroCAD.Tests.DataView
             View.AddLine(new DataViewHeightImageLineItem { m_nWidthOrg = 1 });
             View.SetData(40, 200, new short[40 * 200]);
             Assert.Equal(2, View.LineList[0].m_nWidth);
+            View.SetData(40, 200, new byte[40 * 200]);
+            Assert.Equal(2, View.LineList[0].m_nWidth);
+        }
+
+        [Fact]
+        public void AxisOfZeroSpanIsDrawnWithoutHanging()
+        {
+            CDataViewHeightImage View = NewView(out TestPanel Panel);
+            View.SetData(8, 8, new short[64]);
+            Assert.True(System.Threading.Tasks.Task.Run(() => View.Zoom(new RectangleF(0.5f, 0.0f, 0.0f, 1.0f))).Wait(10000));
+        }
+
+        [Fact]
+        public void RealAspectConvertsTheYUnitToTheXUnit()
+        {
+            CDataViewHeightImage View = NewView(out TestPanel Panel);
+            DataViewParameter P = View.Parameter;
+            P.m_bRealAspectXY = true;
+            P.m_stUnitX = "µm";
+            P.m_dMaxScaleX = 1000;
+            P.m_stUnitY = "mm";
+            P.m_dMaxScaleY = 1;
+            View.Parameter = P;
+            // 1000 µm by 1 mm is square: the 390 x 190 frame becomes 190 x 190, centred
+            StandInDump Dump = new StandInDump(() => View.ResetZoom());
+            Assert.Contains(Dump.Calls, c => c.StartsWith("Rectangle 155 30 345 220 "));
         }
 
         [Fact]
@@ -122,6 +159,23 @@ namespace MikroCAD.Tests.DataView
         }
 
         [Fact]
+        public void RangeOnByteDataIsGoneWhenTheRangesAreCleared()
+        {
+            CDataViewHeightImage View = NewView(out TestPanel Panel);
+            View.SetData(8, 8, Enumerable.Repeat((byte)200, 64).ToArray());
+            View.AddRange(DataViewRangeType.Rectangle);
+            View.Ranges.SetRange(0.25f, 0.25f, 0.75f, 0.75f);
+            StandInDump Dump = new StandInDump(() =>
+            {
+                View.Draw();
+                View.Ranges.Clear();
+                View.Draw();
+            });
+            Assert.Contains((byte)1, Dump.Bitmaps[0].Pixels);
+            Assert.Equal(Enumerable.Repeat((byte)200, 64), Dump.Last.Pixels);
+        }
+
+        [Fact]
         public void AddedROIIsDrawnAtItsPlaceInMillimetres()
         {
             CDataViewHeightImage View = NewView(out TestPanel Panel);
@@ -154,8 +208,9 @@ namespace MikroCAD.Tests.DataView
             Assert.Equal(1.0, Scale.Parameter.m_dMinScaleY, 6);
             Assert.Equal(3.0, Scale.Parameter.m_dMaxScaleY, 6);
             StandInDump.Dib D = Dump.Last;
-            Assert.Equal(new[] { 256, 3 }, new[] { D.Width, D.Height });
-            Assert.Equal(Enumerable.Range(0, 256).Select(i => (byte)i), Row(D, 2));
+            // a vertical bar: index 0 in the bottom row up to 255 in the top row
+            Assert.Equal(new[] { 4, 256 }, new[] { D.Width, D.Height });
+            Assert.Equal(Enumerable.Range(0, 256).SelectMany(i => Enumerable.Repeat((byte)i, 4)), D.Pixels);
             Assert.Equal(Palette[200].ToArgb() & 0xffffff, D.Palette[200]);
         }
 
@@ -176,6 +231,20 @@ namespace MikroCAD.Tests.DataView
                 Assert.Equal(new byte[] { 50, 60, 70, 80, 90 }, Row(D, 1));
                 Assert.Equal(new byte[] { 100, 110, 120, 130, 255 }, Row(D, 2));
             }
+        }
+
+        [Fact]
+        public void BitmapViewLeavesTheCallersBytesAsTheyAre()
+        {
+            Panel Panel = new Panel { Width = 100, Height = 60 };
+            IntPtr h = Panel.Handle;
+            CDataViewBitmap View = new CDataViewBitmap(Panel, DataViewBitmapPaletteType.Gray256);
+            byte[] byData = { 50, 100, 150, 220, 60, 200, 250, 100 };
+            byte[] byValid = { 1, 1, 1, 0, 1, 1, 1, 1 };
+            // the valid cells span 50 .. 250, which is stretched to 0 .. 255 (250 gives 254.99..); the masked cell is 0
+            StandInDump Dump = new StandInDump(() => View.Draw(byData, byValid, 4, 2));
+            Assert.Equal(new byte[] { 50, 100, 150, 220, 60, 200, 250, 100 }, byData);
+            Assert.Equal(new byte[] { 0, 63, 127, 0, 12, 191, 254, 63 }, Dump.Last.Pixels);
         }
 
         [Fact]
@@ -200,6 +269,19 @@ namespace MikroCAD.Tests.DataView
             Assert.Equal(new[] { "LineTo 20 20 50 40 pen=#ff0000 width=1 brush=#ffffff", "LineTo 50 40 90 10 pen=#ff0000 width=1 brush=#ffffff",
                                  "Ellipse 18 18 23 23 pen=#0000ff width=1 brush=#0000ff" }, Dump.Calls.Take(3));
             Assert.Contains("Polygon 4 88 10 90 8 93 10 90 13 pen=#00ff00 width=1 brush=#00ff00", Dump.Calls);
+        }
+
+        [Fact]
+        public void LineSeriesStartsAgainAfterAHiddenPart()
+        {
+            CLineDiagramSeries Series = new CLineDiagramSeries(new CGDIDC(IntPtr.Zero), Color.Red);
+            foreach (double[] d in new[] { new[] { 1.0, 0.0 }, new[] { 2.0, 20.0 }, new[] { 3.0, 20.0 }, new[] { 4.0, 0.0 } })
+                Series.AddItem(d[0], d[1]);
+            Series.DataRect = new RectangleF(0, -5, 10, 10);
+            Series.ChartRect = new Rectangle(0, 0, 100, 100);
+            // the part from x 2 to 3 lies above the chart and is not drawn
+            StandInDump Dump = new StandInDump(() => Series.Draw());
+            Assert.Equal(new[] { "LineTo 10 50 20 -150 pen=#ff0000 width=1 brush=#ffffff", "LineTo 30 -150 40 50 pen=#ff0000 width=1 brush=#ffffff" }, Dump.Calls);
         }
     }
 }
