@@ -103,8 +103,11 @@ namespace MikroCAD.Tests.DataView
         public void AxisOfZeroSpanIsDrawnWithoutHanging()
         {
             CDataViewHeightImage View = NewView(out TestPanel Panel);
+            DataViewParameter P = View.Parameter;
+            P.m_bUseScaleX = P.m_bUseScaleY = true;
+            View.Parameter = P;
             View.SetData(8, 8, new short[64]);
-            Assert.True(System.Threading.Tasks.Task.Run(() => View.Zoom(new RectangleF(0.5f, 0.0f, 0.0f, 1.0f))).Wait(10000));
+            Assert.True(System.Threading.Tasks.Task.Run(() => View.Zoom(new RectangleF(0.5f, 0.0f, 0.0f, 0.0f))).Wait(10000));
         }
 
         [Fact]
