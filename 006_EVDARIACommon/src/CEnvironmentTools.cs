@@ -16,7 +16,7 @@ namespace EVDARIA.Common
 
             string stOldPath = System.Environment.GetEnvironmentVariable("Path");
 
-            if (stOldPath.IndexOf(stPath) < 0)
+            if ((";" + stOldPath + ";").IndexOf(";" + stPath + ";") < 0)
             {
                 System.Environment.SetEnvironmentVariable("Path", stOldPath + ";" + stPath);
             }
@@ -32,7 +32,8 @@ namespace EVDARIA.Common
 
             string stOldPath = System.Environment.GetEnvironmentVariable("Path");
 
-            Int32 nPos = stOldPath.IndexOf(stPath);
+            // Index of the whole entry: the leading ";" of the padded path stands at the entry's own index
+            Int32 nPos = (";" + stOldPath + ";").IndexOf(";" + stPath + ";");
 
             if (nPos >= 0)
             {

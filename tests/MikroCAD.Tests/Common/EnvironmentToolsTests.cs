@@ -18,6 +18,15 @@ namespace MikroCAD.Tests.Common
                 Assert.Equal("C:\\bin;C:\\tools;C:\\scan", Environment.GetEnvironmentVariable("Path"));
                 CEnvironmentTools.RemoveFromPath("C:\\tools");
                 Assert.Equal("C:\\bin;C:\\scan", Environment.GetEnvironmentVariable("Path"));
+
+                // A folder is matched as a whole entry, not as part of a longer one.
+                Environment.SetEnvironmentVariable("Path", "C:\\bin;C:\\scanner\\bin;C:\\tools");
+                CEnvironmentTools.AddToPath("C:\\scan");
+                CEnvironmentTools.RemoveFromPath("C:\\scanner");
+                CEnvironmentTools.RemoveFromPath("C:\\tool");
+                Assert.Equal("C:\\bin;C:\\scanner\\bin;C:\\tools;C:\\scan", Environment.GetEnvironmentVariable("Path"));
+                CEnvironmentTools.RemoveFromPath("C:\\scan");
+                Assert.Equal("C:\\bin;C:\\scanner\\bin;C:\\tools", Environment.GetEnvironmentVariable("Path"));
             }
             finally
             {
