@@ -68,6 +68,7 @@ namespace EVDARIA.Common.DirectoryTools
             {
                 m_TreeView.Nodes.Clear();
                 m_TreeView.HideSelection = true;
+                m_SelNode = null;
 
                 if ((stRoot != "") && (stRoot[stRoot.Length - 1] != '\\'))
                 {
@@ -198,6 +199,7 @@ namespace EVDARIA.Common.DirectoryTools
                                         {
                                             DirectoryInfo[] InfoChild = Info.GetDirectories();
                                             TreeNode Node = new TreeNode(Info.Name);
+                                            bool bInitDirBelow = false;
 
                                             if(Node != null)
                                             {
@@ -213,6 +215,10 @@ namespace EVDARIA.Common.DirectoryTools
                                                     if (stInitDir == stFullPath)
                                                     {
                                                         m_SelNode = Node;
+                                                    }
+                                                    else if (stInitDir.StartsWith(Info.FullName.ToUpper() + Path.DirectorySeparatorChar))
+                                                    {
+                                                        bInitDirBelow = true;
                                                     }
                                                 }
 
@@ -234,7 +240,12 @@ namespace EVDARIA.Common.DirectoryTools
                                                     }
                                                 }
 
-                                                if (!bEmpty)
+                                                if (bInitDirBelow)
+                                                {
+                                                    // the initial directory lies deeper: add the real child nodes instead of the placeholder
+                                                    AddChildNodes(Node, stInitDir);
+                                                }
+                                                else if (!bEmpty)
                                                 {
                                                     Node.Nodes.Add("*");
                                                 }

@@ -44,6 +44,26 @@ namespace MikroCAD.Tests.Common
             }
         }
 
+        [Fact]
+        public void DirectoryTreeSelectsADeepInitialDirectoryAndANewRoot()
+        {
+            string stRoot = Path.Combine(Path.GetTempPath(), "common_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(stRoot, "A/A1/A11"));
+            Directory.CreateDirectory(Path.Combine(stRoot, "B"));
+
+            using (Form Frm = new Form())
+            {
+                CDirectoryTreeControl Tree = new CDirectoryTreeControl(Frm, stRoot, false, Path.Combine(stRoot, "A", "A1", "A11"));
+                Frm.Show();
+                TreeView View = Tree.Controls.OfType<TreeView>().Single();
+                Assert.Equal("A11", View.SelectedNode.Text);
+                Assert.Equal(new DirectoryInfo(Path.Combine(stRoot, "A", "A1", "A11")).FullName, new DirectoryInfo(Tree.stSelectedDirectory).FullName);
+
+                Tree.Initialize(Path.Combine(stRoot, "B"));
+                Assert.Same(View.Nodes[0], View.SelectedNode);
+            }
+        }
+
         // Runs CInputStringDialog.Execute and, once the dialog is up, types stType and presses the button.
         static string Execute(string stDefault, string stType, string stButton, Action<Form> Check)
         {
