@@ -30,6 +30,7 @@ namespace EVDARIA.Common
                 stString = Dialog.stInput;
             }
 
+            Dialog.Dispose();
             return stString;
         }
 
