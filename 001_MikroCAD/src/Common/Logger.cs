@@ -39,7 +39,7 @@ namespace Common
         {
         	// This runs even when the file is unavailable, and LogLines keeps growing for the
         	// logger's lifetime.
-        	LogLines += message + Environment.NewLine;
+        	lock(_LogLock) LogLines += message + Environment.NewLine;
         	// Serializes writes to the shared StreamWriter.
         	lock(_LogLock)
         	{
