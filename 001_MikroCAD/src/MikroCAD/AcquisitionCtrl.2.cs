@@ -30,8 +30,8 @@ namespace MikroCAD
         
         private void btnEditSettings_ItemClick(object sender, ItemClickEventArgs e)
         {
-            PropertyDlg dlg = new PropertyDlg();
-            dlg.ShowDialog(this);
+            using (PropertyDlg dlg = new PropertyDlg())
+                dlg.ShowDialog(this);
         }
 
         private void barCheckItemLight_ItemClick(object sender, ItemClickEventArgs e)
@@ -116,8 +116,8 @@ namespace MikroCAD
 
         private void barButtonItemAdjustCalibration_ItemClick(object sender, ItemClickEventArgs e)
         {
-            var dlg = new CalibrationSettingsDialog(MikroCADDevice.CurrentDevice);
-            dlg.ShowDialog(this);
+            using (var dlg = new CalibrationSettingsDialog(MikroCADDevice.CurrentDevice))
+                dlg.ShowDialog(this);
         }
 
         private void barButtonItemPlane_ItemClick(object sender, ItemClickEventArgs e)
