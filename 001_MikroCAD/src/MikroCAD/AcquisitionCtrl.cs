@@ -137,7 +137,7 @@ namespace MikroCAD
 
             // Forces the window handle to be created here so that BeginInvoke calls from device
             // callbacks work before the control is first shown.
-            CreateGraphics();
+            CreateGraphics().Dispose();
             // The ratio slider is the inverse of OverlayRatio (see ratioEdit_EditValueChanging),
             // so an OverlayRatio of 0.3 shows as 70.
             barEditItemRatio.EditValue = (int)(100 * cameraImageCtrl.OverlayRatio);
