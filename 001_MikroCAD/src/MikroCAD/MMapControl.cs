@@ -90,11 +90,12 @@ namespace MikroCAD
             {
                 // Checks only that the COM class is registered under HKEY_CLASSES_ROOT\CLSID, not
                 // that it can be created. Throws if the CLSID key itself cannot be opened.
-                RegistryKey rkClassesRoot = RegistryKey.OpenBaseKey(RegistryHive.ClassesRoot, RegistryView.Default);
-                RegistryKey rkCLSID = rkClassesRoot.OpenSubKey("CLSID");
-                RegistryKey rkMountains = rkCLSID.OpenSubKey("{B55C9B36-8A0F-463A-B367-9926963F08F7}");
-
-                return (null != rkMountains);
+                using (RegistryKey rkClassesRoot = RegistryKey.OpenBaseKey(RegistryHive.ClassesRoot, RegistryView.Default))
+                using (RegistryKey rkCLSID = rkClassesRoot.OpenSubKey("CLSID"))
+                using (RegistryKey rkMountains = rkCLSID.OpenSubKey("{B55C9B36-8A0F-463A-B367-9926963F08F7}"))
+                {
+                    return (null != rkMountains);
+                }
             }
         } 
 
@@ -152,13 +153,18 @@ namespace MikroCAD
 
             // Save it temporarily
             string tempFile = Path.GetTempFileName();
-            surf.save(tempFile, FileFormat.mFileFormatSur);
+            try
+            {
+                surf.save(tempFile, FileFormat.mFileFormatSur);
 
-            // Show it
-            MountainsControl.LoadStudiable(tempFile, FileFormat.mFileFormatSur, MultiLayerOpeningMode.mMultiLayerModeAddAll);
-
-            // Delete remporary file after
-            File.Delete(tempFile);
+                // Show it
+                MountainsControl.LoadStudiable(tempFile, FileFormat.mFileFormatSur, MultiLayerOpeningMode.mMultiLayerModeAddAll);
+            }
+            finally
+            {
+                // Delete remporary file after, also when saving or loading failed
+                File.Delete(tempFile);
+            }
 
             // Always true; failures show up as exceptions.
             return true;
@@ -176,18 +182,23 @@ namespace MikroCAD
             
             // Save the image temporarily
             string tempFile = Path.GetTempFileName();
-            surf.save(tempFile, FileFormat.mFileFormatSur);
-
-            // Show it
-            MountainsControl.LoadStudiable(tempFile, FileFormat.mFileFormatSur, MultiLayerOpeningMode.mMultiLayerModeAddAll);
-
-            // Delete remporary file after
             try
             {
-                File.Delete(tempFile);
+                surf.save(tempFile, FileFormat.mFileFormatSur);
+
+                // Show it
+                MountainsControl.LoadStudiable(tempFile, FileFormat.mFileFormatSur, MultiLayerOpeningMode.mMultiLayerModeAddAll);
             }
-            catch
+            finally
             {
+                // Delete remporary file after, also when saving or loading failed
+                try
+                {
+                    File.Delete(tempFile);
+                }
+                catch
+                {
+                }
             }
 
             return true;
