@@ -464,6 +464,7 @@ namespace MikroCAD
                 g.DrawLine(scanPen, center.X - leftRightShift, center.Y, center.X + leftRightShift, center.Y); //horizontal line
 
                 g.DrawLine(scanPen, center.X, center.Y - topBottomShift, center.X, center.Y + topBottomShift); //vertical line
+                scanPen.Dispose();
             }
             catch
             {
@@ -505,6 +506,7 @@ namespace MikroCAD
                 g.DrawLine(scanPen, center.X - halfLengthX, center.Y, center.X - boxSideLengthX / 2, center.Y);
                 g.DrawLine(scanPen, center.X, center.Y - halfLengthY, center.X, center.Y - boxLengthY / 2);
                 g.DrawLine(scanPen, center.X, center.Y + boxLengthY / 2, center.X, center.Y + halfLengthY);
+                scanPen.Dispose();
             }
             catch
             {
@@ -548,6 +550,8 @@ namespace MikroCAD
             drawFormat.LineAlignment = StringAlignment.Near;
             Brush drawBrush = new SolidBrush(col);
             g.DrawString(delta.ToString() + text, font, drawBrush, pt, drawFormat);
+            axisPen.Dispose();
+            drawBrush.Dispose();
         }
 
         /// <summary>
@@ -607,6 +611,8 @@ namespace MikroCAD
 
                 g.DrawString(m.ToString(), font, drawBrush, pt, drawFormat);
                 g.DrawLine(axisPen, x, yMax - Axislinelength, x, yMax + 1);
+                drawBrush.Dispose();
+                axisPen.Dispose();
             }
 
             //  Achse Y
@@ -651,6 +657,8 @@ namespace MikroCAD
                 Pen axisPen = new Pen(colorText, 2.0f);
                 g.DrawString(m.ToString(), font, drawBrush, pt, drawFormat);
                 g.DrawLine(axisPen, pointX - 1, y, pointX + Axislinelength, y);
+                drawBrush.Dispose();
+                axisPen.Dispose();
             }
 
             // Einheit
@@ -664,6 +672,7 @@ namespace MikroCAD
             Color color = ColorUtility.MostDifferent(colorBg);
             Brush drawBrush2 = new SolidBrush(color);
             g.DrawString(text, font, drawBrush2, zipt, drawFormat);
+            drawBrush2.Dispose();
         }
 
         #endregion
