@@ -71,6 +71,14 @@ namespace Common
 
             // Hook into tracker logging events
 
+            // Removed first, so a second session does not log every report and timing twice.
+            Tracker.OnEnterEvent -= LogTracker_OnEnterEvent;
+            Tracker.OnExitEvent -= ProfilerTracker_OnExitEvent;
+            Report.OnInfoEvent -= Report_OnInfoEvent;
+            Report.OnErrorEvent -= Report_OnErrorEvent;
+            Report.OnWarningEvent -= Report_OnWarningEvent;
+            Report.OnSuccessEvent -= Report_OnSuccessEvent;
+
             Tracker.OnEnterEvent += LogTracker_OnEnterEvent;
             Tracker.OnExitEvent += ProfilerTracker_OnExitEvent;
 

@@ -120,6 +120,8 @@ namespace Common
             if (_ParameterList != null && _ParameterList.Length == paramCount)
             {
                 bool first = true;
+                // Counts the arguments separately, since out parameters have none.
+                int arg = 0;
                 for (int i = 0; i < parameterInfo.Length; i++)
                 {
                     if (!parameterInfo[i].IsOut)
@@ -130,10 +132,10 @@ namespace Common
                         string value = string.Empty;
                         // Collections are rendered element-wise, so an argument {1,2} prints as
                         // "1,2". Strings are not ICollection and are printed whole.
-                        if (_ParameterList[i] is ICollection)
+                        if (_ParameterList[arg] is ICollection)
                         {
                             bool first2 = true;
-                            foreach (var o in (_ParameterList[i] as ICollection))
+                            foreach (var o in (_ParameterList[arg] as ICollection))
                             {
                                 if (!first2)
                                     value += ",";
@@ -141,19 +143,18 @@ namespace Common
                                 first2 = false;
                             }
                         }
-                        else if (_ParameterList[i] == null)
+                        else if (_ParameterList[arg] == null)
                         {
                             value = "null";
                         }
                         else
                         {
-                            // Indexing by parameter position assumes out parameters come last. An
-                            // out parameter in between shifts the values onto the wrong names.
-                            value = _ParameterList[i].ToString();
+                            value = _ParameterList[arg].ToString();
                         }
 
                         message += parameterInfo[i].Name + "=\"" + value + "\"";
                         first = false;
+                        arg++;
                     }
                 }
             }

@@ -385,7 +385,7 @@ namespace MikroCAD
                 }
             }
 
-
+            calcMinMax();
         }
 
         /// <summary>
@@ -413,6 +413,8 @@ namespace MikroCAD
 
             if (tmp_width <= 0 || tmp_height <= 0)
             {
+                CleanMemory(data_ptr);
+                CleanMemory(texture_ptr);
                 throw new IOException("Error while import");
             }
 

@@ -17,7 +17,7 @@ namespace MikroCAD
     private static BindingList<Logentry> listDataSource = new BindingList<Logentry>();
     /// <summary>
     /// Most recently constructed instance; report handlers marshal through it and drop messages
-    /// while it is null.
+    /// while it is null or has no window handle.
     /// </summary>
     private static Logcontrol This;
 
@@ -51,7 +51,7 @@ namespace MikroCAD
 
     /// <summary>
     /// Subscribes once per process, before any instance exists; messages arriving then are
-    /// discarded by the null check in the handlers.
+    /// discarded by the null and handle check in the handlers.
     /// </summary>
     static Logcontrol()
     {
@@ -106,11 +106,11 @@ namespace MikroCAD
 
     private static void Report_OnInfoEvent(object sender, Report.ReportArgs e)
     {
-      if (e.Quiet || This == null)
+      if (e.Quiet || This == null || !This.IsHandleCreated)
         return;
       // BeginInvoke moves the add onto the UI thread, because the BindingList is bound to the grid
-      // and reports may be raised from any thread. It throws if the control's handle has not been
-      // created yet.
+      // and reports may be raised from any thread. It needs the control's handle, so reports
+      // before it is created or after it is destroyed are dropped.
       This.BeginInvoke(new Action(() =>
       {
         listDataSource.Add(new Logentry(e.Message, 1));
@@ -121,7 +121,7 @@ namespace MikroCAD
 
     private static void Report_OnErrorEvent(object sender, Report.ReportArgs e)
     {
-      if (e.Quiet || This == null)
+      if (e.Quiet || This == null || !This.IsHandleCreated)
         return;
       This.BeginInvoke(new Action(() =>
       {
@@ -133,7 +133,7 @@ namespace MikroCAD
 
     private static void Report_OnWarningEvent(object sender, Report.ReportArgs e)
     {
-      if (e.Quiet || This == null)
+      if (e.Quiet || This == null || !This.IsHandleCreated)
         return;
       This.BeginInvoke(new Action(() =>
       {

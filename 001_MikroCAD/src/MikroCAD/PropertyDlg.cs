@@ -134,16 +134,12 @@ namespace MikroCAD
                     rowCorrectionPlane.Properties.Value = correctionPlane.Preview3d;
                     vGridControl1.CloseEditor();
                     // The plane is stored only after the import and preview succeed; if either
-                    // throws, the catch clears CorrectionPlane instead of keeping a half-loaded
-                    // map.
+                    // throws, the plane loaded before stays, as the row still shows it.
                     ScannerSettings.Instance.CorrectionPlane = correctionPlane;
                 }
             }
             catch (Exception msg)
             {
-                // A failed import also discards any plane that was loaded before, so the row
-                // preview and the stored setting can disagree until the dialog is reopened.
-                ScannerSettings.Instance.CorrectionPlane = null;
                 DevExpress.XtraEditors.XtraMessageBox.Show(
                     string.Format(Errors.FileFailedToLoad, msg.Message),
                     "MikroCAD"

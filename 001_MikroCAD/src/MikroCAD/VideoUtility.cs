@@ -195,7 +195,7 @@ namespace MikroCAD
                     if (top5Percent > bufferHalf)
                     {
                         // Converts the histogram index back to a height value.
-                        minValue = w - 32767;
+                        minValue = w + short.MinValue;
                         break;
                     }
                 }
@@ -205,7 +205,7 @@ namespace MikroCAD
                     top5Percent += valueArr[w];
                     if (top5Percent > bufferHalf)
                     {
-                        maxValue = w - 32767;
+                        maxValue = w + short.MinValue;
                         break;
                     }
                 }
@@ -595,7 +595,7 @@ namespace MikroCAD
                 }
                 if (m < fXMin * hoch)
                     continue;
-                int x = (int)(Xmin + m * pix_mm);
+                int x = (int)(Xmin + (m - fXMin * hoch) * pix_mm);
                 Point pt = new Point(x, yMax - Axislinelength - (int)g.MeasureString("5", font).Height);
                 hdc = g.GetHdc();
                 colorBg = ColorTranslator.FromWin32(GetPixel(hdc, pt.X, pt.Y));
@@ -640,8 +640,8 @@ namespace MikroCAD
 
                 if (m < fXMin * hoch)
                     continue;
-                // Xmin + height is the bottom edge; larger values move up.
-                int y = (int)(Xmin + height + m * pix_mm);
+                // Xmin + height is the bottom edge, where the range minimum lies; larger values move up.
+                int y = (int)(Xmin + height + (m - fXMin * hoch) * pix_mm);
                 Point pt = new Point(pointX + Axislinelength, y);
                 hdc = g.GetHdc();
                 colorBg = ColorTranslator.FromWin32(GetPixel(hdc, pt.X, pt.Y));

@@ -36,6 +36,7 @@ namespace MikroCAD.Tests.Heightmaps
         {
             Assert.Equal(new[] { expected.Width, expected.Height }, new[] { actual.Width, actual.Height });
             Assert.Equal(new[] { expected.Fx, expected.Fy, expected.Fz }, new[] { actual.Fx, actual.Fy, actual.Fz });
+            Assert.Equal(new[] { expected.MinVal, expected.MaxVal }, new[] { actual.MinVal, actual.MaxVal });
             Assert.Equal(expected.Valid, actual.Valid);
             Assert.Equal(expected.Data.Where((h, i) => expected.Valid[i] != 0), actual.Data.Where((h, i) => actual.Valid[i] != 0));
             Assert.Equal(expected.Texture24, actual.Texture24);

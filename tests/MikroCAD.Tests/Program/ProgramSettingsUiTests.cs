@@ -97,6 +97,17 @@ namespace MikroCAD.Tests.Program
             typeof(Logcontrol).GetField("This", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
+        // A report before the panel has a window, or after it is gone, is dropped instead of throwing at the reporter.
+        [Fact]
+        public void LogPanel_WithoutAWindow_DropsReportsWithoutThrowing()
+        {
+            var log = new Logcontrol();
+            Report.Warning("before the window");
+            Host(log).Dispose();
+            Report.Error("after the window");
+            typeof(Logcontrol).GetField("This", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
         // Edits in the dialog's editors reach the settings; Close writes them, and a new start reads them back.
         [Fact]
         public void SettingsDialog_EditsAreKeptAfterARestart()
@@ -153,6 +164,22 @@ namespace MikroCAD.Tests.Program
                 ApplicationSettings.Write();
                 Directory.Delete(ScannerSettings.Instance.FolderName, true);
                 ScannerSettings.Instance.Load(0);
+            }
+        }
+
+        // Zoomed so far in that the crop is 2 x 2 pixels in the image's top left corner.
+        [Fact]
+        public void ZoomView_DrawsACropUnderTenPixels()
+        {
+            ApplicationSettings.CreateDefault();
+            using (var zoom = new ZoomViewCtrl { Size = new Size(200, 200), ScaleX = 0.01 })
+            using (var image = new Bitmap(100, 100))
+            using (var target = new Bitmap(200, 200))
+            using (Graphics g = Graphics.FromImage(target))
+            {
+                zoom.SetImage(image, new Point(0, 0));
+                typeof(ZoomViewCtrl).GetField("zoomFactor", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(zoom, 50f);
+                zoom.drawZoomView(g);
             }
         }
 

@@ -46,5 +46,25 @@ namespace MikroCAD.Tests.Program
             }
             File.Delete(zipFile);
         }
+
+        private static void Traced(out int result, string name)
+        {
+            using (new Tracker(name))
+                result = name.Length;
+        }
+
+        // A second start logs each report once, and a traced method names the arguments after an out parameter.
+        [Fact]
+        public void Log_HoldsEachReportOnce_AfterASecondStart_AndTheArgumentsOfATracedMethod()
+        {
+            ApplicationTracker.Start();
+            ApplicationTracker.Start();
+            Report.Info("second start entry");
+            Traced(out int length, "probe");
+
+            string lines = ApplicationTracker.LogLines;
+            Assert.Single(lines.Split('\n'), line => line.Contains("second start entry"));
+            Assert.Contains("Traced(name=\"probe\")", lines);
+        }
     }
 }
