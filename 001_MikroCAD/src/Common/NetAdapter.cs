@@ -159,8 +159,9 @@ namespace Common
             foreach (NetworkInterface adapter in
                      NetworkInterface.GetAllNetworkInterfaces())
             {
-                // must support IPv4, not be a loopback or tunnel interface 
-                if (adapter.Supports(NetworkInterfaceComponent.IPv4) &&
+                // must be up, support IPv4, not be a loopback or tunnel interface 
+                if (adapter.OperationalStatus == OperationalStatus.Up &&
+                    adapter.Supports(NetworkInterfaceComponent.IPv4) &&
                     adapter.NetworkInterfaceType != NetworkInterfaceType.Loopback &&
                     adapter.NetworkInterfaceType != NetworkInterfaceType.Tunnel)
                 {

@@ -25,9 +25,9 @@ namespace Common
             protected bool _Disposed;
             /// <summary>
             /// Each Quiet increments a shared counter and Dispose decrements it, so nested scopes
-            /// stack. The ++ and -- on a volatile field are not atomic across threads.
+            /// stack. Interlocked keeps the count right when threads do this at the same time.
             /// </summary>
-            public Quiet() { _QuietStack++; }
+            public Quiet() { Interlocked.Increment(ref _QuietStack); }
 
             public void Dispose()
             {
@@ -40,7 +40,7 @@ namespace Common
                 if (!_Disposed)
                 {
                     _Disposed = true;
-                    _QuietStack--;
+                    Interlocked.Decrement(ref _QuietStack);
                 }
             }
 

@@ -148,7 +148,7 @@ namespace MikroCAD
             }
             catch (Exception ex)
             {
-                Report.Error(Errors.Cameras_FailedToCapture, ex.Message);
+                Report.Error(Messages.SaveCalibrationFailed, ex.Message);
                 XtraMessageBox.Show(String.Format(Messages.SaveCalibrationFailed, ex.Message), "MikroCAD");
                 return;
             }

@@ -140,7 +140,7 @@ namespace MikroCAD
             CreateGraphics();
             // The ratio slider is the inverse of OverlayRatio (see ratioEdit_EditValueChanging),
             // so an OverlayRatio of 0.3 shows as 70.
-            barEditItemRatio.EditValue = (int)(100 * cameraImageCtrl.OverlayRatio);
+            barEditItemRatio.EditValue = 100 - (int)(100 * cameraImageCtrl.OverlayRatio);
             barStaticItemVersion.Caption = "MikroCAD " + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
 
             cameraImageCtrl.ZoomChanged += new EventHandler<ImageCtrl.ZoomEventArgs>(zoomViewCtrl.cameraImageCtrl_ZoomChanged);
@@ -480,6 +480,7 @@ namespace MikroCAD
                     {
                         gr.DrawImage(image, new Rectangle(0, 0, newImage.Width,  newImage.Height));
                     }
+                    image.Dispose();
                     image = newImage;
                 }
 

@@ -17,6 +17,7 @@ namespace MikroCAD
             {
                 components.Dispose();
             }
+            MikroCADDevice.TransitionCompletedEvent -= MikroCADDevice_TransitionCompletedEvent;
             base.Dispose(disposing);
         }
 

@@ -74,7 +74,7 @@ namespace MikroCAD
             // color.
             if (!AllowDraw)
             {
-                graphics.FillRectangle(new SolidBrush(this.BackColor), new Rectangle(0, 0, this.Width, this.Height));
+                using (Brush back = new SolidBrush(this.BackColor)) graphics.FillRectangle(back, new Rectangle(0, 0, this.Width, this.Height));
                 return;
             }
 
@@ -83,14 +83,14 @@ namespace MikroCAD
                 // Guards the divisions by CamSize in the axis and curve loops below.
                 if (CamSize == 0) return;
 
-                graphics.FillRectangle(new SolidBrush(Color.Black), new Rectangle(0, 0, this.Width, this.Height));
+                graphics.FillRectangle(Brushes.Black, new Rectangle(0, 0, this.Width, this.Height));
                 graphics.SmoothingMode = SmoothingMode.AntiAlias;
 
-                Pen PenBlack = new Pen(Color.FromArgb(255, 255, 255, 255), 3.0f);
-                Pen PenGray = new Pen(Color.FromArgb(255, 200, 200, 200), 1.0f);
+                using Pen PenBlack = new Pen(Color.FromArgb(255, 255, 255, 255), 3.0f);
+                using Pen PenGray = new Pen(Color.FromArgb(255, 200, 200, 200), 1.0f);
 
-                Font NumberFont = new Font(this.Font.FontFamily, 8.0f);
-                StringFormat SF = new StringFormat();
+                using Font NumberFont = new Font(this.Font.FontFamily, 8.0f);
+                using StringFormat SF = new StringFormat();
 
                 SF.Alignment = StringAlignment.Center;
 

@@ -63,6 +63,7 @@ namespace MikroCAD
             {
                 components.Dispose();
             }
+            Application.Idle -= OnIdle;
             base.Dispose(disposing);
         }
 

@@ -133,7 +133,7 @@ namespace MikroCAD
             if (ApplicationSettings.Instance.ScannerSerial == MikroCADDevice.InvalidSerial)
             {
                 // Display a dialog box to select the scanner
-                var dlg = new SelectScannerDlg();
+                using var dlg = new SelectScannerDlg();
                 dlg.ShowDialog(this);
 
                 // Check that the user selected a serial
@@ -259,12 +259,12 @@ namespace MikroCAD
         /// </summary>
         private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
         {
+            // The event is static, so the handler must be removed or the closed form stays
+            // referenced.
+            MMapControl.TitleChanged -= MMapControl_TitleChanged;
+
             if (mMapControl != null)
             {
-                // The event is static, so the handler must be removed or the closed form stays
-                // referenced.
-                MMapControl.TitleChanged -= MMapControl_TitleChanged;
-
                 if (mMapControl.UnsavedDocument)
                 {
                     // Passing false discards the modified document without a save prompt, since

@@ -1383,13 +1383,14 @@ namespace MikroCAD
                             CamSizeX, CamSizeY, ScaleX, ScaleY, ScaleZ);
                         SequentialScanEvent(this, new SerialMeasurementStep(scan, Step + 1, numberSerialMeasurements));
                     }
-                    // The data buffer is unlocked only on the normal path. If an exception is
-                    // thrown inside the loop, this line is skipped.
+                    // The data buffer is unlocked here on the normal path. If an exception is
+                    // thrown inside the loop, the catch below unlocks it.
                     Device.UnlockDataBuffer();
                 }
             }
             catch (Exception ex)
             {
+                Device.UnlockDataBuffer();
                 Common.Report.Error(Errors.ScanFailed, ex.Message);
                 Common.Report.Error(Errors.ScanFailed, ex.StackTrace.ToString());
                 stateMachine.FirePriority(Events.ErrorOccured);

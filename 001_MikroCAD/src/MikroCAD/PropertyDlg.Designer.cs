@@ -17,6 +17,7 @@ namespace MikroCAD
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.layoutControl1 = new DevExpress.XtraLayout.LayoutControl();
             this.simpleButtonClose = new DevExpress.XtraEditors.SimpleButton();
             this.vGridControl1 = new DevExpress.XtraVerticalGrid.VGridControl();
@@ -28,7 +29,7 @@ namespace MikroCAD
             this.repositoryItemSpinEditCorrY = new DevExpress.XtraEditors.Repository.RepositoryItemSpinEdit();
             this.repositoryItemSpinEditCorrZ = new DevExpress.XtraEditors.Repository.RepositoryItemSpinEdit();
             this.repositoryItemPictureEditCorrectionPlane = new DevExpress.XtraEditors.Repository.RepositoryItemPictureEdit();
-            this.contextMenuStripPictureEdit = new System.Windows.Forms.ContextMenuStrip();
+            this.contextMenuStripPictureEdit = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.toolStripMenuItemLoad = new System.Windows.Forms.ToolStripMenuItem();
             this.exportToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();

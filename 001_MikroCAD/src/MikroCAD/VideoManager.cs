@@ -209,6 +209,11 @@ namespace MikroCAD
                 t.Value.worker.ShutDown();
             }
             manager.workerDictionary2.Clear();
+            if (manager.liveVideoTimer != null)
+            {
+                manager.liveVideoTimer.Stop();
+                manager.liveVideoTimer = null;
+            }
         } 
         #endregion
     }
