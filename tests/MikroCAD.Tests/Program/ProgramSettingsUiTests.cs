@@ -167,6 +167,40 @@ namespace MikroCAD.Tests.Program
             }
         }
 
+        // A plane file that fails to import leaves the plane that was loaded before, as the row still shows it.
+        [Fact]
+        public void SettingsDialog_AFailedPlaneImport_KeepsThePlane()
+        {
+            string bad = Path.Combine(Path.GetTempPath(), "not-a-plane.sur");
+            File.WriteAllText(bad, "no surface");
+            var plane = new Heightmap();
+            plane.ImportData(new short[] { 1, 2, 3, 4 }, new byte[] { 1, 1, 1, 1 }, null, 2, 2, 0.01, 0.01, 0.001);
+            ScannerSettings.Instance.CorrectionPlane = plane;
+            using (var dlg = new PropertyDlg())
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                dlg.Show();
+                // The file dialog gets the file and is confirmed; the message on the failure is closed.
+                timer.Tick += (s, e) =>
+                {
+                    Form top = Application.OpenForms[Application.OpenForms.Count - 1];
+                    ComboBox name = Find<ComboBox>(top).FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                    if (name != null)
+                    {
+                        name.Text = bad;
+                        Find<Button>(top).First(b => b.Text.Contains("Open")).PerformClick();
+                    }
+                    else if (top != dlg)
+                        top.Close();
+                };
+                timer.Start();
+                Call(dlg, "toolStripMenuItemLoad_Click", null, EventArgs.Empty);
+            }
+            Assert.Same(plane, ScannerSettings.Instance.CorrectionPlane);
+            ScannerSettings.Instance.CorrectionPlane = null;
+            File.Delete(bad);
+        }
+
         // Zoomed so far in that the crop is 2 x 2 pixels in the image's top left corner.
         [Fact]
         public void ZoomView_DrawsACropUnderTenPixels()
