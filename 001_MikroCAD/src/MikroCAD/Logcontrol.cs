@@ -17,9 +17,17 @@ namespace MikroCAD
     private static BindingList<Logentry> listDataSource = new BindingList<Logentry>();
     /// <summary>
     /// Most recently constructed instance; report handlers marshal through it and drop messages
-    /// while it is null or has no window handle.
+    /// while it is null or has no window handle to marshal through.
     /// </summary>
     private static Logcontrol This;
+
+    /// <summary>
+    /// True when the control or one of its parents has a window handle, as BeginInvoke needs.
+    /// </summary>
+    private static bool HasHandle(Control control)
+    {
+      return control != null && (control.IsHandleCreated || HasHandle(control.Parent));
+    }
 
     public Logcontrol()
     {
@@ -51,7 +59,7 @@ namespace MikroCAD
 
     /// <summary>
     /// Subscribes once per process, before any instance exists; messages arriving then are
-    /// discarded by the null and handle check in the handlers.
+    /// discarded by the handle check in the handlers.
     /// </summary>
     static Logcontrol()
     {
@@ -106,11 +114,11 @@ namespace MikroCAD
 
     private static void Report_OnInfoEvent(object sender, Report.ReportArgs e)
     {
-      if (e.Quiet || This == null || !This.IsHandleCreated)
+      if (e.Quiet || !HasHandle(This))
         return;
       // BeginInvoke moves the add onto the UI thread, because the BindingList is bound to the grid
-      // and reports may be raised from any thread. It needs the control's handle, so reports
-      // before it is created or after it is destroyed are dropped.
+      // and reports may be raised from any thread. It needs a window handle on the control or a
+      // parent, so reports before one is created or after it is destroyed are dropped.
       This.BeginInvoke(new Action(() =>
       {
         listDataSource.Add(new Logentry(e.Message, 1));
@@ -121,7 +129,7 @@ namespace MikroCAD
 
     private static void Report_OnErrorEvent(object sender, Report.ReportArgs e)
     {
-      if (e.Quiet || This == null || !This.IsHandleCreated)
+      if (e.Quiet || !HasHandle(This))
         return;
       This.BeginInvoke(new Action(() =>
       {
@@ -133,7 +141,7 @@ namespace MikroCAD
 
     private static void Report_OnWarningEvent(object sender, Report.ReportArgs e)
     {
-      if (e.Quiet || This == null || !This.IsHandleCreated)
+      if (e.Quiet || !HasHandle(This))
         return;
       This.BeginInvoke(new Action(() =>
       {
