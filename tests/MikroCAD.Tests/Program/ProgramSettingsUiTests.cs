@@ -97,6 +97,17 @@ namespace MikroCAD.Tests.Program
             typeof(Logcontrol).GetField("This", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
+        // A report before the panel has a window, or after it is gone, is dropped instead of throwing at the reporter.
+        [Fact]
+        public void LogPanel_WithoutAWindow_DropsReportsWithoutThrowing()
+        {
+            var log = new Logcontrol();
+            Report.Warning("before the window");
+            Host(log).Dispose();
+            Report.Error("after the window");
+            typeof(Logcontrol).GetField("This", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
         // Edits in the dialog's editors reach the settings; Close writes them, and a new start reads them back.
         [Fact]
         public void SettingsDialog_EditsAreKeptAfterARestart()
@@ -153,6 +164,56 @@ namespace MikroCAD.Tests.Program
                 ApplicationSettings.Write();
                 Directory.Delete(ScannerSettings.Instance.FolderName, true);
                 ScannerSettings.Instance.Load(0);
+            }
+        }
+
+        // A plane file that fails to import leaves the plane that was loaded before, as the row still shows it.
+        [Fact]
+        public void SettingsDialog_AFailedPlaneImport_KeepsThePlane()
+        {
+            string bad = Path.Combine(Path.GetTempPath(), "not-a-plane.sur");
+            File.WriteAllText(bad, "no surface");
+            var plane = new Heightmap();
+            plane.ImportData(new short[] { 1, 2, 3, 4 }, new byte[] { 1, 1, 1, 1 }, null, 2, 2, 0.01, 0.01, 0.001);
+            ScannerSettings.Instance.CorrectionPlane = plane;
+            using (var dlg = new PropertyDlg())
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                dlg.Show();
+                // The file dialog gets the file and is confirmed; the message on the failure is closed.
+                timer.Tick += (s, e) =>
+                {
+                    Form top = Application.OpenForms[Application.OpenForms.Count - 1];
+                    ComboBox name = Find<ComboBox>(top).FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                    if (name != null)
+                    {
+                        name.Text = bad;
+                        Find<Button>(top).First(b => b.Text.Contains("Open")).PerformClick();
+                    }
+                    else if (top != dlg)
+                        top.Close();
+                };
+                timer.Start();
+                Call(dlg, "toolStripMenuItemLoad_Click", null, EventArgs.Empty);
+            }
+            Assert.Same(plane, ScannerSettings.Instance.CorrectionPlane);
+            ScannerSettings.Instance.CorrectionPlane = null;
+            File.Delete(bad);
+        }
+
+        // Zoomed so far in that the crop is 2 x 2 pixels in the image's top left corner.
+        [Fact]
+        public void ZoomView_DrawsACropUnderTenPixels()
+        {
+            ApplicationSettings.CreateDefault();
+            using (var zoom = new ZoomViewCtrl { Size = new Size(200, 200), ScaleX = 0.01 })
+            using (var image = new Bitmap(100, 100))
+            using (var target = new Bitmap(200, 200))
+            using (Graphics g = Graphics.FromImage(target))
+            {
+                zoom.SetImage(image, new Point(0, 0));
+                typeof(ZoomViewCtrl).GetField("zoomFactor", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(zoom, 50f);
+                zoom.drawZoomView(g);
             }
         }
 
