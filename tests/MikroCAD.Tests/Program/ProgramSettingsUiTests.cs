@@ -180,14 +180,18 @@ namespace MikroCAD.Tests.Program
             using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
             {
                 dlg.Show();
-                // The file dialog gets the file and is confirmed; the message on the failure is closed.
+                // The file dialog opens the file's folder, then gets the file and is confirmed; the message on the
+                // failure is closed. (Mono's dialog starts in the folder of its last use, which may be gone, and
+                // then refuses a full path.)
+                bool inFolder = false;
                 timer.Tick += (s, e) =>
                 {
                     Form top = Application.OpenForms[Application.OpenForms.Count - 1];
                     ComboBox name = Find<ComboBox>(top).FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
                     if (name != null)
                     {
-                        name.Text = bad;
+                        name.Text = inFolder ? bad : Path.GetDirectoryName(bad);
+                        inFolder = true;
                         Find<Button>(top).First(b => b.Text.Contains("Open")).PerformClick();
                     }
                     else if (top != dlg)
