@@ -37,12 +37,12 @@ namespace Common
 
         public void Log(string message)
         {
-        	// This runs even when the file is unavailable, and LogLines keeps growing for the
-        	// logger's lifetime.
-        	lock(_LogLock) LogLines += message + Environment.NewLine;
-        	// Serializes writes to the shared StreamWriter.
+        	// Serializes LogLines and writes to the shared StreamWriter.
         	lock(_LogLock)
         	{
+        		// This runs even when the file is unavailable, and LogLines keeps growing for the
+        		// logger's lifetime.
+        		LogLines += message + Environment.NewLine;
         		if (_Writer == null)
             {
                  return;
