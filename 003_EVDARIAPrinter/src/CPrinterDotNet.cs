@@ -560,7 +560,7 @@ namespace EVDARIA.Printer
 			try
 			{
 				double dV = bCoordX ? Graph.DpiX : Graph.DpiY;
-				return (Graph != null) ? (((double)nPixel / dV) * 25.4) : 0;
+				return (Graph != null) ? ((nPixel / dV) * 25.4) : 0;
 			}
 			catch
 			{
@@ -1007,7 +1007,7 @@ namespace EVDARIA.Printer
 			// default 1 gives a 0.254 mm line.
 			m_fPos2 = new PointF(fPosX2, fPosY2);
 			// ミリ指定を分かりやすくしたのでDotにする
-			m_Pen = new System.Drawing.Pen(LineColor, (float)nPenWidth * 0.254f);
+			m_Pen = new System.Drawing.Pen(LineColor, nPenWidth * 0.254f);
 		}
 
 		// クローンを実現するメソッドを定義して使いやすくする
@@ -1098,7 +1098,7 @@ namespace EVDARIA.Printer
 			m_fPosY1 = fPosY1;
 			m_fPosY2 = fPosY2;
 			// ミリ指定を分かりやすくしたのでDotにする
-			m_Pen = new System.Drawing.Pen(LineColor, (int)nPenWidth * 0.254f);
+			m_Pen = new System.Drawing.Pen(LineColor, nPenWidth * 0.254f);
 		}
 
 		// クローンを実現するメソッドを定義して使いやすくする
@@ -1150,7 +1150,7 @@ namespace EVDARIA.Printer
 				{
 					// The two corners may be given in any order: the rectangle starts at the
 					// smaller X and Y and takes the absolute differences as its size.
-					Graph.DrawRectangle(m_Parameter.m_Pen, System.Math.Min(m_Parameter.m_fPosX1, m_Parameter.m_fPosX2), System.Math.Min(m_Parameter.m_fPosY1, m_Parameter.m_fPosY2), (float)System.Math.Abs(m_Parameter.m_fPosX1 - m_Parameter.m_fPosX2), (float)System.Math.Abs(m_Parameter.m_fPosY1 - m_Parameter.m_fPosY2));
+					Graph.DrawRectangle(m_Parameter.m_Pen, System.Math.Min(m_Parameter.m_fPosX1, m_Parameter.m_fPosX2), System.Math.Min(m_Parameter.m_fPosY1, m_Parameter.m_fPosY2), System.Math.Abs(m_Parameter.m_fPosX1 - m_Parameter.m_fPosX2), System.Math.Abs(m_Parameter.m_fPosY1 - m_Parameter.m_fPosY2));
 				}
 			}
 			catch
@@ -1191,7 +1191,7 @@ namespace EVDARIA.Printer
 			m_fPosY1 = fPosY1;
 			m_fPosY2 = fPosY2;
 			// ミリ指定を分かりやすくしたのでDotにする
-			m_Pen = new System.Drawing.Pen(LineColor, (int)nPenWidth * 0.254f);
+			m_Pen = new System.Drawing.Pen(LineColor, nPenWidth * 0.254f);
 		}
 
 		// クローンを実現するメソッドを定義して使いやすくする
@@ -1244,7 +1244,7 @@ namespace EVDARIA.Printer
 				{
 					// As with rectangles, the bounding box starts at the smaller X and Y and takes
 					// absolute sizes.
-					Graph.DrawEllipse(m_Parameter.m_Pen, System.Math.Min(m_Parameter.m_fPosX1, m_Parameter.m_fPosX2), System.Math.Min(m_Parameter.m_fPosY1, m_Parameter.m_fPosY2), (float)System.Math.Abs(m_Parameter.m_fPosX1 - m_Parameter.m_fPosX2), (float)System.Math.Abs(m_Parameter.m_fPosY1 - m_Parameter.m_fPosY2));
+					Graph.DrawEllipse(m_Parameter.m_Pen, System.Math.Min(m_Parameter.m_fPosX1, m_Parameter.m_fPosX2), System.Math.Min(m_Parameter.m_fPosY1, m_Parameter.m_fPosY2), System.Math.Abs(m_Parameter.m_fPosX1 - m_Parameter.m_fPosX2), System.Math.Abs(m_Parameter.m_fPosY1 - m_Parameter.m_fPosY2));
 				}
 			}
 			catch
@@ -1393,7 +1393,7 @@ namespace EVDARIA.Printer
 		public CPrinterGraphicElementPolygonParameter(PointF[] fPos, Color LineColor, int nPenWidth = 1)
 		{
 			m_fPos = (PointF[])fPos.Clone();
-			m_Pen = new System.Drawing.Pen(LineColor, (int)nPenWidth * 0.254f);
+			m_Pen = new System.Drawing.Pen(LineColor, nPenWidth * 0.254f);
 		}
 		// クローンを実現するメソッドを定義して使いやすくする
 		public CPrinterGraphicElementPolygonParameter Clone()
@@ -1539,7 +1539,7 @@ namespace EVDARIA.Printer
 				{
 					// The fill uses the same rule as the outlined rectangle: it starts at the
 					// smaller X and Y and takes absolute sizes.
-					Graph.FillRectangle(m_Parameter.m_Brush, System.Math.Min(m_Parameter.m_fPosX1, m_Parameter.m_fPosX2), System.Math.Min(m_Parameter.m_fPosY1, m_Parameter.m_fPosY2), (float)System.Math.Abs(m_Parameter.m_fPosX1 - m_Parameter.m_fPosX2), (float)System.Math.Abs(m_Parameter.m_fPosY1 - m_Parameter.m_fPosY2));
+					Graph.FillRectangle(m_Parameter.m_Brush, System.Math.Min(m_Parameter.m_fPosX1, m_Parameter.m_fPosX2), System.Math.Min(m_Parameter.m_fPosY1, m_Parameter.m_fPosY2), System.Math.Abs(m_Parameter.m_fPosX1 - m_Parameter.m_fPosX2), System.Math.Abs(m_Parameter.m_fPosY1 - m_Parameter.m_fPosY2));
 				}
 			}
 			catch
