@@ -909,8 +909,7 @@ namespace EVDARIA.Printer
 
 			// The width is in the current page unit, which is millimetres while printing, so it
 			// can be compared with the stored positions directly.
-			float fTextLength = Graph.MeasureString(stText, TextFont).Width * m_fTextUnit;
-			return fTextLength;
+			return Graph.MeasureString(stText, TextFont).Width * m_fTextUnit;
 		}
 		// ---------------------------------------------------------------------------
 		// 描画先のGdiのオブジェクトとフォントの情報で指定したテキスト高さを取得する
@@ -923,8 +922,7 @@ namespace EVDARIA.Printer
 			}
 
 
-			float fTextHeight = Graph.MeasureString(stText, TextFont).Height * m_fTextUnit;
-			return fTextHeight;
+			return Graph.MeasureString(stText, TextFont).Height * m_fTextUnit;
 		}
 
 		// ---------------------------------------------------------------------------
