@@ -559,8 +559,8 @@ namespace EVDARIA.Printer
 		{
 			try
 			{
-				double dV = bCoordX ? Graph.DpiX : Graph.DpiY;
-				return (Graph != null) ? ((nPixel / dV) * 25.4) : 0;
+				double dDpi = bCoordX ? Graph.DpiX : Graph.DpiY;
+				return (Graph != null) ? ((nPixel / dDpi) * 25.4) : 0;
 			}
 			catch
 			{
@@ -577,8 +577,8 @@ namespace EVDARIA.Printer
 		{
 			try
 			{
-				double dV = bCoordX ? Graph.DpiX : Graph.DpiY;
-				return (Graph != null) ? (int)(dMM * dV / 25.4) : 0;
+				double dDpi = bCoordX ? Graph.DpiX : Graph.DpiY;
+				return (Graph != null) ? (int)(dMM * dDpi / 25.4) : 0;
 			}
 			catch
 			{
