@@ -434,7 +434,7 @@ namespace EVDARIA.Printer
 
             // 画像描画領域, width indicates width of the area,
             // height indicates height of the area.
-            double fRawWidth = 0, fRawHeight = 0;
+            double dRawWidth = 0, dRawHeight = 0;
 
 
             // 描画領域 , パラメータなしで使う関数はそのまま画像ピクセル数、パラメータ単位は当然
@@ -445,14 +445,14 @@ namespace EVDARIA.Printer
                 // centre of its box.
                 using ( Graphics LogoGraph = Graphics.FromImage( Logo ) )
                 {
-                    fRawWidth = PixelToMillimeter( LogoGraph, Logo.Width, true );
-                    fRawHeight = PixelToMillimeter( LogoGraph, Logo.Height, false );
+                    dRawWidth = PixelToMillimeter( LogoGraph, Logo.Width, true );
+                    dRawHeight = PixelToMillimeter( LogoGraph, Logo.Height, false );
                 }
             }
 
             // 画像の描画左上位置を計算
-            float fTmpLeft = ( fPosX1 + ( ( fPosX2 - fPosX1 ) - (float)fRawWidth ) / 2 );
-            float fTmpTop = ( fPosY1 + ( ( fPosY2 - fPosY1 ) - (float)fRawHeight ) / 2 );
+            float fTmpLeft = ( fPosX1 + ( ( fPosX2 - fPosX1 ) - (float)dRawWidth ) / 2 );
+            float fTmpTop = ( fPosY1 + ( ( fPosY2 - fPosY1 ) - (float)dRawHeight ) / 2 );
 
             CPrinterGraphicElementImageParameter Param = new CPrinterGraphicElementImageParameter( fTmpLeft, fTmpTop, Logo );
             if ( Param != null )
