@@ -134,7 +134,7 @@ namespace EVDARIA.GDI
 			if (m_hDC == (Native)0) return false;
 
 			//Set background mode to transparent (like in CDC)
-			int nBackGroundMode = CGDIImport.SetBkMode(m_hDC, 1);
+			int nBackGroundMode = CGDIImport.SetBkMode(m_hDC, (int)GDIBackgroundMode.Transparent);
 
 			// The string length is passed as the character count, so the whole string is drawn
 			// with no terminator needed.

@@ -691,7 +691,7 @@ namespace EVDARIA.GDI
             m_Header.m_dwSizeImage = (uint)(nWidth * nHeight);
             m_Header.m_wPlanes = 1;
             m_Header.m_wBitCount = 8;
-            m_Header.m_dwCompression = 0;
+            m_Header.m_dwCompression = (uint)GDICompression.RGB;
             m_Header.m_dwClrUsed = 0;
             // The important-colour count is set to all 256 entries, while the used-colour count
             // stays zero.
@@ -709,7 +709,7 @@ namespace EVDARIA.GDI
             m_Header.m_dwSizeImage = (uint)(nWidth * nHeight);
             m_Header.m_wPlanes = 1;
             m_Header.m_wBitCount = 8;
-            m_Header.m_dwCompression = 0;
+            m_Header.m_dwCompression = (uint)GDICompression.RGB;
             m_Header.m_dwClrUsed = 0;
             m_Header.m_dwClrImportant = 256;
             // The base constructor has already run Init with an empty header, so Init is run again
@@ -735,7 +735,7 @@ namespace EVDARIA.GDI
             m_Header.m_dwSizeImage = (uint)(nWidth * nHeight);
             m_Header.m_wPlanes = 1;
             m_Header.m_wBitCount = 24;
-            m_Header.m_dwCompression = 0;
+            m_Header.m_dwCompression = (uint)GDICompression.RGB;
             m_Header.m_dwClrUsed = 0;
             m_Header.m_dwClrImportant = 0;
             // One zero colour entry is added so that m_Colors is not null, because Init builds the
