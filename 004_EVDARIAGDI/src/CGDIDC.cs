@@ -88,7 +88,7 @@ namespace EVDARIA.GDI
 
 		unsafe public int GetDeviceCaps(GDIDeviceCaps Item)
 		{
-			if (!(m_hDC != (Native)0)) return 0;
+			if (m_hDC == (Native)0) return 0;
 
 			//Type cast textline enum > int
 			return CGDIImport.GetDeviceCaps(m_hDC, (int)Item);
@@ -99,7 +99,7 @@ namespace EVDARIA.GDI
 			// Undefined is handed back without touching the DC. This lets callers pass through the
 			// value returned earlier when the DC was missing.
 			if (RopMode == GDIRop2.Undefined) return RopMode;
-			if (!(m_hDC != (Native)0)) return GDIRop2.Undefined;
+			if (m_hDC == (Native)0) return GDIRop2.Undefined;
 
 			//Type cast
 			return (GDIRop2)CGDIImport.SetROP2(m_hDC, (int)RopMode);

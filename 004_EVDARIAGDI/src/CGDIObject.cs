@@ -206,7 +206,7 @@ namespace EVDARIA.GDI
         {
             // A raw pointer has no length of its own, so the caller-supplied length is the only
             // bound, and it must really describe the memory behind the pointer.
-            if ((byte*)pbyData == null ||
+            if (pbyData == null ||
                 nRawDataLength <= 0 ||
                 m_Bitmap == null) 
                 return false;
@@ -336,7 +336,7 @@ namespace EVDARIA.GDI
         //--------------------------------------------------------
         public unsafe bool GetData(byte* pbyData, int nRawDataLength)
         {
-            if ((byte*)pbyData == null ||
+            if (pbyData == null ||
                 nRawDataLength <= 0 ||
                 m_Bitmap == null)
                 return false;

@@ -150,7 +150,7 @@ namespace EVDARIA.GDI
                 // process.
                 this.m_Style = value;
                 this.DeleteGDIObject();
-                this.m_hObject = CGDIImport.CreatePen((int)this.m_Style, this.m_nWidth, (int)this.m_Color); ;
+                this.m_hObject = CGDIImport.CreatePen((int)this.m_Style, this.m_nWidth, (int)this.m_Color);
             }
         }
 
