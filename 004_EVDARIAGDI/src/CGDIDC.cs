@@ -237,7 +237,6 @@ namespace EVDARIA.GDI
 
 		unsafe public bool FillRect(Rectangle Rect, CGDIBrush Brush)
 		{
-			bool bResult = false;
 			// The System.Drawing rectangle is converted to the native left/top/right/bottom form.
 			// Right and Bottom are exclusive edges, for example X=10 and Width=5 give Right=15.
 			GDIRectImport sRect;
@@ -248,14 +247,11 @@ namespace EVDARIA.GDI
 
 			// The brush is used only for this fill and is not selected into the DC, so the current
 			// brush stays unchanged.
-			bResult = !(CGDIImport.FillRect(m_hDC, &sRect, Brush.hObject) == 0);
-
-			return bResult;
+			return !(CGDIImport.FillRect(m_hDC, &sRect, Brush.hObject) == 0);
 		}
 
 		unsafe public bool FrameRect(Rectangle Rect, CGDIBrush Brush)
 		{
-			bool bResult = false;
 			GDIRectImport sRect;
 			sRect.m_nLeft = Rect.Left;
 			sRect.m_nTop = Rect.Top;
@@ -263,23 +259,18 @@ namespace EVDARIA.GDI
 			sRect.m_nBottom = Rect.Bottom;
 
 			// Draws the border with the given brush without selecting it, the same as FillRect.
-			bResult = !(CGDIImport.FrameRect(m_hDC, &sRect, Brush.hObject) == 0);
-
-			return bResult;
+			return !(CGDIImport.FrameRect(m_hDC, &sRect, Brush.hObject) == 0);
 		}
 
 		unsafe public bool InvertRect(Rectangle Rect)
 		{
-			bool bResult = false;
 			GDIRectImport sRect;
 			sRect.m_nLeft = Rect.Left;
 			sRect.m_nTop = Rect.Top;
 			sRect.m_nRight = Rect.Right;
 			sRect.m_nBottom = Rect.Bottom;
 
-			bResult = !(CGDIImport.InvertRect(m_hDC, &sRect) == 0);
-
-			return bResult;
+			return !(CGDIImport.InvertRect(m_hDC, &sRect) == 0);
 		}
 
         public bool Pie(Rectangle Border, Point StartPoint, Point EndPoint)
@@ -443,9 +434,7 @@ namespace EVDARIA.GDI
 			if (m_hDC == (Native)0 || StretchMode == GDIStretchMode.None) 
 				return GDIStretchMode.None;
 
-			Int32 nReturn = CGDIImport.SetStretchBltMode(m_hDC, (Int32)StretchMode);
-
-			return (GDIStretchMode)nReturn;
+			return (GDIStretchMode)CGDIImport.SetStretchBltMode(m_hDC, (Int32)StretchMode);
 		}
 
 		unsafe public void SetClipRect(int nX1, int nY1, int nX2, int nY2)
@@ -537,9 +526,7 @@ namespace EVDARIA.GDI
 				if (m_hDC == (Native)0) return GDIStretchMode.None;
 
 				// The cast assumes GDI returns one of the GDIStretchMode values.
-				int nStretchMode = CGDIImport.GetStretchBltMode(m_hDC);
-
-				return (GDIStretchMode)nStretchMode;
+				return (GDIStretchMode)CGDIImport.GetStretchBltMode(m_hDC);
 			}
 			set
 			{
