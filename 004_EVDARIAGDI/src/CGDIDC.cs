@@ -107,21 +107,21 @@ namespace EVDARIA.GDI
 
 		public int GetTextWidth(String stText)
 		{
-			int nText = 0, nHeight = 0;
+			int nWidth = 0, nHeight = 0;
 			// If the size query fails, the width is reported as 0, so callers cannot tell failure
 			// apart from empty text.
-			bool bTextSize = GetTextSize(stText, out nText, out nHeight);
+			bool bTextSize = GetTextSize(stText, out nWidth, out nHeight);
 
 			if (!bTextSize) return 0;
 
-			return nText;
+			return nWidth;
 		}
 
 		public int GetTextHeight(String stText)
 		{
-			int nText = 0, nHeight = 0;
+			int nWidth = 0, nHeight = 0;
 			// As in GetTextWidth, failure gives a height of 0.
-			bool bTextSize = GetTextSize(stText, out nText, out nHeight);
+			bool bTextSize = GetTextSize(stText, out nWidth, out nHeight);
 
 			if (!bTextSize) return 0;
 

@@ -339,7 +339,7 @@ namespace EVDARIA.GDI
         /// <param name="nHeightDest">The height, in logical units, of the DIB.</param>
         /// <param name="nXSrc">The x-coordinate, in logical units, of the lower-left corner of the DIB.</param>
         /// <param name="nYSrc">The y-coordinate, in logical units, of the lower-left corner of the DIB.</param>
-        /// <param name="nStarcScan">The starting scan line in the DIB.</param>
+        /// <param name="nStartScan">The starting scan line in the DIB.</param>
         /// <param name="nScanLines">The number of DIB scan lines contained in the array pointed to by the pBits parameter.</param>
         /// <param name="pBits">A pointer to the DIB bit values, which are stored in an array of bytes.</param>
         /// <param name="pInfo">A pointer to a structure that contains information about the DIB.</param>
@@ -347,7 +347,7 @@ namespace EVDARIA.GDI
         /// <returns>The return value is the number of scan lines set.</returns>
         [DllImport("gdi32.dll")]
         unsafe public static extern int SetDIBitsToDevice(IntPtr hDCDest,
-            int nXDest, int nYDest, int nWidthDest, int nHeightDest, int nXSrc, int nYSrc, int nStarcScan, int nScanLines,
+            int nXDest, int nYDest, int nWidthDest, int nHeightDest, int nXSrc, int nYSrc, int nStartScan, int nScanLines,
             void* pBits, void* pInfo, uint dwColorUsed);
 
         /// <summary>
