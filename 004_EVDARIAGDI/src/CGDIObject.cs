@@ -161,7 +161,7 @@ namespace EVDARIA.GDI
 
             unsafe
             {
-                byte* pbyDix = (byte*)bmpData.Scan0;
+                byte* pbyPixels = (byte*)bmpData.Scan0;
                 int nPixels = m_Bitmap.Width * m_Bitmap.Height;
                 int i, j;
                 switch (m_Bitmap.PixelFormat)
@@ -176,7 +176,7 @@ namespace EVDARIA.GDI
                             int nRowBytes = nSize / m_Bitmap.Height;
                             for (i = 0; i < nSize; i++)
                             {
-                                pbyDix[i / nRowBytes * bmpData.Stride + i % nRowBytes] = byData[i];
+                                pbyPixels[i / nRowBytes * bmpData.Stride + i % nRowBytes] = byData[i];
                             }
                             break;
                         }
@@ -188,10 +188,10 @@ namespace EVDARIA.GDI
                             // the fourth destination byte is written as zero.
                             for (i = 0; i < nPixels; i++)
                             {
-                                *pbyDix++ = byData[j++]; //Blue
-                                *pbyDix++ = byData[j++]; //Green
-                                *pbyDix++ = byData[j++]; //Red
-                                *pbyDix++ = 0; //Alpha
+                                *pbyPixels++ = byData[j++]; //Blue
+                                *pbyPixels++ = byData[j++]; //Green
+                                *pbyPixels++ = byData[j++]; //Red
+                                *pbyPixels++ = 0; //Alpha
                             }
                             break;
                         }
@@ -231,7 +231,7 @@ namespace EVDARIA.GDI
 
             unsafe
             {
-                byte* pbyDix = (byte*)bmpData.Scan0;
+                byte* pbyPixels = (byte*)bmpData.Scan0;
                 int nPixels = m_Bitmap.Width * m_Bitmap.Height;
                 int i;
                 switch (m_Bitmap.PixelFormat)
@@ -245,7 +245,7 @@ namespace EVDARIA.GDI
                             int nRowBytes = nSize / m_Bitmap.Height;
                             for (i = 0; i < nSize; i++)
                             {
-                                pbyDix[i / nRowBytes * bmpData.Stride + i % nRowBytes] = *pbyData++;
+                                pbyPixels[i / nRowBytes * bmpData.Stride + i % nRowBytes] = *pbyData++;
                             }
                             break;
                         }
@@ -254,10 +254,10 @@ namespace EVDARIA.GDI
                         {
                             for (i = 0; i < nPixels; i++)
                             {
-                                *pbyDix++ = *pbyData++; //Blue
-                                *pbyDix++ = *pbyData++; //Green
-                                *pbyDix++ = *pbyData++; //Red
-                                *pbyDix++ = 0; //Alpha
+                                *pbyPixels++ = *pbyData++; //Blue
+                                *pbyPixels++ = *pbyData++; //Green
+                                *pbyPixels++ = *pbyData++; //Red
+                                *pbyPixels++ = 0; //Alpha
                             }
                             break;
                         }
@@ -294,7 +294,7 @@ namespace EVDARIA.GDI
 
             unsafe
             {
-                byte* pbyDix = (byte*)bmpData.Scan0;
+                byte* pbyPixels = (byte*)bmpData.Scan0;
                 int nPixels = m_Bitmap.Width * m_Bitmap.Height;
                 int i, j;
                 switch (m_Bitmap.PixelFormat)
@@ -308,7 +308,7 @@ namespace EVDARIA.GDI
                             int nRowBytes = nSize / m_Bitmap.Height;
                             for (i = 0; i < nSize; i++)
                             {
-                                byData[i] = pbyDix[i / nRowBytes * bmpData.Stride + i % nRowBytes];
+                                byData[i] = pbyPixels[i / nRowBytes * bmpData.Stride + i % nRowBytes];
                             }
                             break;
                         }
@@ -320,10 +320,10 @@ namespace EVDARIA.GDI
                             {
                                 // The fourth byte of each 32 bit pixel is skipped, so the output
                                 // is packed at three bytes per pixel.
-                                byData[j++] = *pbyDix++; //Blue
-                                byData[j++] = *pbyDix++; //Green
-                                byData[j++] = *pbyDix++; //Red
-                                pbyDix++; //Alpha
+                                byData[j++] = *pbyPixels++; //Blue
+                                byData[j++] = *pbyPixels++; //Green
+                                byData[j++] = *pbyPixels++; //Red
+                                pbyPixels++; //Alpha
                             } //for
                             break;
                         }
@@ -361,7 +361,7 @@ namespace EVDARIA.GDI
 
             unsafe
             {
-                byte* pbyDix = (byte*)bmpData.Scan0;
+                byte* pbyPixels = (byte*)bmpData.Scan0;
                 int nPixels = m_Bitmap.Width * m_Bitmap.Height;
                 int i;
                 switch (m_Bitmap.PixelFormat)
@@ -373,7 +373,7 @@ namespace EVDARIA.GDI
                             int nRowBytes = nSize / m_Bitmap.Height;
                             for (i = 0; i < nSize; i++)
                             {
-                                *pbyData++ = pbyDix[i / nRowBytes * bmpData.Stride + i % nRowBytes];
+                                *pbyData++ = pbyPixels[i / nRowBytes * bmpData.Stride + i % nRowBytes];
                             }
                             break;
                         }
@@ -384,10 +384,10 @@ namespace EVDARIA.GDI
                             // above guarantees, whatever the stride holds.
                             for (i = 0; i < nPixels; i++)
                             {
-                                *pbyData++ = *pbyDix++; //Blue
-                                *pbyData++ = *pbyDix++; //Green
-                                *pbyData++ = *pbyDix++; //Red
-                                pbyDix++; //Alpha
+                                *pbyData++ = *pbyPixels++; //Blue
+                                *pbyData++ = *pbyPixels++; //Green
+                                *pbyData++ = *pbyPixels++; //Red
+                                pbyPixels++; //Alpha
                             } //for
                             break;
                         }
