@@ -88,7 +88,7 @@ namespace EVDARIA.GDI
 
 		unsafe public int GetDeviceCaps(GDIDeviceCaps Item)
 		{
-			if (!(m_hDC != (Native)0)) return 0;
+			if (m_hDC == (Native)0) return 0;
 
 			//Type cast textline enum > int
 			return CGDIImport.GetDeviceCaps(m_hDC, (int)Item);
@@ -99,7 +99,7 @@ namespace EVDARIA.GDI
 			// Undefined is handed back without touching the DC. This lets callers pass through the
 			// value returned earlier when the DC was missing.
 			if (RopMode == GDIRop2.Undefined) return RopMode;
-			if (!(m_hDC != (Native)0)) return GDIRop2.Undefined;
+			if (m_hDC == (Native)0) return GDIRop2.Undefined;
 
 			//Type cast
 			return (GDIRop2)CGDIImport.SetROP2(m_hDC, (int)RopMode);
@@ -107,21 +107,21 @@ namespace EVDARIA.GDI
 
 		public int GetTextWidth(String stText)
 		{
-			int nText = 0, nHeight = 0;
+			int nWidth = 0, nHeight = 0;
 			// If the size query fails, the width is reported as 0, so callers cannot tell failure
 			// apart from empty text.
-			bool bTextSize = GetTextSize(stText, out nText, out nHeight);
+			bool bTextSize = GetTextSize(stText, out nWidth, out nHeight);
 
 			if (!bTextSize) return 0;
 
-			return nText;
+			return nWidth;
 		}
 
 		public int GetTextHeight(String stText)
 		{
-			int nText = 0, nHeight = 0;
+			int nWidth = 0, nHeight = 0;
 			// As in GetTextWidth, failure gives a height of 0.
-			bool bTextSize = GetTextSize(stText, out nText, out nHeight);
+			bool bTextSize = GetTextSize(stText, out nWidth, out nHeight);
 
 			if (!bTextSize) return 0;
 
@@ -134,7 +134,7 @@ namespace EVDARIA.GDI
 			if (m_hDC == (Native)0) return false;
 
 			//Set background mode to transparent (like in CDC)
-			int nBackGroundMode = CGDIImport.SetBkMode(m_hDC, 1);
+			int nBackGroundMode = CGDIImport.SetBkMode(m_hDC, (int)GDIBackgroundMode.Transparent);
 
 			// The string length is passed as the character count, so the whole string is drawn
 			// with no terminator needed.
@@ -237,7 +237,6 @@ namespace EVDARIA.GDI
 
 		unsafe public bool FillRect(Rectangle Rect, CGDIBrush Brush)
 		{
-			bool bResult = false;
 			// The System.Drawing rectangle is converted to the native left/top/right/bottom form.
 			// Right and Bottom are exclusive edges, for example X=10 and Width=5 give Right=15.
 			GDIRectImport sRect;
@@ -248,14 +247,11 @@ namespace EVDARIA.GDI
 
 			// The brush is used only for this fill and is not selected into the DC, so the current
 			// brush stays unchanged.
-			bResult = !(CGDIImport.FillRect(m_hDC, &sRect, Brush.hObject) == 0);
-
-			return bResult;
+			return !(CGDIImport.FillRect(m_hDC, &sRect, Brush.hObject) == 0);
 		}
 
 		unsafe public bool FrameRect(Rectangle Rect, CGDIBrush Brush)
 		{
-			bool bResult = false;
 			GDIRectImport sRect;
 			sRect.m_nLeft = Rect.Left;
 			sRect.m_nTop = Rect.Top;
@@ -263,23 +259,18 @@ namespace EVDARIA.GDI
 			sRect.m_nBottom = Rect.Bottom;
 
 			// Draws the border with the given brush without selecting it, the same as FillRect.
-			bResult = !(CGDIImport.FrameRect(m_hDC, &sRect, Brush.hObject) == 0);
-
-			return bResult;
+			return !(CGDIImport.FrameRect(m_hDC, &sRect, Brush.hObject) == 0);
 		}
 
 		unsafe public bool InvertRect(Rectangle Rect)
 		{
-			bool bResult = false;
 			GDIRectImport sRect;
 			sRect.m_nLeft = Rect.Left;
 			sRect.m_nTop = Rect.Top;
 			sRect.m_nRight = Rect.Right;
 			sRect.m_nBottom = Rect.Bottom;
 
-			bResult = !(CGDIImport.InvertRect(m_hDC, &sRect) == 0);
-
-			return bResult;
+			return !(CGDIImport.InvertRect(m_hDC, &sRect) == 0);
 		}
 
         public bool Pie(Rectangle Border, Point StartPoint, Point EndPoint)
@@ -443,9 +434,7 @@ namespace EVDARIA.GDI
 			if (m_hDC == (Native)0 || StretchMode == GDIStretchMode.None) 
 				return GDIStretchMode.None;
 
-			Int32 nReturn = CGDIImport.SetStretchBltMode(m_hDC, (Int32)StretchMode);
-
-			return (GDIStretchMode)nReturn;
+			return (GDIStretchMode)CGDIImport.SetStretchBltMode(m_hDC, (Int32)StretchMode);
 		}
 
 		unsafe public void SetClipRect(int nX1, int nY1, int nX2, int nY2)
@@ -537,9 +526,7 @@ namespace EVDARIA.GDI
 				if (m_hDC == (Native)0) return GDIStretchMode.None;
 
 				// The cast assumes GDI returns one of the GDIStretchMode values.
-				int nStretchMode = CGDIImport.GetStretchBltMode(m_hDC);
-
-				return (GDIStretchMode)nStretchMode;
+				return (GDIStretchMode)CGDIImport.GetStretchBltMode(m_hDC);
 			}
 			set
 			{
