@@ -182,11 +182,11 @@ namespace EVDARIA.MikroCADSDK
         {
             try
             {
-                return (Object)BitConverter.ToInt32(byReturnBuffer, 0);
+                return BitConverter.ToInt32(byReturnBuffer, 0);
             }
             catch
             {
-                return (Object)0;
+                return 0;
             }
         }
 
@@ -197,11 +197,11 @@ namespace EVDARIA.MikroCADSDK
         {
             try
             {
-                return (Object)BitConverter.ToDouble(byReturnBuffer, 0);
+                return BitConverter.ToDouble(byReturnBuffer, 0);
             }
             catch
             {
-                return (Object)0.0;
+                return 0.0;
             }
         }
 
@@ -222,11 +222,11 @@ namespace EVDARIA.MikroCADSDK
                     stReturn = stReturn + (char)byReturnBuffer[i];
                 }
 
-                return (Object)stReturn;
+                return stReturn;
             }
             catch
             {
-                return (Object)"";
+                return "";
             }
         }
     }
