@@ -162,7 +162,7 @@ namespace EVDARIA.Common.DirectoryTools
             }
         }
 
-        public int stLastError
+        public int nLastError
         {
             get
             {
