@@ -793,16 +793,16 @@ namespace EVDARIA.Common.ThreadSafeControls
             }
             else if (Ctrl is ComboBox)
             {
-                ComboBox lb = Ctrl as ComboBox;
-                if (lb != null)
+                ComboBox cb = Ctrl as ComboBox;
+                if (cb != null)
                 {
                     if (ValueType == ThreadSafeControlValueType.SelectedIndex)
                     {
-                        nPrevValue = lb.SelectedIndex;
+                        nPrevValue = cb.SelectedIndex;
                         try
                         {
-                            if (nValue < lb.Items.Count)
-                                lb.SelectedIndex = nValue;
+                            if (nValue < cb.Items.Count)
+                                cb.SelectedIndex = nValue;
                         }
                         catch
                         {
