@@ -869,13 +869,13 @@ namespace EVDARIA.Common.ThreadSafeControls
                     switch (ValueType)
                     {
                         case ThreadSafeControlValueType.Value:
-                            nValue = (int)tbar.Value;
+                            nValue = tbar.Value;
                             break;
                         case ThreadSafeControlValueType.Minimum:
-                            nValue = (int)tbar.Minimum;
+                            nValue = tbar.Minimum;
                             break;
                         case ThreadSafeControlValueType.Maximum:
-                            nValue = (int)tbar.Maximum;
+                            nValue = tbar.Maximum;
                             break;
                         default:
                             break;
