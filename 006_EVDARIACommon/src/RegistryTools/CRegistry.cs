@@ -33,9 +33,7 @@ namespace EVDARIA.Common.RegistryTools
 
 				if (key == null) return (stDef);
 
-				string stValue = (string)key.GetValue(stKey, stDef);
-
-				return stValue;
+				return (string)key.GetValue(stKey, stDef);
 			}
 			catch
 			{
@@ -51,9 +49,7 @@ namespace EVDARIA.Common.RegistryTools
 
 				if (key == null) return (bDef);
 
-				bool bValue = Convert.ToBoolean(key.GetValue(stKey, bDef));
-
-				return bValue;
+				return Convert.ToBoolean(key.GetValue(stKey, bDef));
 			}
 			catch
 			{
@@ -69,9 +65,7 @@ namespace EVDARIA.Common.RegistryTools
 
 				if (key == null) return (nDef);
 
-				int nValue = (int)key.GetValue(stKey, nDef);
-
-				return nValue;
+				return (int)key.GetValue(stKey, nDef);
 			}
 			catch
 			{
