@@ -793,16 +793,16 @@ namespace EVDARIA.Common.ThreadSafeControls
             }
             else if (Ctrl is ComboBox)
             {
-                ComboBox lb = Ctrl as ComboBox;
-                if (lb != null)
+                ComboBox cb = Ctrl as ComboBox;
+                if (cb != null)
                 {
                     if (ValueType == ThreadSafeControlValueType.SelectedIndex)
                     {
-                        nPrevValue = lb.SelectedIndex;
+                        nPrevValue = cb.SelectedIndex;
                         try
                         {
-                            if (nValue < lb.Items.Count)
-                                lb.SelectedIndex = nValue;
+                            if (nValue < cb.Items.Count)
+                                cb.SelectedIndex = nValue;
                         }
                         catch
                         {
@@ -869,13 +869,13 @@ namespace EVDARIA.Common.ThreadSafeControls
                     switch (ValueType)
                     {
                         case ThreadSafeControlValueType.Value:
-                            nValue = (int)tbar.Value;
+                            nValue = tbar.Value;
                             break;
                         case ThreadSafeControlValueType.Minimum:
-                            nValue = (int)tbar.Minimum;
+                            nValue = tbar.Minimum;
                             break;
                         case ThreadSafeControlValueType.Maximum:
-                            nValue = (int)tbar.Maximum;
+                            nValue = tbar.Maximum;
                             break;
                         default:
                             break;
