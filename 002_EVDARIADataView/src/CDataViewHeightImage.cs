@@ -47,7 +47,7 @@ public class CDataViewHeightImage : CDataView
         m_MovingCrossLinesPosition = new Point(-1,-1);
 
         m_bShowMinMax = false;
-        m_nMinZValue = m_nMaxZValue = (short)0;
+        m_nMinZValue = m_nMaxZValue = 0;
     }
 
     public CDataViewHeightImage(Control ParentCtrl, ref RectangleF ChartRectRel)
@@ -83,7 +83,7 @@ public class CDataViewHeightImage : CDataView
         m_MovingCrossLinesPosition = new Point(-1,-1);
         
         m_bShowMinMax = false;
-        m_nMinZValue = m_nMaxZValue = (short)0;
+        m_nMinZValue = m_nMaxZValue = 0;
     }
     
     /// <summary>
@@ -987,8 +987,8 @@ public class CDataViewHeightImage : CDataView
                     byData[n] = byImage[m];
                 }
             }
-            int nScreenWidth = m_FrameRect.Width - (int)m_Parameter.m_Draw.m_nFrameWidth;
-            int nScreenHeight = m_FrameRect.Height - (int)m_Parameter.m_Draw.m_nFrameWidth;
+            int nScreenWidth = m_FrameRect.Width - m_Parameter.m_Draw.m_nFrameWidth;
+            int nScreenHeight = m_FrameRect.Height - m_Parameter.m_Draw.m_nFrameWidth;
             // When the visible data is larger than the screen area, each line is made thicker by
             // the integer reduction ratio, so it still shows after StretchDIBits shrinks the
             // image; e.g. 2000 columns on 500 pixels with m_nWidthOrg 1 gives a width of 1*4+1 =
@@ -1181,8 +1181,8 @@ public class CDataViewHeightImage : CDataView
                         byData[n] = nColor[m];
                 }
             }
-            int nScreenWidth = m_FrameRect.Width - (int)m_Parameter.m_Draw.m_nFrameWidth;
-            int nScreenHeight = m_FrameRect.Height - (int)m_Parameter.m_Draw.m_nFrameWidth;
+            int nScreenWidth = m_FrameRect.Width - m_Parameter.m_Draw.m_nFrameWidth;
+            int nScreenHeight = m_FrameRect.Height - m_Parameter.m_Draw.m_nFrameWidth;
             if (nScreenWidth < nPtsX || nScreenHeight < nPtsY)
             {
                 for (int j = 0;  j < m_LineList.Count;  j ++)
@@ -1270,8 +1270,8 @@ public class CDataViewHeightImage : CDataView
                     byData[3*n + 2] = m_byData[3*m + 2];			// red
                 }
             }
-            int nScreenWidth = m_FrameRect.Width - (int)m_Parameter.m_Draw.m_nFrameWidth;
-            int nScreenHeight = m_FrameRect.Height - (int)m_Parameter.m_Draw.m_nFrameWidth;
+            int nScreenWidth = m_FrameRect.Width - m_Parameter.m_Draw.m_nFrameWidth;
+            int nScreenHeight = m_FrameRect.Height - m_Parameter.m_Draw.m_nFrameWidth;
             if (m_DC != null)
                 m_DC.StretchDIBits(m_FrameRect.X + m_Parameter.m_Draw.m_nFrameWidth/2, m_FrameRect.Y + m_Parameter.m_Draw.m_nFrameWidth/2, nScreenWidth, nScreenHeight, byData, m_BitmapInfo24, GDIRop.SrcCopy);
         }
