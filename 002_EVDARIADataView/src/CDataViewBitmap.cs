@@ -179,7 +179,7 @@ namespace EVDARIA.DataView
         /// <param name="nSizeY">고도맵 또는 환도맵 Y 방향 크기</param>
         /// <param name="nMinZ">최소값. (주어지지 않은 경우에는 데이터의 최소값으로 계산. )</param>
         /// <param name="nMaxZ">최대값. (주어지지 않은 경우에는 데이터의 최대값으로 계산. ) </param>
-        public void Draw(short[] nData, byte[] byValid, int nSizeX, int nSizeY, short nMinZ = -32768, short nMaxZ = 32767)
+        public void Draw(short[] nData, byte[] byValid, int nSizeX, int nSizeY, short nMinZ = short.MinValue, short nMaxZ = short.MaxValue)
         {
             //-------------------
             // 입력 데이터 검사. 
@@ -197,7 +197,7 @@ namespace EVDARIA.DataView
             }
             //--------------------------------------------------
             // Min/Max 값이 따로 주어지지 않았으면 실제 최소 최대값 계산. 
-            if (nMinZ == -32768 && nMaxZ == 32767) 
+            if (nMinZ == short.MinValue && nMaxZ == short.MaxValue) 
             {
                 // The default pair of short.MinValue and short.MaxValue means "not given" and
                 // forces a scan over the valid cells.
