@@ -1106,13 +1106,13 @@ public class CDataViewHeightImage : CDataView
             
             // set underflow to the special palette color values
             int nNumBytesAcutal = m_nWidth*m_nHeight;
-            byte[] nColor = new byte[nNumBytesAcutal];
-            if (nColor == null)
+            byte[] byOverlayColor = new byte[nNumBytesAcutal];
+            if (byOverlayColor == null)
                 return;
             // Starts every pixel as "no overlay" (255); only pixels covered by a range pattern get
             // a lower value below.
             for (int j = 0;  j < nNumBytesAcutal;  j ++) 
-                nColor[j] = 255;
+                byOverlayColor[j] = 255;
             byte byColorIndex = 0, byColorIndexSel = 1, byColorIndexSuccess = 2, byColorIndexError = 3;
             if (m_Ranges != null)
             {
@@ -1130,19 +1130,19 @@ public class CDataViewHeightImage : CDataView
                     for (int i = nX1;  i < nX2;  i ++)
                     {
                         int l = k + i;
-                        // Since nColor starts at 255, this branch only takes effect if a reserved
+                        // Since byOverlayColor starts at 255, this branch only takes effect if a reserved
                         // index is below 255 by then; it keeps overlay-free pixels out of the
                         // special color slots.
-                        if (nColor[l] >= (byte)nFirstSpecialPaletteIndex && nColor[l] < (byte)nUnderflowIndex)
-                            nColor[l] = (byte)nUnderflowIndex;
+                        if (byOverlayColor[l] >= (byte)nFirstSpecialPaletteIndex && byOverlayColor[l] < (byte)nUnderflowIndex)
+                            byOverlayColor[l] = (byte)nUnderflowIndex;
                         if (m_Ranges != null  &&  m_Ranges.byDrawPattern != null  &&  m_Ranges.byDrawPattern[nKInv + i] != 0)
                         {
-                            nColor[l] = byColorIndex;
+                            byOverlayColor[l] = byColorIndex;
                             switch (m_Ranges.byDrawPattern[nKInv + i])
                             {
-                                case 2 : nColor[l] = byColorIndexSel;        break;
-                                case 3 : nColor[l] = byColorIndexSuccess;    break;
-                                case 4 : nColor[l] = byColorIndexError;      break;
+                                case 2 : byOverlayColor[l] = byColorIndexSel;        break;
+                                case 3 : byOverlayColor[l] = byColorIndexSuccess;    break;
+                                case 4 : byOverlayColor[l] = byColorIndexError;      break;
                                 default : break;
                             }
                         }
@@ -1174,11 +1174,11 @@ public class CDataViewHeightImage : CDataView
                             nShortColor = 255;
                     }
                     byData[n] = (byte)nShortColor;
-                    // nColor uses 255 to mean "no overlay", so a range pattern pixel replaces the
+                    // byOverlayColor uses 255 to mean "no overlay", so a range pattern pixel replaces the
                     // height color, while an index of 255 itself can never be used as an overlay
                     // color.
-                    if (nColor[m] < 255)
-                        byData[n] = nColor[m];
+                    if (byOverlayColor[m] < 255)
+                        byData[n] = byOverlayColor[m];
                 }
             }
             int nScreenWidth = m_FrameRect.Width - m_Parameter.m_Draw.m_nFrameWidth;
