@@ -1099,7 +1099,7 @@ public class CDataViewHeightImage : CDataView
             // Maps the visible min..max range onto palette indices nUnderflowIndex..255; e.g. 4
             // reserved entries and a range of 0..1000 give a scale of 252/1000 = 0.252 index per
             // height unit. A range narrower than one height unit counts as one unit.
-            double fScale = (double)(256 - nUnderflowIndex)/(double)Math.Max(m_nMaxZValue - m_nMinZValue, 1);
+            double dScale = (double)(256 - nUnderflowIndex)/(double)Math.Max(m_nMaxZValue - m_nMinZValue, 1);
             byte[] byData = new byte[nNumBytes];
             if (byData == null)
                 return;
@@ -1167,7 +1167,7 @@ public class CDataViewHeightImage : CDataView
                         // The scaled value starts at the first free palette index, and values
                         // below the range are clamped up to it, so ordinary heights never take a
                         // reserved special color; values above the range clamp to 255.
-                        nShortColor = (int)(nUflColor + fScale*(m_nData[m] - m_nMinZValue));
+                        nShortColor = (int)(nUflColor + dScale*(m_nData[m] - m_nMinZValue));
                         if (nShortColor < nUflColor)
                             nShortColor = nUflColor;
                         if (nShortColor > 255)
