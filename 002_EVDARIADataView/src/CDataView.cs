@@ -599,8 +599,8 @@ namespace EVDARIA.DataView
                 string stScale = "F" + nDecimals.ToString();
 
                 string stText = m_dMaxScaleXZ.ToString(stScale);
-                // Each label slot is 1.5 times the wider of the min and max labels. Line 587
-                // removes two thirds of that, which is one label width. Example: a 40 px label
+                // Each label slot is 1.5 times the wider of the min and max labels. The frame
+                // width loses two thirds of that, which is one label width. Example: a 40 px label
                 // gives a 60 px slot and 40 px removed.
                 int nAdd1 = m_DC.GetTextWidth(stText) * 3 / 2;
 
