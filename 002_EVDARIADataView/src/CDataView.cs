@@ -1069,9 +1069,9 @@ namespace EVDARIA.DataView
             if (m_bClearParentRect) r = m_ParentCtrl.ClientRectangle;
 
             // Filled with the parameter background colour.
-            CGDIBrush BrushWhite = new CGDIBrush(GDIBrushStyle.Solid, m_Parameter.m_BackColor);
+            CGDIBrush BrushBack = new CGDIBrush(GDIBrushStyle.Solid, m_Parameter.m_BackColor);
 
-            if (r.Width > 0 && r.Height > 0) m_DC.FillRect(r, BrushWhite);
+            if (r.Width > 0 && r.Height > 0) m_DC.FillRect(r, BrushBack);
         } // Clear
 
         /// <summary>
