@@ -1064,14 +1064,14 @@ namespace EVDARIA.DataView
             // preconditions
             if (m_DC == null || m_ParentCtrl == null) return;
 
-            Rectangle r = m_ChartRect;
+            Rectangle ClearRect = m_ChartRect;
             // With the flag set the whole client area is filled, not only the chart rectangle.
-            if (m_bClearParentRect) r = m_ParentCtrl.ClientRectangle;
+            if (m_bClearParentRect) ClearRect = m_ParentCtrl.ClientRectangle;
 
             // Filled with the parameter background colour.
             CGDIBrush BrushBack = new CGDIBrush(GDIBrushStyle.Solid, m_Parameter.m_BackColor);
 
-            if (r.Width > 0 && r.Height > 0) m_DC.FillRect(r, BrushBack);
+            if (ClearRect.Width > 0 && ClearRect.Height > 0) m_DC.FillRect(ClearRect, BrushBack);
         } // Clear
 
         /// <summary>
