@@ -599,8 +599,8 @@ namespace EVDARIA.DataView
                 string stScale = "F" + nDecimals.ToString();
 
                 string stText = m_dMaxScaleXZ.ToString(stScale);
-                // Each label slot is 1.5 times the wider of the min and max labels. Line 587
-                // removes two thirds of that, which is one label width. Example: a 40 px label
+                // Each label slot is 1.5 times the wider of the min and max labels. The frame
+                // width loses two thirds of that, which is one label width. Example: a 40 px label
                 // gives a 60 px slot and 40 px removed.
                 int nAdd1 = m_DC.GetTextWidth(stText) * 3 / 2;
 
@@ -1064,14 +1064,14 @@ namespace EVDARIA.DataView
             // preconditions
             if (m_DC == null || m_ParentCtrl == null) return;
 
-            Rectangle r = m_ChartRect;
+            Rectangle ClearRect = m_ChartRect;
             // With the flag set the whole client area is filled, not only the chart rectangle.
-            if (m_bClearParentRect) r = m_ParentCtrl.ClientRectangle;
+            if (m_bClearParentRect) ClearRect = m_ParentCtrl.ClientRectangle;
 
             // Filled with the parameter background colour.
-            CGDIBrush BrushWhite = new CGDIBrush(GDIBrushStyle.Solid, m_Parameter.m_BackColor);
+            CGDIBrush BrushBack = new CGDIBrush(GDIBrushStyle.Solid, m_Parameter.m_BackColor);
 
-            if (r.Width > 0 && r.Height > 0) m_DC.FillRect(r, BrushWhite);
+            if (ClearRect.Width > 0 && ClearRect.Height > 0) m_DC.FillRect(ClearRect, BrushBack);
         } // Clear
 
         /// <summary>

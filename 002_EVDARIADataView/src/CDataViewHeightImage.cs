@@ -47,7 +47,7 @@ public class CDataViewHeightImage : CDataView
         m_MovingCrossLinesPosition = new Point(-1,-1);
 
         m_bShowMinMax = false;
-        m_nMinZValue = m_nMaxZValue = (short)0;
+        m_nMinZValue = m_nMaxZValue = 0;
     }
 
     public CDataViewHeightImage(Control ParentCtrl, ref RectangleF ChartRectRel)
@@ -83,7 +83,7 @@ public class CDataViewHeightImage : CDataView
         m_MovingCrossLinesPosition = new Point(-1,-1);
         
         m_bShowMinMax = false;
-        m_nMinZValue = m_nMaxZValue = (short)0;
+        m_nMinZValue = m_nMaxZValue = 0;
     }
     
     /// <summary>
@@ -987,8 +987,8 @@ public class CDataViewHeightImage : CDataView
                     byData[n] = byImage[m];
                 }
             }
-            int nScreenWidth = m_FrameRect.Width - (int)m_Parameter.m_Draw.m_nFrameWidth;
-            int nScreenHeight = m_FrameRect.Height - (int)m_Parameter.m_Draw.m_nFrameWidth;
+            int nScreenWidth = m_FrameRect.Width - m_Parameter.m_Draw.m_nFrameWidth;
+            int nScreenHeight = m_FrameRect.Height - m_Parameter.m_Draw.m_nFrameWidth;
             // When the visible data is larger than the screen area, each line is made thicker by
             // the integer reduction ratio, so it still shows after StretchDIBits shrinks the
             // image; e.g. 2000 columns on 500 pixels with m_nWidthOrg 1 gives a width of 1*4+1 =
@@ -1099,20 +1099,20 @@ public class CDataViewHeightImage : CDataView
             // Maps the visible min..max range onto palette indices nUnderflowIndex..255; e.g. 4
             // reserved entries and a range of 0..1000 give a scale of 252/1000 = 0.252 index per
             // height unit. A range narrower than one height unit counts as one unit.
-            double fScale = (double)(256 - nUnderflowIndex)/(double)Math.Max(m_nMaxZValue - m_nMinZValue, 1);
+            double dScale = (double)(256 - nUnderflowIndex)/(double)Math.Max(m_nMaxZValue - m_nMinZValue, 1);
             byte[] byData = new byte[nNumBytes];
             if (byData == null)
                 return;
             
             // set underflow to the special palette color values
             int nNumBytesAcutal = m_nWidth*m_nHeight;
-            byte[] nColor = new byte[nNumBytesAcutal];
-            if (nColor == null)
+            byte[] byOverlayColor = new byte[nNumBytesAcutal];
+            if (byOverlayColor == null)
                 return;
             // Starts every pixel as "no overlay" (255); only pixels covered by a range pattern get
             // a lower value below.
             for (int j = 0;  j < nNumBytesAcutal;  j ++) 
-                nColor[j] = 255;
+                byOverlayColor[j] = 255;
             byte byColorIndex = 0, byColorIndexSel = 1, byColorIndexSuccess = 2, byColorIndexError = 3;
             if (m_Ranges != null)
             {
@@ -1130,19 +1130,19 @@ public class CDataViewHeightImage : CDataView
                     for (int i = nX1;  i < nX2;  i ++)
                     {
                         int l = k + i;
-                        // Since nColor starts at 255, this branch only takes effect if a reserved
+                        // Since byOverlayColor starts at 255, this branch only takes effect if a reserved
                         // index is below 255 by then; it keeps overlay-free pixels out of the
                         // special color slots.
-                        if (nColor[l] >= (byte)nFirstSpecialPaletteIndex && nColor[l] < (byte)nUnderflowIndex)
-                            nColor[l] = (byte)nUnderflowIndex;
+                        if (byOverlayColor[l] >= (byte)nFirstSpecialPaletteIndex && byOverlayColor[l] < (byte)nUnderflowIndex)
+                            byOverlayColor[l] = (byte)nUnderflowIndex;
                         if (m_Ranges != null  &&  m_Ranges.byDrawPattern != null  &&  m_Ranges.byDrawPattern[nKInv + i] != 0)
                         {
-                            nColor[l] = byColorIndex;
+                            byOverlayColor[l] = byColorIndex;
                             switch (m_Ranges.byDrawPattern[nKInv + i])
                             {
-                                case 2 : nColor[l] = byColorIndexSel;        break;
-                                case 3 : nColor[l] = byColorIndexSuccess;    break;
-                                case 4 : nColor[l] = byColorIndexError;      break;
+                                case 2 : byOverlayColor[l] = byColorIndexSel;        break;
+                                case 3 : byOverlayColor[l] = byColorIndexSuccess;    break;
+                                case 4 : byOverlayColor[l] = byColorIndexError;      break;
                                 default : break;
                             }
                         }
@@ -1167,22 +1167,22 @@ public class CDataViewHeightImage : CDataView
                         // The scaled value starts at the first free palette index, and values
                         // below the range are clamped up to it, so ordinary heights never take a
                         // reserved special color; values above the range clamp to 255.
-                        nShortColor = (int)(nUflColor + fScale*(m_nData[m] - m_nMinZValue));
+                        nShortColor = (int)(nUflColor + dScale*(m_nData[m] - m_nMinZValue));
                         if (nShortColor < nUflColor)
                             nShortColor = nUflColor;
                         if (nShortColor > 255)
                             nShortColor = 255;
                     }
                     byData[n] = (byte)nShortColor;
-                    // nColor uses 255 to mean "no overlay", so a range pattern pixel replaces the
+                    // byOverlayColor uses 255 to mean "no overlay", so a range pattern pixel replaces the
                     // height color, while an index of 255 itself can never be used as an overlay
                     // color.
-                    if (nColor[m] < 255)
-                        byData[n] = nColor[m];
+                    if (byOverlayColor[m] < 255)
+                        byData[n] = byOverlayColor[m];
                 }
             }
-            int nScreenWidth = m_FrameRect.Width - (int)m_Parameter.m_Draw.m_nFrameWidth;
-            int nScreenHeight = m_FrameRect.Height - (int)m_Parameter.m_Draw.m_nFrameWidth;
+            int nScreenWidth = m_FrameRect.Width - m_Parameter.m_Draw.m_nFrameWidth;
+            int nScreenHeight = m_FrameRect.Height - m_Parameter.m_Draw.m_nFrameWidth;
             if (nScreenWidth < nPtsX || nScreenHeight < nPtsY)
             {
                 for (int j = 0;  j < m_LineList.Count;  j ++)
@@ -1270,8 +1270,8 @@ public class CDataViewHeightImage : CDataView
                     byData[3*n + 2] = m_byData[3*m + 2];			// red
                 }
             }
-            int nScreenWidth = m_FrameRect.Width - (int)m_Parameter.m_Draw.m_nFrameWidth;
-            int nScreenHeight = m_FrameRect.Height - (int)m_Parameter.m_Draw.m_nFrameWidth;
+            int nScreenWidth = m_FrameRect.Width - m_Parameter.m_Draw.m_nFrameWidth;
+            int nScreenHeight = m_FrameRect.Height - m_Parameter.m_Draw.m_nFrameWidth;
             if (m_DC != null)
                 m_DC.StretchDIBits(m_FrameRect.X + m_Parameter.m_Draw.m_nFrameWidth/2, m_FrameRect.Y + m_Parameter.m_Draw.m_nFrameWidth/2, nScreenWidth, nScreenHeight, byData, m_BitmapInfo24, GDIRop.SrcCopy);
         }
