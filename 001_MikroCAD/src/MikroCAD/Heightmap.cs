@@ -628,37 +628,37 @@ namespace MikroCAD
         {
             if(pData == null || pValid == null) return;
 
+            short zNextMin = Int16.MaxValue;
             short zMin = Int16.MaxValue;
-            short zMin2 = Int16.MaxValue;
 
             for (uint i = 0; i < size; i++)
             {
                 short currentValue = pData[i];
 
-                // zMin2 tracks the smallest value and zMin the second-smallest distinct value.
+                // zMin tracks the smallest value and zNextMin the second-smallest distinct value.
                 // Repeats of the minimum change neither.
-                if (currentValue < zMin2)
+                if (currentValue < zMin)
                 {
-                    zMin = zMin2;
-                    zMin2 = currentValue;
-                }
-                else if (currentValue < zMin && currentValue > zMin2)
-                {
+                    zNextMin = zMin;
                     zMin = currentValue;
+                }
+                else if (currentValue < zNextMin && currentValue > zMin)
+                {
+                    zNextMin = currentValue;
                 }
             }
 
             // The difference is computed in int, so it cannot overflow. Example: heights {-32768,
             // 100, 105} mark the -32768 pixels invalid, while {100, 105} mark everything valid. If
-            // all heights are equal, zMin stays 32767, so every pixel becomes invalid unless that
+            // all heights are equal, zNextMin stays 32767, so every pixel becomes invalid unless that
             // height lies within 10 of 32767.
-            if (zMin - zMin2 >= 11)
+            if (zNextMin - zMin >= 11)
             {
                 for (int i = 0; i < size; i++)
                 {
                     short currentValue = pData[i];
 
-                    if (currentValue == zMin2)
+                    if (currentValue == zMin)
                     {
                         pValid[i] = 0;
                     }
