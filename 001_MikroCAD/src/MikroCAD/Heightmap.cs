@@ -117,13 +117,13 @@ namespace MikroCAD
             _validcnt = 0;
 
             // Requires Valid and Data to hold at least Width*Height entries.
-            for (int temp = 0; temp < count; temp++)
+            for (int i = 0; i < count; i++)
             {
-                if (this.Valid[temp] != 0)
+                if (this.Valid[i] != 0)
                 {
                     _validcnt++;
-                    if (_minVal > Data[temp]) { _minVal = Data[temp]; }
-                    if (_maxVal < Data[temp]) { _maxVal = Data[temp]; }
+                    if (_minVal > Data[i]) { _minVal = Data[i]; }
+                    if (_maxVal < Data[i]) { _maxVal = Data[i]; }
                 }
             }
 
@@ -241,9 +241,9 @@ namespace MikroCAD
             {
                 uint count = 0;
                 // Counts again on every call rather than using the count kept by calcMinMax.
-                for (int temp = 0; temp < Width * Height; temp++)
+                for (int i = 0; i < Width * Height; i++)
                 {
-                    if (Valid[temp] != 0)
+                    if (Valid[i] != 0)
                     {
                         count += 1;
                     }
@@ -604,13 +604,13 @@ namespace MikroCAD
                 // above. Example: plane Fz=0.002 over Fz=0.001 turns a plane value of 100 into
                 // 200.
                 double factz = CorrPlane.Fz / Fz;
-                for (int temp = 0; temp < Width * Height; temp++)
+                for (int i = 0; i < Width * Height; i++)
                 {
                     // Subtracts only where both maps have a valid pixel. MinVal and MaxVal are not
                     // recomputed.
-                    if (Valid[temp] != 0 && CorrPlane.Valid[temp] != 0)
+                    if (Valid[i] != 0 && CorrPlane.Valid[i] != 0)
                     {
-                        Data[temp] -= (short)((float)CorrPlane.Data[temp] * factz);
+                        Data[i] -= (short)(CorrPlane.Data[i] * factz);
                     }
                 }
                 bResult = true;
