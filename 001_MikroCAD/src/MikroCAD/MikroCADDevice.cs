@@ -665,8 +665,7 @@ namespace MikroCAD
                 if (Enum.IsDefined(typeof(PatternType), arg.NewIntValue))
                     this.Pattern = (PatternType)arg.NewIntValue;
 
-                // Checks the numeric value 0, which is PatternType.MeasRange.
-                if (0 == (int)this.Pattern)
+                if (PatternType.MeasRange == Pattern)
                 {
                     err = Device.ProjectPattern(MeasurementPattern.MeasRange);
                 }
