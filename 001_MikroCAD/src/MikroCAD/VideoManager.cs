@@ -89,7 +89,7 @@ namespace MikroCAD
         /// Sorted by scanner key, so the timer polls scanners in a stable order and can resume by
         /// index.
         /// </summary>
-        readonly SortedList<string, WorkerInfo> workerDictionary2 = new SortedList<string, WorkerInfo>();
+        readonly SortedList<string, WorkerInfo> workers = new SortedList<string, WorkerInfo>();
         /// <summary>
         /// Index of the next scanner to poll; the tick resumes from here so scanners take turns.
         /// </summary>
@@ -122,15 +122,15 @@ namespace MikroCAD
         {
             if (listener == null) return false;
 
-            string s = ToKey(scanner);
-            if (!manager.workerDictionary2.ContainsKey(s))
+            string key = ToKey(scanner);
+            if (!manager.workers.ContainsKey(key))
             {
-                manager.workerDictionary2.Add(s, new WorkerInfo(scanner, listener));
+                manager.workers.Add(key, new WorkerInfo(scanner, listener));
             }
             // Removing before adding keeps a listener from being subscribed twice when it is added
             // again.
-            manager.workerDictionary2[s].ImageReceived -= listener;
-            manager.workerDictionary2[s].ImageReceived += listener;
+            manager.workers[key].ImageReceived -= listener;
+            manager.workers[key].ImageReceived += listener;
             if (liveVideoTimer == null)
             {
                 liveVideoTimer = new System.Windows.Forms.Timer();
@@ -147,18 +147,18 @@ namespace MikroCAD
         /// </summary>
         private bool InternalRemoveListener(MikroCADDevice scanner, ImageEventHandler listener)
         {
-            string s = ToKey(scanner);
-            WorkerInfo i;
-            if (workerDictionary2.TryGetValue(s, out i))
+            string key = ToKey(scanner);
+            WorkerInfo info;
+            if (workers.TryGetValue(key, out info))
             {
-                i.ImageReceived -= listener;
-                if (i.numListeners == 0)
+                info.ImageReceived -= listener;
+                if (info.numListeners == 0)
                 {
-                    i.worker.ShutDown();
-                    workerDictionary2.Remove(s);
+                    info.worker.ShutDown();
+                    workers.Remove(key);
                 }
             }
-            if (workerDictionary2.Count == 0)
+            if (workers.Count == 0)
             {
                 if (liveVideoTimer != null)
                 {
@@ -178,13 +178,13 @@ namespace MikroCAD
         {
             // Reloaded every tick so a change to the interval setting applies without a restart.
             liveVideoTimer.Interval = ApplicationSettings.Instance.Cameras_LiveView_Interval;
-            for (int i = currentVideo; i < workerDictionary2.Count; i++)
+            for (int i = currentVideo; i < workers.Count; i++)
             {
-                WorkerInfo win = workerDictionary2.Values[i];
-                Bitmap bmp = win.worker.UpdateVideo();
+                WorkerInfo info = workers.Values[i];
+                Bitmap bmp = info.worker.UpdateVideo();
                 if (bmp != null)
                 {
-                    win.CallImageReceived(bmp);
+                    info.CallImageReceived(bmp);
                     currentVideo = i + 1;
                     return;
                 }
@@ -204,11 +204,11 @@ namespace MikroCAD
         }
         public static void ShutDown()
         {
-            foreach (KeyValuePair<string, WorkerInfo> t in manager.workerDictionary2)
+            foreach (KeyValuePair<string, WorkerInfo> t in manager.workers)
             {
                 t.Value.worker.ShutDown();
             }
-            manager.workerDictionary2.Clear();
+            manager.workers.Clear();
             if (manager.liveVideoTimer != null)
             {
                 manager.liveVideoTimer.Stop();
