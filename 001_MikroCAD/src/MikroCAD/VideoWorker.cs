@@ -19,10 +19,9 @@ namespace MikroCAD
         {
             if (scanner == null) return;
             Scanner = scanner;
-            string threadName = Scanner.ToString();
             isRunning = true;
             videoThread = new Thread(ThreadUpdate);
-            videoThread.Name = threadName;
+            videoThread.Name = Scanner.ToString();
             videoThread.IsBackground = true;
             videoThread.Start();
             while (!videoThread.IsAlive)
