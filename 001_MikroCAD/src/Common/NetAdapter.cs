@@ -134,14 +134,14 @@ namespace Common
             String rc = "";
 
             // get network info for local network interfaces 
-            List<NetworkAdapterInfo> dfts = Common.Net.GetHostNetworkInfo();
+            List<NetworkAdapterInfo> adapters = Common.Net.GetHostNetworkInfo();
 
             int i = 0;
-            foreach (NetworkAdapterInfo dft in dfts)
+            foreach (NetworkAdapterInfo info in adapters)
             {
                 // Adapters are numbered from 1 in the order GetHostNetworkInfo returns them.
                 rc += "Adapter " + (++i).ToString() + Environment.NewLine;
-                rc += dft.ToString();
+                rc += info.ToString();
                 rc += Environment.NewLine;
             }
             return rc;
@@ -169,15 +169,15 @@ namespace Common
                     IPv4InterfaceProperties ipProps = properties.GetIPv4Properties();
                     if (ipProps != null)
                     {
-                        NetworkAdapterInfo dft = new NetworkAdapterInfo();
-                        dft.name = adapter.Name;
-                        dft.macAddress = adapter.GetPhysicalAddress();
-                        dft.dhcpFlag = ipProps.IsDhcpEnabled;
+                        NetworkAdapterInfo info = new NetworkAdapterInfo();
+                        info.name = adapter.Name;
+                        info.macAddress = adapter.GetPhysicalAddress();
+                        info.dhcpFlag = ipProps.IsDhcpEnabled;
 
                         foreach (IPAddress dhcp in properties.DhcpServerAddresses)
                         {
                             if (!dhcp.Equals(IPAddress.Any) && !dhcp.Equals(IPAddress.Broadcast) && !IPAddress.IsLoopback(dhcp))
-                                dft.dhcpServers++;
+                                info.dhcpServers++;
                         }
 
                         // address and gateways are lists; addresses can have more than one
@@ -187,11 +187,11 @@ namespace Common
                         // list both IP addresses here 
                         if (properties.GatewayAddresses.Count > 0)
                         {
-                            dft.gateway = properties.GatewayAddresses[0].Address;
+                            info.gateway = properties.GatewayAddresses[0].Address;
                         }
                         else
                         {
-                            dft.gateway = new IPAddress(0);
+                            info.gateway = new IPAddress(0);
                         } 
 
                         // Only the first IPv4 unicast address is recorded. The adapter is added
@@ -201,10 +201,10 @@ namespace Common
                         {
                             if (unicastIPAddressInformation.Address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)
                             {
-                                dft.ipAddress = unicastIPAddressInformation.Address;
-                                dft.subnet = unicastIPAddressInformation.IPv4Mask;
-                                dft.isDnsEligible = unicastIPAddressInformation.IsDnsEligible;
-                                lst.Add(dft);
+                                info.ipAddress = unicastIPAddressInformation.Address;
+                                info.subnet = unicastIPAddressInformation.IPv4Mask;
+                                info.isDnsEligible = unicastIPAddressInformation.IsDnsEligible;
+                                lst.Add(info);
                                 break;
                             }
                         }
