@@ -134,13 +134,13 @@ namespace Common
                         // "1,2". Strings are not ICollection and are printed whole.
                         if (_ParameterList[arg] is ICollection)
                         {
-                            bool first2 = true;
+                            bool firstElement = true;
                             foreach (var o in (_ParameterList[arg] as ICollection))
                             {
-                                if (!first2)
+                                if (!firstElement)
                                     value += ",";
                                 value += o != null ? o.ToString() : "null";
-                                first2 = false;
+                                firstElement = false;
                             }
                         }
                         else if (_ParameterList[arg] == null)
