@@ -9,7 +9,7 @@ namespace MikroCAD
     public class VisionkitLogger
     {
         static UdpClient udpClient = null;
-        static IPEndPoint ipe = null;
+        static IPEndPoint endPoint = null;
         static IAsyncResult ia = null;
 
         public static string Log
@@ -27,11 +27,11 @@ namespace MikroCAD
             if (Common.CommonTools.isInDesignMode) return;
             try
             {
-                if (ipe == null || udpClient == null)
+                if (endPoint == null || udpClient == null)
                 {
                     // ログ受信用コンポーネントを(再)初期化
-                    ipe = new IPEndPoint(IPAddress.Any, 44333);
-                    udpClient = new UdpClient(ipe);
+                    endPoint = new IPEndPoint(IPAddress.Any, 44333);
+                    udpClient = new UdpClient(endPoint);
                 }
                 // 非同期でListen開始
                 ia = udpClient.BeginReceive(ReceiveCallback, udpClient);
@@ -51,7 +51,7 @@ namespace MikroCAD
         public static void ReceiveCallback(IAsyncResult ar)
         {
             // パケットとリモートホストのエンドポイントを取得
-            byte[] data = udpClient.EndReceive(ar, ref ipe);
+            byte[] data = udpClient.EndReceive(ar, ref endPoint);
             // 受信したデータを文字列に変換
             string receivedMessage = Encoding.ASCII.GetString(data);
             // ログに表示
