@@ -141,14 +141,14 @@ namespace MikroCAD
                         {
                             short val = buffer[pixel++];
                             // Example: min 100, max 355, value 228 gives (255 / 255) * 128 = 128.
-                            int vall = (int)((255f / (maxValue - minValue)) * (val - minValue));
-                            vall = CommonTools.Clamp(vall, 0, 255);
+                            int index = (int)((255f / (maxValue - minValue)) * (val - minValue));
+                            index = CommonTools.Clamp(index, 0, 255);
 
-                            // The palette holds 3 bytes per entry, so entry vall starts at 3 *
-                            // vall.
-                            d[3 * x] = EVDARIAColorPalette.StandardPalette[3 * vall];
-                            d[3 * x + 1] = EVDARIAColorPalette.StandardPalette[3 * vall + 1];
-                            d[3 * x + 2] = EVDARIAColorPalette.StandardPalette[3 * vall + 2];
+                            // The palette holds 3 bytes per entry, so entry index starts at 3 *
+                            // index.
+                            d[3 * x] = EVDARIAColorPalette.StandardPalette[3 * index];
+                            d[3 * x + 1] = EVDARIAColorPalette.StandardPalette[3 * index + 1];
+                            d[3 * x + 2] = EVDARIAColorPalette.StandardPalette[3 * index + 2];
                         }
                     }
 
@@ -181,29 +181,29 @@ namespace MikroCAD
                 int bufferSize = buffer.Length;
                 // Histogram of every possible short value, indexed by value - short.MinValue
                 // (0..65535).
-                int[] valueArr = new int[65536];
+                int[] histogram = new int[65536];
                 for (int w = 0; w < bufferSize; ++w)
                 {
-                    valueArr[buffer[w] - short.MinValue] += 1;
+                    histogram[buffer[w] - short.MinValue] += 1;
                 }
-                int top5Percent = 0;
+                int tailCount = 0;
                 // Example: 640 x 480 = 307200 values gives a cut-off of 1536 per side.
-                int bufferHalf = bufferSize / 200;
+                int tailLimit = bufferSize / 200;
                 for (int w = 0; w < 65535; ++w)
                 {
-                    top5Percent += valueArr[w];
-                    if (top5Percent > bufferHalf)
+                    tailCount += histogram[w];
+                    if (tailCount > tailLimit)
                     {
                         // Converts the histogram index back to a height value.
                         minValue = w + short.MinValue;
                         break;
                     }
                 }
-                top5Percent = 0;
+                tailCount = 0;
                 for (int w = 65534; w > 0; --w)
                 {
-                    top5Percent += valueArr[w];
-                    if (top5Percent > bufferHalf)
+                    tailCount += histogram[w];
+                    if (tailCount > tailLimit)
                     {
                         maxValue = w + short.MinValue;
                         break;
@@ -223,12 +223,12 @@ namespace MikroCAD
                         for (int x = 0; x < bmp_data.Width; ++x)
                         {
                             short val = buffer[pixel++];
-                            int vall = (int)((255f / (maxValue - minValue)) * (val - minValue));
-                            vall = CommonTools.Clamp(vall, 0, 255);
+                            int index = (int)((255f / (maxValue - minValue)) * (val - minValue));
+                            index = CommonTools.Clamp(index, 0, 255);
 
-                            d[3 * x] = EVDARIAColorPalette.StandardPalette[3 * vall];
-                            d[3 * x + 1] = EVDARIAColorPalette.StandardPalette[3 * vall + 1];
-                            d[3 * x + 2] = EVDARIAColorPalette.StandardPalette[3 * vall + 2];
+                            d[3 * x] = EVDARIAColorPalette.StandardPalette[3 * index];
+                            d[3 * x + 1] = EVDARIAColorPalette.StandardPalette[3 * index + 1];
+                            d[3 * x + 2] = EVDARIAColorPalette.StandardPalette[3 * index + 2];
                         }
                     }
 
