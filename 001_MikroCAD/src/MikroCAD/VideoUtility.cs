@@ -297,7 +297,6 @@ namespace MikroCAD
             if (overlay == null) return;
             if (overlay.PixelFormat != PixelFormat.Format32bppArgb) return;
 
-            float f = factor;
             unsafe
             {
                 BitmapData ol_data = overlay.LockBits(new Rectangle(new Point(), overlay.Size), ImageLockMode.ReadOnly, overlay.PixelFormat);
@@ -319,15 +318,15 @@ namespace MikroCAD
                         for (int x = 0; x < d.Width && x < ol_data.Width; ++x)
                         {
                             // Example: factor 0.25, bmp 200, overlay 40 gives 50 + 30 = 80.
-                            double val = f * pl[4 * x] + (1d - f) * ol2[4 * x];
+                            double val = factor * pl[4 * x] + (1d - factor) * ol2[4 * x];
                             if (val > 255) pl[4 * x] = 255;
                             else pl[4 * x] = (byte)val;
 
-                            val = f * pl[4 * x + 1] + (1d - f) * ol2[4 * x + 1];
+                            val = factor * pl[4 * x + 1] + (1d - factor) * ol2[4 * x + 1];
                             if (val > 255) pl[4 * x + 1] = 255;
                             else pl[4 * x + 1] = (byte)val;
                             
-                            val = f * pl[4 * x + 2] + (1d - f) * ol2[4 * x + 2];
+                            val = factor * pl[4 * x + 2] + (1d - factor) * ol2[4 * x + 2];
                             if (val > 255) pl[4 * x + 2] = 255;
                             else pl[4 * x + 2] = (byte)val;
                         }
@@ -359,7 +358,7 @@ namespace MikroCAD
             if (bmp.PixelFormat != PixelFormat.Format8bppIndexed) return -1;
 
             float contrast = 0;
-            int c = 0;
+            int count = 0;
             unsafe
             {
                 BitmapData data = bmp.LockBits(new Rectangle(new Point(), bmp.Size), ImageLockMode.ReadOnly, bmp.PixelFormat);
@@ -376,9 +375,9 @@ namespace MikroCAD
                         for (int x = 0; x < data.Width - 1; ++x)
                         {
                             contrast += Math.Abs(pl[x] - pl[x + 1]);
-                            c += 1;
+                            count += 1;
                             contrast += Math.Abs(pl[x] - pl2[x]);
-                            c += 1;
+                            count += 1;
                         }
                     }
                 }
@@ -387,9 +386,9 @@ namespace MikroCAD
                     bmp.UnlockBits(data);
                 }
             }
-            // For an image one pixel wide or high, c stays 0 and the result is 0 / 0, which is
+            // For an image one pixel wide or high, count stays 0 and the result is 0 / 0, which is
             // NaN.
-            return contrast / c;
+            return contrast / count;
         }
         
         /// <summary>
