@@ -566,20 +566,20 @@ namespace MikroCAD
             IntPtr hdc = IntPtr.Zero;
             Color colorBg;
 
-            int Xmin = (int)(center.X - width / 2);
-            int Xmax = (int)(center.X + width / 2);
+            int Xmin = center.X - width / 2;
+            int Xmax = center.X + width / 2;
             float mW = System.Math.Max(System.Math.Abs(fXMin), System.Math.Abs(fXMax));
             string text = "";
             float hoch = 1;
             // The unit comes from the X range only and is reused for the Y axis, so both axes
             // share one unit.
             unitstring(ref text, ref hoch, mW);
-            float min1 = fXMin * hoch;
-            float max2 = fXMax * hoch;
+            float axisMin = fXMin * hoch;
+            float axisMax = fXMax * hoch;
 
             short zahl;
-            scale(ref min1, ref max2, out zahl);
-            float delta = ((float)(max2 - min1) / zahl);
+            scale(ref axisMin, ref axisMax, out zahl);
+            float delta = ((axisMax - axisMin) / zahl);
             float pix_mm = ((float)(Xmax - Xmin) / ((fXMax - fXMin) * hoch));
 
             drawFormat.Alignment = StringAlignment.Center;
@@ -589,7 +589,7 @@ namespace MikroCAD
 
             for (int ix = 1; ix <= zahl; ++ix)
             {
-                float m = min1 + ix * delta;
+                float m = axisMin + ix * delta;
                 // Ticks outside the real data range are skipped because scale() widens the range
                 // to round values.
                 if (m > fXMax * hoch)
@@ -618,14 +618,14 @@ namespace MikroCAD
 
             fXMin = fYMin;
             fXMax = fYMax;
-            Xmin = (int)(center.Y - height / 2);
-            Xmax = (int)(center.Y + height / 2);
+            Xmin = center.Y - height / 2;
+            Xmax = center.Y + height / 2;
             mW = System.Math.Max(System.Math.Abs(fXMin), System.Math.Abs(fXMax));
-            min1 = fXMin * hoch;
-            max2 = fXMax * hoch;
+            axisMin = fXMin * hoch;
+            axisMax = fXMax * hoch;
 
-            scale(ref min1, ref max2, out zahl);
-            delta = ((float)(max2 - min1) / zahl);
+            scale(ref axisMin, ref axisMax, out zahl);
+            delta = ((axisMax - axisMin) / zahl);
             // Negative pixels per unit, because screen Y grows downwards while values grow
             // upwards.
             pix_mm = ((float)(Xmin - Xmax) / ((fXMax - fXMin) * hoch));
@@ -633,11 +633,11 @@ namespace MikroCAD
             drawFormat.Alignment = StringAlignment.Near;
             drawFormat.LineAlignment = StringAlignment.Center;
 
-            int pointX = (int)(center.X - width / 2);
+            int pointX = center.X - width / 2;
 
             for (int iy = 1; iy <= zahl; ++iy)
             {
-                float m = min1 + iy * delta;
+                float m = axisMin + iy * delta;
                 if (m > fXMax * hoch)
                 {
                     break;
@@ -684,13 +684,13 @@ namespace MikroCAD
         /// </summary>
         private static void scale(ref float minwert, ref float maxwert, out short zahl)
         {
-            // Upper bounds of the normalised range; the same index in ale1 gives the tick count
-            // and in ale2 the step.
-            short[] ale = {10,12,14,16, 20, 25, 30,  40, 50, 60, 70, 80,  90, 100};       // Eingabearray für errechnen der Skalierung
+            // Upper bounds of the normalised range; the same index in tickCounts gives the tick count
+            // and in tickSteps the step.
+            short[] rangeBounds = {10,12,14,16, 20, 25, 30,  40, 50, 60, 70, 80,  90, 100};       // Eingabearray für errechnen der Skalierung
 
-            short[] ale1 = {10, 6, 7, 8,  10,  5,  6,  8, 10,  6,  7,  8,   9,  10};      // Eingabearray für errechnen der Skalierung
+            short[] tickCounts = {10, 6, 7, 8,  10,  5,  6,  8, 10,  6,  7,  8,   9,  10};      // Eingabearray für errechnen der Skalierung
 
-            short[] ale2 = {1,  2, 2, 2,   2,  5,  5,  5,  5, 10, 10, 10,  10,  10};      // Eingabearray für errechnen der Skalierung
+            short[] tickSteps = {1,  2, 2, 2,   2,  5,  5,  5,  5, 10, 10, 10,  10,  10};      // Eingabearray für errechnen der Skalierung
 
             zahl = 0;
             long zzahl = 0, h = 0;
@@ -726,10 +726,10 @@ namespace MikroCAD
             for (short i = 1; i < 14; ++i)
             {
                 // Example: delta 45 lies in (40, 50], giving 10 ticks of 5.
-                if (delta > ale[i - 1] && delta <= ale[i])
+                if (delta > rangeBounds[i - 1] && delta <= rangeBounds[i])
                 {
-                    zahl = ale1[i];
-                    zzahl = ale2[i];
+                    zahl = tickCounts[i];
+                    zzahl = tickSteps[i];
                 }
             }
 	         #endregion
@@ -740,7 +740,7 @@ namespace MikroCAD
             #region Nullstellen erneut generieren, falls vorhanden
             // Nullstellen erneut generieren, falls vorhanden
 
-            zahl = (short)((float)(max1 - min1) / zzahl + 0.5);
+            zahl = (short)((max1 - min1) / zzahl + 0.5);
 	        #endregion
             #region Koordinaten natürliche Zahlen umrechnen
 				    //--------------- Koordinaten natürliche Zahlen umrechnen -------------
