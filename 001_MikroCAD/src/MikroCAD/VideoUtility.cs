@@ -141,14 +141,14 @@ namespace MikroCAD
                         {
                             short val = buffer[pixel++];
                             // Example: min 100, max 355, value 228 gives (255 / 255) * 128 = 128.
-                            int vall = (int)((255f / (maxValue - minValue)) * (val - minValue));
-                            vall = CommonTools.Clamp(vall, 0, 255);
+                            int index = (int)((255f / (maxValue - minValue)) * (val - minValue));
+                            index = CommonTools.Clamp(index, 0, 255);
 
-                            // The palette holds 3 bytes per entry, so entry vall starts at 3 *
-                            // vall.
-                            d[3 * x] = EVDARIAColorPalette.StandardPalette[3 * vall];
-                            d[3 * x + 1] = EVDARIAColorPalette.StandardPalette[3 * vall + 1];
-                            d[3 * x + 2] = EVDARIAColorPalette.StandardPalette[3 * vall + 2];
+                            // The palette holds 3 bytes per entry, so entry index starts at 3 *
+                            // index.
+                            d[3 * x] = EVDARIAColorPalette.StandardPalette[3 * index];
+                            d[3 * x + 1] = EVDARIAColorPalette.StandardPalette[3 * index + 1];
+                            d[3 * x + 2] = EVDARIAColorPalette.StandardPalette[3 * index + 2];
                         }
                     }
 
@@ -181,29 +181,29 @@ namespace MikroCAD
                 int bufferSize = buffer.Length;
                 // Histogram of every possible short value, indexed by value - short.MinValue
                 // (0..65535).
-                int[] valueArr = new int[65536];
+                int[] histogram = new int[65536];
                 for (int w = 0; w < bufferSize; ++w)
                 {
-                    valueArr[buffer[w] - short.MinValue] += 1;
+                    histogram[buffer[w] - short.MinValue] += 1;
                 }
-                int top5Percent = 0;
+                int tailCount = 0;
                 // Example: 640 x 480 = 307200 values gives a cut-off of 1536 per side.
-                int bufferHalf = bufferSize / 200;
+                int tailLimit = bufferSize / 200;
                 for (int w = 0; w < 65535; ++w)
                 {
-                    top5Percent += valueArr[w];
-                    if (top5Percent > bufferHalf)
+                    tailCount += histogram[w];
+                    if (tailCount > tailLimit)
                     {
                         // Converts the histogram index back to a height value.
                         minValue = w + short.MinValue;
                         break;
                     }
                 }
-                top5Percent = 0;
+                tailCount = 0;
                 for (int w = 65534; w > 0; --w)
                 {
-                    top5Percent += valueArr[w];
-                    if (top5Percent > bufferHalf)
+                    tailCount += histogram[w];
+                    if (tailCount > tailLimit)
                     {
                         maxValue = w + short.MinValue;
                         break;
@@ -223,12 +223,12 @@ namespace MikroCAD
                         for (int x = 0; x < bmp_data.Width; ++x)
                         {
                             short val = buffer[pixel++];
-                            int vall = (int)((255f / (maxValue - minValue)) * (val - minValue));
-                            vall = CommonTools.Clamp(vall, 0, 255);
+                            int index = (int)((255f / (maxValue - minValue)) * (val - minValue));
+                            index = CommonTools.Clamp(index, 0, 255);
 
-                            d[3 * x] = EVDARIAColorPalette.StandardPalette[3 * vall];
-                            d[3 * x + 1] = EVDARIAColorPalette.StandardPalette[3 * vall + 1];
-                            d[3 * x + 2] = EVDARIAColorPalette.StandardPalette[3 * vall + 2];
+                            d[3 * x] = EVDARIAColorPalette.StandardPalette[3 * index];
+                            d[3 * x + 1] = EVDARIAColorPalette.StandardPalette[3 * index + 1];
+                            d[3 * x + 2] = EVDARIAColorPalette.StandardPalette[3 * index + 2];
                         }
                     }
 
@@ -297,7 +297,6 @@ namespace MikroCAD
             if (overlay == null) return;
             if (overlay.PixelFormat != PixelFormat.Format32bppArgb) return;
 
-            float f = factor;
             unsafe
             {
                 BitmapData ol_data = overlay.LockBits(new Rectangle(new Point(), overlay.Size), ImageLockMode.ReadOnly, overlay.PixelFormat);
@@ -319,15 +318,15 @@ namespace MikroCAD
                         for (int x = 0; x < d.Width && x < ol_data.Width; ++x)
                         {
                             // Example: factor 0.25, bmp 200, overlay 40 gives 50 + 30 = 80.
-                            double val = f * pl[4 * x] + (1d - f) * ol2[4 * x];
+                            double val = factor * pl[4 * x] + (1d - factor) * ol2[4 * x];
                             if (val > 255) pl[4 * x] = 255;
                             else pl[4 * x] = (byte)val;
 
-                            val = f * pl[4 * x + 1] + (1d - f) * ol2[4 * x + 1];
+                            val = factor * pl[4 * x + 1] + (1d - factor) * ol2[4 * x + 1];
                             if (val > 255) pl[4 * x + 1] = 255;
                             else pl[4 * x + 1] = (byte)val;
                             
-                            val = f * pl[4 * x + 2] + (1d - f) * ol2[4 * x + 2];
+                            val = factor * pl[4 * x + 2] + (1d - factor) * ol2[4 * x + 2];
                             if (val > 255) pl[4 * x + 2] = 255;
                             else pl[4 * x + 2] = (byte)val;
                         }
@@ -359,7 +358,7 @@ namespace MikroCAD
             if (bmp.PixelFormat != PixelFormat.Format8bppIndexed) return -1;
 
             float contrast = 0;
-            int c = 0;
+            int count = 0;
             unsafe
             {
                 BitmapData data = bmp.LockBits(new Rectangle(new Point(), bmp.Size), ImageLockMode.ReadOnly, bmp.PixelFormat);
@@ -376,9 +375,9 @@ namespace MikroCAD
                         for (int x = 0; x < data.Width - 1; ++x)
                         {
                             contrast += Math.Abs(pl[x] - pl[x + 1]);
-                            c += 1;
+                            count += 1;
                             contrast += Math.Abs(pl[x] - pl2[x]);
-                            c += 1;
+                            count += 1;
                         }
                     }
                 }
@@ -387,9 +386,9 @@ namespace MikroCAD
                     bmp.UnlockBits(data);
                 }
             }
-            // For an image one pixel wide or high, c stays 0 and the result is 0 / 0, which is
+            // For an image one pixel wide or high, count stays 0 and the result is 0 / 0, which is
             // NaN.
-            return contrast / c;
+            return contrast / count;
         }
         
         /// <summary>
@@ -567,20 +566,20 @@ namespace MikroCAD
             IntPtr hdc = IntPtr.Zero;
             Color colorBg;
 
-            int Xmin = (int)(center.X - width / 2);
-            int Xmax = (int)(center.X + width / 2);
+            int Xmin = center.X - width / 2;
+            int Xmax = center.X + width / 2;
             float mW = System.Math.Max(System.Math.Abs(fXMin), System.Math.Abs(fXMax));
             string text = "";
             float hoch = 1;
             // The unit comes from the X range only and is reused for the Y axis, so both axes
             // share one unit.
             unitstring(ref text, ref hoch, mW);
-            float min1 = fXMin * hoch;
-            float max2 = fXMax * hoch;
+            float axisMin = fXMin * hoch;
+            float axisMax = fXMax * hoch;
 
             short zahl;
-            scale(ref min1, ref max2, out zahl);
-            float delta = ((float)(max2 - min1) / zahl);
+            scale(ref axisMin, ref axisMax, out zahl);
+            float delta = ((axisMax - axisMin) / zahl);
             float pix_mm = ((float)(Xmax - Xmin) / ((fXMax - fXMin) * hoch));
 
             drawFormat.Alignment = StringAlignment.Center;
@@ -590,7 +589,7 @@ namespace MikroCAD
 
             for (int ix = 1; ix <= zahl; ++ix)
             {
-                float m = min1 + ix * delta;
+                float m = axisMin + ix * delta;
                 // Ticks outside the real data range are skipped because scale() widens the range
                 // to round values.
                 if (m > fXMax * hoch)
@@ -619,14 +618,14 @@ namespace MikroCAD
 
             fXMin = fYMin;
             fXMax = fYMax;
-            Xmin = (int)(center.Y - height / 2);
-            Xmax = (int)(center.Y + height / 2);
+            Xmin = center.Y - height / 2;
+            Xmax = center.Y + height / 2;
             mW = System.Math.Max(System.Math.Abs(fXMin), System.Math.Abs(fXMax));
-            min1 = fXMin * hoch;
-            max2 = fXMax * hoch;
+            axisMin = fXMin * hoch;
+            axisMax = fXMax * hoch;
 
-            scale(ref min1, ref max2, out zahl);
-            delta = ((float)(max2 - min1) / zahl);
+            scale(ref axisMin, ref axisMax, out zahl);
+            delta = ((axisMax - axisMin) / zahl);
             // Negative pixels per unit, because screen Y grows downwards while values grow
             // upwards.
             pix_mm = ((float)(Xmin - Xmax) / ((fXMax - fXMin) * hoch));
@@ -634,11 +633,11 @@ namespace MikroCAD
             drawFormat.Alignment = StringAlignment.Near;
             drawFormat.LineAlignment = StringAlignment.Center;
 
-            int pointX = (int)(center.X - width / 2);
+            int pointX = center.X - width / 2;
 
             for (int iy = 1; iy <= zahl; ++iy)
             {
-                float m = min1 + iy * delta;
+                float m = axisMin + iy * delta;
                 if (m > fXMax * hoch)
                 {
                     break;
@@ -685,13 +684,13 @@ namespace MikroCAD
         /// </summary>
         private static void scale(ref float minwert, ref float maxwert, out short zahl)
         {
-            // Upper bounds of the normalised range; the same index in ale1 gives the tick count
-            // and in ale2 the step.
-            short[] ale = {10,12,14,16, 20, 25, 30,  40, 50, 60, 70, 80,  90, 100};       // Eingabearray für errechnen der Skalierung
+            // Upper bounds of the normalised range; the same index in tickCounts gives the tick count
+            // and in tickSteps the step.
+            short[] rangeBounds = {10,12,14,16, 20, 25, 30,  40, 50, 60, 70, 80,  90, 100};       // Eingabearray für errechnen der Skalierung
 
-            short[] ale1 = {10, 6, 7, 8,  10,  5,  6,  8, 10,  6,  7,  8,   9,  10};      // Eingabearray für errechnen der Skalierung
+            short[] tickCounts = {10, 6, 7, 8,  10,  5,  6,  8, 10,  6,  7,  8,   9,  10};      // Eingabearray für errechnen der Skalierung
 
-            short[] ale2 = {1,  2, 2, 2,   2,  5,  5,  5,  5, 10, 10, 10,  10,  10};      // Eingabearray für errechnen der Skalierung
+            short[] tickSteps = {1,  2, 2, 2,   2,  5,  5,  5,  5, 10, 10, 10,  10,  10};      // Eingabearray für errechnen der Skalierung
 
             zahl = 0;
             long zzahl = 0, h = 0;
@@ -727,10 +726,10 @@ namespace MikroCAD
             for (short i = 1; i < 14; ++i)
             {
                 // Example: delta 45 lies in (40, 50], giving 10 ticks of 5.
-                if (delta > ale[i - 1] && delta <= ale[i])
+                if (delta > rangeBounds[i - 1] && delta <= rangeBounds[i])
                 {
-                    zahl = ale1[i];
-                    zzahl = ale2[i];
+                    zahl = tickCounts[i];
+                    zzahl = tickSteps[i];
                 }
             }
 	         #endregion
@@ -741,7 +740,7 @@ namespace MikroCAD
             #region Nullstellen erneut generieren, falls vorhanden
             // Nullstellen erneut generieren, falls vorhanden
 
-            zahl = (short)((float)(max1 - min1) / zzahl + 0.5);
+            zahl = (short)((max1 - min1) / zzahl + 0.5);
 	        #endregion
             #region Koordinaten natürliche Zahlen umrechnen
 				    //--------------- Koordinaten natürliche Zahlen umrechnen -------------
