@@ -88,7 +88,7 @@ namespace MikroCAD
             DevExpress.Utils.ToolTipItem toolTipItem19 = new DevExpress.Utils.ToolTipItem();
             this.layoutControl = new DevExpress.XtraLayout.LayoutControl();
             this.layoutControlCalibration = new DevExpress.XtraLayout.LayoutControl();
-            this.groupControlGrid = new DevExpress.XtraEditors.GroupControl();
+            this.groupControlAddGroove = new DevExpress.XtraEditors.GroupControl();
             this.pictureEditAddGroove = new DevExpress.XtraEditors.PictureEdit();
             this.ribbonControl = new DevExpress.XtraBars.Ribbon.RibbonControl();
             this.imageCollection_48x48 = new DevExpress.Utils.ImageCollection(this.components);
@@ -154,17 +154,17 @@ namespace MikroCAD
             this.rpHelp = new DevExpress.XtraBars.Ribbon.RibbonPage();
             this.ribbonPageGroupHelp = new DevExpress.XtraBars.Ribbon.RibbonPageGroup();
             this.ribbonPageGroupInfo = new DevExpress.XtraBars.Ribbon.RibbonPageGroup();
-            this.groupControlAddGroove = new DevExpress.XtraEditors.GroupControl();
-            this.pictureEditGroove = new DevExpress.XtraEditors.PictureEdit();
-            this.groupControlCalPlane = new DevExpress.XtraEditors.GroupControl();
-            this.pictureEditGrid = new DevExpress.XtraEditors.PictureEdit();
             this.groupControlGroove = new DevExpress.XtraEditors.GroupControl();
+            this.pictureEditGroove = new DevExpress.XtraEditors.PictureEdit();
+            this.groupControlGrid = new DevExpress.XtraEditors.GroupControl();
+            this.pictureEditGrid = new DevExpress.XtraEditors.PictureEdit();
+            this.groupControlCalPlane = new DevExpress.XtraEditors.GroupControl();
             this.pictureEditPlane = new DevExpress.XtraEditors.PictureEdit();
             this.CalibrationRoot = new DevExpress.XtraLayout.LayoutControlGroup();
+            this.layoutControlGrid = new DevExpress.XtraLayout.LayoutControlItem();
             this.layoutControlCalPlane = new DevExpress.XtraLayout.LayoutControlItem();
             this.layoutControlGroove = new DevExpress.XtraLayout.LayoutControlItem();
             this.layoutControlAddGroove = new DevExpress.XtraLayout.LayoutControlItem();
-            this.layoutControlGrid = new DevExpress.XtraLayout.LayoutControlItem();
             this.groupControl2dView = new DevExpress.XtraEditors.GroupControl();
             this.cameraImageCtrl = new CameraImageCtrl();
             this.groupControlZoom = new DevExpress.XtraEditors.GroupControl();
@@ -207,28 +207,28 @@ namespace MikroCAD
             this.layoutControl.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.layoutControlCalibration)).BeginInit();
             this.layoutControlCalibration.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.groupControlGrid)).BeginInit();
-            this.groupControlGrid.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.groupControlAddGroove)).BeginInit();
+            this.groupControlAddGroove.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureEditAddGroove.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.ribbonControl)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.imageCollection_48x48)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.repositoryItemTrackBarBrightness)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.repositoryItemTrackBarRatio)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.repositoryItemComboBoxAcqModes)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.groupControlAddGroove)).BeginInit();
-            this.groupControlAddGroove.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureEditGroove.Properties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.groupControlCalPlane)).BeginInit();
-            this.groupControlCalPlane.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureEditGrid.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.groupControlGroove)).BeginInit();
             this.groupControlGroove.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureEditGroove.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.groupControlGrid)).BeginInit();
+            this.groupControlGrid.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureEditGrid.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.groupControlCalPlane)).BeginInit();
+            this.groupControlCalPlane.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureEditPlane.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.CalibrationRoot)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.layoutControlGrid)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.layoutControlCalPlane)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.layoutControlGroove)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.layoutControlAddGroove)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.layoutControlGrid)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.groupControl2dView)).BeginInit();
             this.groupControl2dView.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.groupControlZoom)).BeginInit();
@@ -269,10 +269,10 @@ namespace MikroCAD
             // 
             // layoutControlCalibration
             // 
-            this.layoutControlCalibration.Controls.Add(this.groupControlGrid);
             this.layoutControlCalibration.Controls.Add(this.groupControlAddGroove);
-            this.layoutControlCalibration.Controls.Add(this.groupControlCalPlane);
             this.layoutControlCalibration.Controls.Add(this.groupControlGroove);
+            this.layoutControlCalibration.Controls.Add(this.groupControlGrid);
+            this.layoutControlCalibration.Controls.Add(this.groupControlCalPlane);
             this.layoutControlCalibration.Location = new System.Drawing.Point(2, 2);
             this.layoutControlCalibration.Name = "layoutControlCalibration";
             this.layoutControlCalibration.OptionsCustomizationForm.DesignTimeCustomizationFormPositionAndSize = new System.Drawing.Rectangle(497, 248, 250, 350);
@@ -281,14 +281,14 @@ namespace MikroCAD
             this.layoutControlCalibration.TabIndex = 8;
             this.layoutControlCalibration.Text = "layoutControl1";
             // 
-            // groupControlGrid
+            // groupControlAddGroove
             // 
-            this.groupControlGrid.Controls.Add(this.pictureEditAddGroove);
-            this.groupControlGrid.Location = new System.Drawing.Point(2, 394);
-            this.groupControlGrid.Name = "groupControlGrid";
-            this.groupControlGrid.Size = new System.Drawing.Size(169, 135);
-            this.groupControlGrid.TabIndex = 15;
-            this.groupControlGrid.Text = "Additional Groove";
+            this.groupControlAddGroove.Controls.Add(this.pictureEditAddGroove);
+            this.groupControlAddGroove.Location = new System.Drawing.Point(2, 394);
+            this.groupControlAddGroove.Name = "groupControlAddGroove";
+            this.groupControlAddGroove.Size = new System.Drawing.Size(169, 135);
+            this.groupControlAddGroove.TabIndex = 15;
+            this.groupControlAddGroove.Text = "Additional Groove";
             // 
             // pictureEditAddGroove
             // 
@@ -1117,14 +1117,14 @@ namespace MikroCAD
             this.ribbonPageGroupInfo.ShowCaptionButton = false;
             this.ribbonPageGroupInfo.Text = "About";
             // 
-            // groupControlAddGroove
+            // groupControlGroove
             // 
-            this.groupControlAddGroove.Controls.Add(this.pictureEditGroove);
-            this.groupControlAddGroove.Location = new System.Drawing.Point(2, 266);
-            this.groupControlAddGroove.Name = "groupControlAddGroove";
-            this.groupControlAddGroove.Size = new System.Drawing.Size(169, 124);
-            this.groupControlAddGroove.TabIndex = 14;
-            this.groupControlAddGroove.Text = "Groove";
+            this.groupControlGroove.Controls.Add(this.pictureEditGroove);
+            this.groupControlGroove.Location = new System.Drawing.Point(2, 266);
+            this.groupControlGroove.Name = "groupControlGroove";
+            this.groupControlGroove.Size = new System.Drawing.Size(169, 124);
+            this.groupControlGroove.TabIndex = 14;
+            this.groupControlGroove.Text = "Groove";
             // 
             // pictureEditGroove
             // 
@@ -1138,14 +1138,14 @@ namespace MikroCAD
             this.pictureEditGroove.Size = new System.Drawing.Size(165, 101);
             this.pictureEditGroove.TabIndex = 1;
             // 
-            // groupControlCalPlane
+            // groupControlGrid
             // 
-            this.groupControlCalPlane.Controls.Add(this.pictureEditGrid);
-            this.groupControlCalPlane.Location = new System.Drawing.Point(2, 2);
-            this.groupControlCalPlane.Name = "groupControlCalPlane";
-            this.groupControlCalPlane.Size = new System.Drawing.Size(169, 123);
-            this.groupControlCalPlane.TabIndex = 13;
-            this.groupControlCalPlane.Text = "Grid";
+            this.groupControlGrid.Controls.Add(this.pictureEditGrid);
+            this.groupControlGrid.Location = new System.Drawing.Point(2, 2);
+            this.groupControlGrid.Name = "groupControlGrid";
+            this.groupControlGrid.Size = new System.Drawing.Size(169, 123);
+            this.groupControlGrid.TabIndex = 13;
+            this.groupControlGrid.Text = "Grid";
             // 
             // pictureEditGrid
             // 
@@ -1159,14 +1159,14 @@ namespace MikroCAD
             this.pictureEditGrid.Size = new System.Drawing.Size(165, 100);
             this.pictureEditGrid.TabIndex = 0;
             // 
-            // groupControlGroove
+            // groupControlCalPlane
             // 
-            this.groupControlGroove.Controls.Add(this.pictureEditPlane);
-            this.groupControlGroove.Location = new System.Drawing.Point(2, 129);
-            this.groupControlGroove.Name = "groupControlGroove";
-            this.groupControlGroove.Size = new System.Drawing.Size(169, 133);
-            this.groupControlGroove.TabIndex = 12;
-            this.groupControlGroove.Text = "Plane";
+            this.groupControlCalPlane.Controls.Add(this.pictureEditPlane);
+            this.groupControlCalPlane.Location = new System.Drawing.Point(2, 129);
+            this.groupControlCalPlane.Name = "groupControlCalPlane";
+            this.groupControlCalPlane.Size = new System.Drawing.Size(169, 133);
+            this.groupControlCalPlane.TabIndex = 12;
+            this.groupControlCalPlane.Text = "Plane";
             // 
             // pictureEditPlane
             // 
@@ -1187,23 +1187,35 @@ namespace MikroCAD
             this.CalibrationRoot.ExpandButtonVisible = true;
             this.CalibrationRoot.GroupBordersVisible = false;
             this.CalibrationRoot.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] {
+            this.layoutControlGrid,
             this.layoutControlCalPlane,
             this.layoutControlGroove,
-            this.layoutControlAddGroove,
-            this.layoutControlGrid});
+            this.layoutControlAddGroove});
             this.CalibrationRoot.Location = new System.Drawing.Point(0, 0);
             this.CalibrationRoot.Name = "CalibrationRoot";
             this.CalibrationRoot.Size = new System.Drawing.Size(173, 531);
             this.CalibrationRoot.Text = "CalibrationRoot";
             this.CalibrationRoot.TextVisible = false;
             // 
+            // layoutControlGrid
+            // 
+            this.layoutControlGrid.Control = this.groupControlGrid;
+            this.layoutControlGrid.CustomizationFormText = "layoutControlCalGrid";
+            this.layoutControlGrid.Location = new System.Drawing.Point(0, 0);
+            this.layoutControlGrid.Name = "layoutControlGrid";
+            this.layoutControlGrid.Size = new System.Drawing.Size(173, 127);
+            this.layoutControlGrid.Text = "layoutControlGrid";
+            this.layoutControlGrid.TextSize = new System.Drawing.Size(0, 0);
+            this.layoutControlGrid.TextToControlDistance = 0;
+            this.layoutControlGrid.TextVisible = false;
+            // 
             // layoutControlCalPlane
             // 
             this.layoutControlCalPlane.Control = this.groupControlCalPlane;
             this.layoutControlCalPlane.CustomizationFormText = "layoutControlCalPlane";
-            this.layoutControlCalPlane.Location = new System.Drawing.Point(0, 0);
+            this.layoutControlCalPlane.Location = new System.Drawing.Point(0, 127);
             this.layoutControlCalPlane.Name = "layoutControlCalPlane";
-            this.layoutControlCalPlane.Size = new System.Drawing.Size(173, 127);
+            this.layoutControlCalPlane.Size = new System.Drawing.Size(173, 137);
             this.layoutControlCalPlane.Text = "layoutControlCalPlane";
             this.layoutControlCalPlane.TextSize = new System.Drawing.Size(0, 0);
             this.layoutControlCalPlane.TextToControlDistance = 0;
@@ -1213,9 +1225,9 @@ namespace MikroCAD
             // 
             this.layoutControlGroove.Control = this.groupControlGroove;
             this.layoutControlGroove.CustomizationFormText = "layoutControlCalGroove";
-            this.layoutControlGroove.Location = new System.Drawing.Point(0, 127);
+            this.layoutControlGroove.Location = new System.Drawing.Point(0, 264);
             this.layoutControlGroove.Name = "layoutControlGroove";
-            this.layoutControlGroove.Size = new System.Drawing.Size(173, 137);
+            this.layoutControlGroove.Size = new System.Drawing.Size(173, 128);
             this.layoutControlGroove.Text = "layoutControlGroove";
             this.layoutControlGroove.TextSize = new System.Drawing.Size(0, 0);
             this.layoutControlGroove.TextToControlDistance = 0;
@@ -1224,26 +1236,14 @@ namespace MikroCAD
             // layoutControlAddGroove
             // 
             this.layoutControlAddGroove.Control = this.groupControlAddGroove;
-            this.layoutControlAddGroove.CustomizationFormText = "layoutControlCalGrid";
-            this.layoutControlAddGroove.Location = new System.Drawing.Point(0, 264);
+            this.layoutControlAddGroove.CustomizationFormText = "layoutControlCalAddGroove";
+            this.layoutControlAddGroove.Location = new System.Drawing.Point(0, 392);
             this.layoutControlAddGroove.Name = "layoutControlAddGroove";
-            this.layoutControlAddGroove.Size = new System.Drawing.Size(173, 128);
+            this.layoutControlAddGroove.Size = new System.Drawing.Size(173, 139);
             this.layoutControlAddGroove.Text = "layoutControlAddGroove";
             this.layoutControlAddGroove.TextSize = new System.Drawing.Size(0, 0);
             this.layoutControlAddGroove.TextToControlDistance = 0;
             this.layoutControlAddGroove.TextVisible = false;
-            // 
-            // layoutControlGrid
-            // 
-            this.layoutControlGrid.Control = this.groupControlGrid;
-            this.layoutControlGrid.CustomizationFormText = "layoutControlCalAddGroove";
-            this.layoutControlGrid.Location = new System.Drawing.Point(0, 392);
-            this.layoutControlGrid.Name = "layoutControlGrid";
-            this.layoutControlGrid.Size = new System.Drawing.Size(173, 139);
-            this.layoutControlGrid.Text = "layoutControlGrid";
-            this.layoutControlGrid.TextSize = new System.Drawing.Size(0, 0);
-            this.layoutControlGrid.TextToControlDistance = 0;
-            this.layoutControlGrid.TextVisible = false;
             // 
             // groupControl2dView
             // 
@@ -1664,28 +1664,28 @@ namespace MikroCAD
             this.layoutControl.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.layoutControlCalibration)).EndInit();
             this.layoutControlCalibration.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.groupControlGrid)).EndInit();
-            this.groupControlGrid.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.groupControlAddGroove)).EndInit();
+            this.groupControlAddGroove.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.pictureEditAddGroove.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.ribbonControl)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.imageCollection_48x48)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.repositoryItemTrackBarBrightness)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.repositoryItemTrackBarRatio)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.repositoryItemComboBoxAcqModes)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.groupControlAddGroove)).EndInit();
-            this.groupControlAddGroove.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.pictureEditGroove.Properties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.groupControlCalPlane)).EndInit();
-            this.groupControlCalPlane.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.pictureEditGrid.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.groupControlGroove)).EndInit();
             this.groupControlGroove.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.pictureEditGroove.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.groupControlGrid)).EndInit();
+            this.groupControlGrid.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.pictureEditGrid.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.groupControlCalPlane)).EndInit();
+            this.groupControlCalPlane.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.pictureEditPlane.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.CalibrationRoot)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.layoutControlGrid)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.layoutControlCalPlane)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.layoutControlGroove)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.layoutControlAddGroove)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.layoutControlGrid)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.groupControl2dView)).EndInit();
             this.groupControl2dView.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.groupControlZoom)).EndInit();

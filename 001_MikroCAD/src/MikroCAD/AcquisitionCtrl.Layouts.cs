@@ -380,11 +380,11 @@ namespace MikroCAD
              splitterItemMainCalibration.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Always;
              barStaticItemCalibrationMode.Caption = MikroCAD.Messages.CalibrationMode;
 
-             // The device's HasAdditionalGroove flag decides whether layoutControlGrid is shown.
+             // The device's HasAdditionalGroove flag decides whether layoutControlAddGroove is shown.
              if (dev.HasAdditionalGroove)
-                 layoutControlGrid.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Always;
+                 layoutControlAddGroove.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Always;
              else
-                 layoutControlGrid.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
+                 layoutControlAddGroove.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
 
              // Refits the calibration panel after changing item visibility, so hidden items leave
              // no empty space.
