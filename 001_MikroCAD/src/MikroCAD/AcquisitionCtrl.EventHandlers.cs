@@ -219,7 +219,7 @@ namespace MikroCAD
                 // sleep.
                 IsInSleepMode = false;
                 MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.LEDStatusBool, true));
-                MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.PatternInt, 0));        
+                MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.PatternInt, (int)MikroCADDevice.PatternType.MeasRange));        
             }
         }
 

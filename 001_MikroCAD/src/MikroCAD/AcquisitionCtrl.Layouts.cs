@@ -94,7 +94,7 @@ namespace MikroCAD
                             // Switches the projected pattern to 0 for live preview. Without a
                             // device, only the layout changes.
                             if (dev != null)
-                                dev.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.PatternInt, 0));
+                                dev.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.PatternInt, (int)MikroCADDevice.PatternType.MeasRange));
                             break;
 
                         case GUIState.Acquisition_Done:
@@ -120,7 +120,7 @@ namespace MikroCAD
                                 // The projected pattern is reset to 0 once the result has been
                                 // taken, so the scanner does not keep showing a scan pattern while
                                 // the user views the result.
-                                dev.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.PatternInt, 0));
+                                dev.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.PatternInt, (int)MikroCADDevice.PatternType.MeasRange));
                             }                            
                             MouseTickTimer.Start();
                             break;
@@ -467,7 +467,7 @@ namespace MikroCAD
              cameraImageCtrl.AxesColor = Color.Yellow;
              barEditItemBrightness.Enabled = true;
 
-             dev.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.PatternInt, 0));
+             dev.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.PatternInt, (int)MikroCADDevice.PatternType.MeasRange));
          }
          private void SetPreviewLayout()
          {

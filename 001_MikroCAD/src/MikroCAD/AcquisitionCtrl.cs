@@ -557,27 +557,27 @@ namespace MikroCAD
         }
 
         /// <summary>
-        /// The pattern handlers send fixed pattern numbers 0 to 3; each number has to match the
-        /// device's PatternInt values.
+        /// The pattern handlers send the device's PatternType values (MeasRange, Half, StripesIncr,
+        /// Bright) as PatternInt.
         /// </summary>
         private void btnCross_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.PatternInt, 0));
+            MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.PatternInt, (int)MikroCADDevice.PatternType.MeasRange));
         }
 
         private void btnHalf_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.PatternInt, 1));
+            MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.PatternInt, (int)MikroCADDevice.PatternType.Half));
         }
 
         private void btnStripes_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.PatternInt, 2));
+            MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.PatternInt, (int)MikroCADDevice.PatternType.StripesIncr));
         }
 
         private void barButtonItemPatBright_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.PatternInt, 3));
+            MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.PatternInt, (int)MikroCADDevice.PatternType.Bright));
         }
 
         private System.ComponentModel.IContainer components;
