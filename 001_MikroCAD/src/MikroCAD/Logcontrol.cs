@@ -121,7 +121,7 @@ namespace MikroCAD
       // parent, so reports before one is created or after it is destroyed are dropped.
       This.BeginInvoke(new Action(() =>
       {
-        listDataSource.Add(new Logentry(e.Message, 1));
+        listDataSource.Add(new Logentry(e.Message, Logentry.InfoType));
         This.gridView1.Columns["StatusImage"].BestFit();
         This.gridView1.Columns["Date"].BestFit();
       }));
@@ -133,7 +133,7 @@ namespace MikroCAD
         return;
       This.BeginInvoke(new Action(() =>
       {
-        listDataSource.Add(new Logentry(e.Message, 0));
+        listDataSource.Add(new Logentry(e.Message, Logentry.ErrorType));
         This.gridView1.Columns["StatusImage"].BestFit();
         This.gridView1.Columns["Date"].BestFit();
       }));
@@ -145,7 +145,7 @@ namespace MikroCAD
         return;
       This.BeginInvoke(new Action(() =>
       {
-        listDataSource.Add(new Logentry(e.Message, 2));
+        listDataSource.Add(new Logentry(e.Message, Logentry.WarningType));
         This.gridView1.Columns["StatusImage"].BestFit();
         This.gridView1.Columns["Date"].BestFit();
       }));
