@@ -43,7 +43,7 @@ namespace MikroCAD
             this.InitializeComponent();
             this.DoubleBuffered = true;
             this.AllowDraw = false;
-            this.Paint += this.XtraBox_Paint;
+            this.Paint += this.LineViewCtrl_Paint;
             MikroCADDevice.TransitionCompletedEvent += MikroCADDevice_TransitionCompletedEvent;
         }
 
@@ -58,7 +58,7 @@ namespace MikroCAD
             }
         }
 
-        private void XtraBox_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+        private void LineViewCtrl_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {
             this.drawLineView(e.Graphics);
         }
@@ -86,7 +86,7 @@ namespace MikroCAD
                 graphics.FillRectangle(Brushes.Black, new Rectangle(0, 0, this.Width, this.Height));
                 graphics.SmoothingMode = SmoothingMode.AntiAlias;
 
-                using Pen PenBlack = new Pen(Color.FromArgb(255, 255, 255, 255), 3.0f);
+                using Pen PenWhite = new Pen(Color.FromArgb(255, 255, 255, 255), 3.0f);
                 using Pen PenGray = new Pen(Color.FromArgb(255, 200, 200, 200), 1.0f);
 
                 using Font NumberFont = new Font(this.Font.FontFamily, 8.0f);
@@ -103,36 +103,36 @@ namespace MikroCAD
                 SF.LineAlignment = StringAlignment.Center;
 
                 int line;
-                int lineIndex;
+                int lineValue;
                 System.Drawing.Point lineTextPos;
                 // Eight grid lines at 32, 64, …, 256 on the 0–255 intensity scale. With a 164 px
                 // plot, 128 sits 82 px above the bottom.
                 for (line = 1; line <= 8; line++)
                 {
-                    lineIndex = line * 32;
-                    lineTextPos = new Point(15, Scr.Bottom - (int)(lineIndex / 256f * Scr.Height));
-                    graphics.DrawString(lineIndex.ToString(), NumberFont, Brushes.White, lineTextPos, SF);
+                    lineValue = line * 32;
+                    lineTextPos = new Point(15, Scr.Bottom - (int)(lineValue / 256f * Scr.Height));
+                    graphics.DrawString(lineValue.ToString(), NumberFont, Brushes.White, lineTextPos, SF);
                     graphics.DrawLine(PenGray, Scr.Left, lineTextPos.Y, Scr.Right, lineTextPos.Y);
                 }
 
                 SF.LineAlignment = StringAlignment.Near;
                 SF.Alignment = StringAlignment.Center;
 
-                int num;
+                int labelIndex;
                 int posNumber;
                 Point posNumbPoint;
                 // Six position labels at fifths of CamSize. For CamSize 640 they are 0, 128, 256,
                 // 384, 512, 640, and the last one lies on the right edge.
-                for (num = 0; num <= 5; num++)
+                for (labelIndex = 0; labelIndex <= 5; labelIndex++)
                 {
-                    posNumber = (int)(num * (this.CamSize / 5.0f));
+                    posNumber = (int)(labelIndex * (this.CamSize / 5.0f));
                     posNumbPoint = new Point(Scr.Left + (int)((float)posNumber / (float)this.CamSize * Scr.Width), Scr.Bottom + 3);
                     graphics.DrawString(posNumber.ToString(), NumberFont, Brushes.White, posNumbPoint, SF);
                     graphics.DrawLine(PenGray, posNumbPoint.X, Scr.Bottom, posNumbPoint.X, Scr.Top);
                 }
 
-                graphics.DrawLine(PenBlack, Scr.Left, Scr.Bottom, Scr.Right, Scr.Bottom);
-                graphics.DrawLine(PenBlack, Scr.Left, Scr.Bottom, Scr.Left, Scr.Top);
+                graphics.DrawLine(PenWhite, Scr.Left, Scr.Bottom, Scr.Right, Scr.Bottom);
+                graphics.DrawLine(PenWhite, Scr.Left, Scr.Bottom, Scr.Left, Scr.Top);
 
                 Point LastPoint;
                 LastPoint = new Point();
