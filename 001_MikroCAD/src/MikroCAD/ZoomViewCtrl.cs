@@ -40,8 +40,8 @@ namespace MikroCAD
             Rectangle imageDisplayArea = new Rectangle(cropImageTopLeftCorner, displaySize);
             Rectangle displayArea = new Rectangle(0, 0, base.Width, base.Height);
             graphics.DrawImage(this.image, displayArea, imageDisplayArea, GraphicsUnit.Pixel);
-            Point iiimPoint = new Point(System.Math.Max(0, cropImageTopLeftCorner.X + imageDisplayArea.Width - 10), System.Math.Max(0, cropImageTopLeftCorner.Y + imageDisplayArea.Height - 10));
-            Color pointeeerColor = this.image.GetPixel(iiimPoint.X,iiimPoint.Y);
+            Point cornerPoint = new Point(System.Math.Max(0, cropImageTopLeftCorner.X + imageDisplayArea.Width - 10), System.Math.Max(0, cropImageTopLeftCorner.Y + imageDisplayArea.Height - 10));
+            Color cornerColor = this.image.GetPixel(cornerPoint.X,cornerPoint.Y);
 
             VideoUtility.DrawScale(graphics, base.Width, base.Height, 0, (float)(imageDisplayArea.Width * ScaleX), this.Font);
         }
