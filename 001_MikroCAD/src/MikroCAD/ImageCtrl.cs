@@ -64,10 +64,9 @@ namespace MikroCAD
             Point loc = new Point();
             if (BackgroundImage == null) return loc;
 
-            // The names are swapped, but the minimum is the same, matching the letterboxed Zoom
-            // layout.
-            float ratioW = (float)this.Size.Height / (float)BackgroundImage.Height;
-            float ratioH = (float)this.Size.Width / (float)BackgroundImage.Width;
+            // The smaller ratio wins, matching the letterboxed Zoom layout.
+            float ratioH = (float)this.Size.Height / (float)BackgroundImage.Height;
+            float ratioW = (float)this.Size.Width / (float)BackgroundImage.Width;
             float ratio = Math.Min(ratioW, ratioH);
 
             // Get Mouse Position relative to control and adjust according to picture box center. 
