@@ -138,10 +138,10 @@ namespace MikroCAD
                     ScannerSettings.Instance.CorrectionPlane = correctionPlane;
                 }
             }
-            catch (Exception msg)
+            catch (Exception ex)
             {
                 DevExpress.XtraEditors.XtraMessageBox.Show(
-                    string.Format(Errors.FileFailedToLoad, msg.Message),
+                    string.Format(Errors.FileFailedToLoad, ex.Message),
                     "MikroCAD"
                     );
             }
@@ -180,10 +180,10 @@ namespace MikroCAD
                         ScannerSettings.Instance.CorrectionPlane.SaveHeigtmapWithTextureSur(saveFileDialog1.FileName);
                 }
             }
-            catch (Exception msg)
+            catch (Exception ex)
             {
                 DevExpress.XtraEditors.XtraMessageBox.Show(
-                    string.Format(Errors.FileFailedToSave, msg.Message),
+                    string.Format(Errors.FileFailedToSave, ex.Message),
                     "MikroCAD"
                     );
             }
