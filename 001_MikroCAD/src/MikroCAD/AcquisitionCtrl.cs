@@ -144,8 +144,8 @@ namespace MikroCAD
             barStaticItemVersion.Caption = "MikroCAD " + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
 
             cameraImageCtrl.ZoomChanged += new EventHandler<ImageCtrl.ZoomEventArgs>(zoomViewCtrl.cameraImageCtrl_ZoomChanged);
-            var rttc = ToolTipController.DefaultController;
-            rttc.HyperlinkClick += new HyperlinkClickEventHandler(defaultTooltipController_HyperlinkClick);
+            var tooltipController = ToolTipController.DefaultController;
+            tooltipController.HyperlinkClick += new HyperlinkClickEventHandler(defaultTooltipController_HyperlinkClick);
             var serial = ApplicationSettings.Instance.ScannerSerial;
             barStaticItemSerial.Caption = serial != MikroCADDevice.InvalidSerial ? "Scanner: " + serial.ToString() : Messages.NoScannerSelected;
             barButtonItemOverflowIndicator.Down = ApplicationSettings.Instance.Cameras_LiveView_ShowBlownHighlight;
@@ -180,8 +180,8 @@ namespace MikroCAD
             ApplicationSettings.Instance.Cameras_LiveView_ShowBlownHighlight = barButtonItemOverflowIndicator.Down;
             ApplicationSettings.Write();
             RemoveMouseMoveHandler(this);
-            var rttc = ToolTipController.DefaultController;
-            rttc.HyperlinkClick -= new HyperlinkClickEventHandler(defaultTooltipController_HyperlinkClick);
+            var tooltipController = ToolTipController.DefaultController;
+            tooltipController.HyperlinkClick -= new HyperlinkClickEventHandler(defaultTooltipController_HyperlinkClick);
             cameraImageCtrl.ZoomChanged -= new EventHandler<ImageCtrl.ZoomEventArgs>(zoomViewCtrl.cameraImageCtrl_ZoomChanged);
             barEditItemRatio.Edit.EditValueChanging -= ratioEdit_EditValueChanging;
             barEditItemBrightness.Edit.EditValueChanging -= brightnessEdit_EditValueChanging;
@@ -388,12 +388,12 @@ namespace MikroCAD
 
 
 
-            SaveFileDialog EDfileDialog = new SaveFileDialog();
-            EDfileDialog.Filter = Messages.FileDialogFilter_SURF_OMC_OBJ_STL;
+            SaveFileDialog saveFileDialog = new SaveFileDialog();
+            saveFileDialog.Filter = Messages.FileDialogFilter_SURF_OMC_OBJ_STL;
             // The save dialog starts on the other format than the loaded one: a SUR file (index 1)
             // proposes OMC (index 2), an OMC file proposes SUR (index 1).
-            EDfileDialog.FilterIndex = fileDialog.FilterIndex == 1 ? 2 : 1;
-            if (EDfileDialog.ShowDialog(this) != System.Windows.Forms.DialogResult.OK)
+            saveFileDialog.FilterIndex = fileDialog.FilterIndex == 1 ? 2 : 1;
+            if (saveFileDialog.ShowDialog(this) != System.Windows.Forms.DialogResult.OK)
                 return;
 
             try
@@ -402,16 +402,16 @@ namespace MikroCAD
                 {
                     // Same index mapping as in barButtonItemSave_ItemClick; both depend on the
                     // order of FileDialogFilter_SURF_OMC_OBJ_STL.
-                    if (EDfileDialog.FilterIndex == 2)
-                        Map.SaveHeigtmapWithTextureOMC(EDfileDialog.FileName);
-                    else if (EDfileDialog.FilterIndex == 3)
-                        Map.SaveHeigtmapWithTextureOBJ(EDfileDialog.FileName);
-                    else if (EDfileDialog.FilterIndex == 4)
-                        Map.SaveHeigtmapSTLBinary(EDfileDialog.FileName);
-                    else if (EDfileDialog.FilterIndex == 5)
-                        Map.SaveHeigtmapSTLAscii(EDfileDialog.FileName);
+                    if (saveFileDialog.FilterIndex == 2)
+                        Map.SaveHeigtmapWithTextureOMC(saveFileDialog.FileName);
+                    else if (saveFileDialog.FilterIndex == 3)
+                        Map.SaveHeigtmapWithTextureOBJ(saveFileDialog.FileName);
+                    else if (saveFileDialog.FilterIndex == 4)
+                        Map.SaveHeigtmapSTLBinary(saveFileDialog.FileName);
+                    else if (saveFileDialog.FilterIndex == 5)
+                        Map.SaveHeigtmapSTLAscii(saveFileDialog.FileName);
                     else
-                        Map.SaveHeigtmapWithTextureSur(EDfileDialog.FileName);
+                        Map.SaveHeigtmapWithTextureSur(saveFileDialog.FileName);
                 }
             }
             catch (System.Exception exp)
