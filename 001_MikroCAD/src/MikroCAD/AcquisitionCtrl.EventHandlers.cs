@@ -309,13 +309,13 @@ namespace MikroCAD
             // mode is set; it is left unchanged when HDR is off.
             if (mode == 2 || mode == 3)
             {
-                int currentBirghtness = MikroCADDevice.CurrentDevice.Brightness;
-                if (currentBirghtness < MikroCADDevice.CurrentDevice.CurrentPossibleMinBrightness)
+                int currentBrightness = MikroCADDevice.CurrentDevice.Brightness;
+                if (currentBrightness < MikroCADDevice.CurrentDevice.CurrentPossibleMinBrightness)
                 {
                     //set to lowest possible brighness
                     MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.BrightnessInt, MikroCADDevice.CurrentDevice.CurrentPossibleMinBrightness));
                 }
-                else if (currentBirghtness > MikroCADDevice.CurrentDevice.CurrentPossibleMaxBrightness)
+                else if (currentBrightness > MikroCADDevice.CurrentDevice.CurrentPossibleMaxBrightness)
                 {
                     //set to highest possible brightness
                     MikroCADDevice.CurrentDevice.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.BrightnessInt, MikroCADDevice.CurrentDevice.CurrentPossibleMaxBrightness));
