@@ -131,7 +131,7 @@ namespace MikroCAD
                             break;
 
                         case GUIState.View_Result_3d:
-                            SetResultOpenGLLayout();
+                            SetResult3dLayout();
                             break;
 
                         case GUIState.Sensor_Disconnected:
@@ -589,7 +589,7 @@ namespace MikroCAD
         /// Swaps the 2D layout control for heigtmapViewer and hides the coordinate and z readouts,
         /// which only apply to the 2D image.
         /// </summary>
-        private void SetResultOpenGLLayout()
+        private void SetResult3dLayout()
         {
             barButtonItemSaveResult.Enabled = true;
             barButtonItemMeasure.Enabled = MainForm.AppMainForm.IsMMapActive;
