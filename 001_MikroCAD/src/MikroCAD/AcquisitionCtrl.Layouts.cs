@@ -94,7 +94,7 @@ namespace MikroCAD
                             // Switches the projected pattern to 0 for live preview. Without a
                             // device, only the layout changes.
                             if (dev != null)
-                                dev.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.PatternInt, 0));
+                                dev.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.PatternInt, (int)MikroCADDevice.PatternType.MeasRange));
                             break;
 
                         case GUIState.Acquisition_Done:
@@ -120,7 +120,7 @@ namespace MikroCAD
                                 // The projected pattern is reset to 0 once the result has been
                                 // taken, so the scanner does not keep showing a scan pattern while
                                 // the user views the result.
-                                dev.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.PatternInt, 0));
+                                dev.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.PatternInt, (int)MikroCADDevice.PatternType.MeasRange));
                             }                            
                             MouseTickTimer.Start();
                             break;
@@ -131,7 +131,7 @@ namespace MikroCAD
                             break;
 
                         case GUIState.View_Result_3d:
-                            SetResultOpenGLLayout();
+                            SetResult3dLayout();
                             break;
 
                         case GUIState.Sensor_Disconnected:
@@ -380,11 +380,11 @@ namespace MikroCAD
              splitterItemMainCalibration.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Always;
              barStaticItemCalibrationMode.Caption = MikroCAD.Messages.CalibrationMode;
 
-             // The device's HasAdditionalGroove flag decides whether layoutControlGrid is shown.
+             // The device's HasAdditionalGroove flag decides whether layoutControlAddGroove is shown.
              if (dev.HasAdditionalGroove)
-                 layoutControlGrid.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Always;
+                 layoutControlAddGroove.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Always;
              else
-                 layoutControlGrid.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
+                 layoutControlAddGroove.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
 
              // Refits the calibration panel after changing item visibility, so hidden items leave
              // no empty space.
@@ -467,7 +467,7 @@ namespace MikroCAD
              cameraImageCtrl.AxesColor = Color.Yellow;
              barEditItemBrightness.Enabled = true;
 
-             dev.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.PatternInt, 0));
+             dev.SetConfig(new MikroCADDevice.ConfigChangeEventArgs(this, MikroCADDevice.EConfig.PatternInt, (int)MikroCADDevice.PatternType.MeasRange));
          }
          private void SetPreviewLayout()
          {
@@ -589,7 +589,7 @@ namespace MikroCAD
         /// Swaps the 2D layout control for heigtmapViewer and hides the coordinate and z readouts,
         /// which only apply to the 2D image.
         /// </summary>
-        private void SetResultOpenGLLayout()
+        private void SetResult3dLayout()
         {
             barButtonItemSaveResult.Enabled = true;
             barButtonItemMeasure.Enabled = MainForm.AppMainForm.IsMMapActive;
