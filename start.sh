@@ -5,4 +5,4 @@ cd "$(dirname "$0")"
 ./build.sh
 stubs/Mountains/register.sh
 export MONO_IOMAP=all
-exec mono 001_MikroCAD/bin/Debug/net48/MikroCAD.exe "$@"
+exec mono MikroCAD/bin/Debug/net48/MikroCAD.exe "$@"
